@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class ResetVRCamera : MonoBehaviour 
+{
+	public bool isTitle;
+
+	int numbers;
+	
+	/// <summary>
+	/// Counts calls only when VR is on and this instance is marked as the title.
+	/// </summary>
+	public void ResetCamera()
+	{
+		if (Common.Option_VR == 1)
+		{
+			if (isTitle)
+			{
+				numbers++;
+			}
+		}
+	}
+}

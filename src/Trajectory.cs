@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class Trajectory : MonoBehaviour
+{
+    public float speed;
+    public float trajectoryHeight = 5;
+
+    Vector3 startPos;
+    Vector3 endPos;
+
+    void Start()
+    {
+        startPos = new Vector3(2.0f, 0.0f, 0.0f);
+        endPos = new Vector3(2.0f, 0.0f, UnityEngine.Random.Range(1,2));
+
+    }
+
+    void Update()
+    {
+        DropItem();
+    }
+
+    void DropItem()
+    {
+        float cTime = Time.time * speed;
+
+        Vector3 pos = Vector3.Lerp(startPos, endPos, cTime);
+        pos.y += trajectoryHeight * Mathf.Sin(Mathf.Clamp01(cTime) * Mathf.PI);
+
+        transform.position = pos;
+    }
+}
