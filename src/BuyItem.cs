@@ -73,7 +73,7 @@ public class BuyItem : MonoBehaviour {
 		if(Common_CharacterDB.characterID == 101) {
 			costumeNameLabel.text = Common_CharacterDB.chID101_CostumeName;
 			itemPrice = Common_CharacterDB.chID101_CostumePrice;
-			itemSpecialPrice = Common_CharacterDB.chID002_CostumeSpecialPrice;
+			itemSpecialPrice = Common_CharacterDB.chID101_CostumeSpecialPrice;
 		}
 		if(Common_CharacterDB.characterID == 102) {
 			costumeNameLabel.text = Common_CharacterDB.chID102_CostumeName;

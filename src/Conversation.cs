@@ -540,9 +540,10 @@ public partial class Conversation : MonoBehaviour
 		operator_R.SetActive(false);
 		ivan_R.SetActive(false);
 		kate_R.SetActive(false);
+		kate_Cap_R.SetActive(false);
 		battleGirl_Prologue_R.SetActive(false);
 		
-		kate_Cap_R.GetComponent<TweenPosition>().PlayForward();
+		worker_R.GetComponent<TweenPosition>().PlayForward();
 		worker_R.SetActive(true);
 		chat_R.GetComponent<TweenAlpha>().PlayForward();
 		chat_R.SetActive(true);
