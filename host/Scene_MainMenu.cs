@@ -78,11 +78,11 @@ namespace Host {
 			// Stages: 3 pages of 10 floors an episode; challenges: 8 pages of 10.
 			ui.stagePopMenu = Panel("StagePopMenu", center);
 			Close("StageClose", ui.stagePopMenu, ui);
-			ui.stageEpisode1List = Pages("StagePage", ui.stagePopMenu, 3, 10, i => Stage(1 + i, ui));
-			ui.stageEpisode2List = Pages("Stage2Page", ui.stagePopMenu, 3, 10, i => Stage(101 + i, ui));
+			ui.stageEpisode1List = Pages("StagePage", ui.stagePopMenu, 3, 10, i => Stage(1 + i));
+			ui.stageEpisode2List = Pages("Stage2Page", ui.stagePopMenu, 3, 10, i => Stage(101 + i));
 			ui.challengePopMenu = Panel("ChallengePopMenu", center);
 			Close("ChallengeClose", ui.challengePopMenu, ui);
-			ui.challengeList = Pages("ChallengePage", ui.challengePopMenu, 8, 10, i => Stage(1001 + i, ui));
+			ui.challengeList = Pages("ChallengePage", ui.challengePopMenu, 8, 10, i => Stage(1001 + i));
 
 			// Character choice, then costumes: a page of 5 costumes a character (the second pages empty).
 			ui.characterChangePanel = Kit.Make("CharacterChangePanel", root, null, false);
@@ -160,7 +160,7 @@ namespace Host {
 			Close("SecretClose", ui.secretDocumentPopMenu, ui);
 			var docInfo = Kit.Make<SecretDocumentInfo>("SecretDocumentInfo", center);
 			docInfo.UI = ui;
-			docInfo.secretDocumentShowPanel = Panel("DocumentShowPanel", docInfo.transform, true);
+			docInfo.secretDocumentShowPanel = Panel("DocumentShowPanel", docInfo.transform);
 			docInfo.documentDesc = Kit.Make<UILabel>("DocumentDesc", docInfo.secretDocumentShowPanel.transform);
 			docInfo.documentDescEffect = Kit.Add<TypewriterEffect>(docInfo.documentDesc.gameObject);
 			docInfo.documentSubject = Kit.Make<UILabel>("DocumentSubject", docInfo.secretDocumentShowPanel.transform);
@@ -199,11 +199,12 @@ namespace Host {
 			option.UI = ui;
 			option.OptionPanel = Panel("OptionPanel", root);
 			option.blackFade = ui.blackFade;
-			foreach (var (name, handler) in new[] { ("QualityHigh", "QulityHigh"), ("QualityNormal", "QulityNormal"), ("QualityLow", "QulityLow"),
-					("SoundOn", "SoundOn"), ("SoundOff", "SoundOff"), ("TargetLockOn", "TargetLockOn"), ("TargetLockOff", "TargetLockOff") }) {
-				var toggle = Kit.Make<UIToggle>("Button_" + name, option.OptionPanel.transform).gameObject;
-				typeof(Option).GetField("Button_" + name).SetValue(option, toggle);
-				Kit.Toggle(toggle, option, handler);
+			foreach (var (name, handler, group) in new[] { ("QualityHigh", "QulityHigh", 1), ("QualityNormal", "QulityNormal", 1), ("QualityLow", "QulityLow", 1),
+					("SoundOn", "SoundOn", 2), ("SoundOff", "SoundOff", 2), ("TargetLockOn", "TargetLockOn", 3), ("TargetLockOff", "TargetLockOff", 3) }) {
+				var toggle = Kit.Make<UIToggle>("Button_" + name, option.OptionPanel.transform);
+				toggle.group = group;
+				typeof(Option).GetField("Button_" + name).SetValue(option, toggle.gameObject);
+				Kit.Toggle(toggle.gameObject, option, handler);
 			}
 			option.gamePause = Kit.Make("GamePause", root, null, false);
 			option.fakeButton = Kit.Make("FakeButton", root);
@@ -216,11 +217,10 @@ namespace Host {
 		}
 
 		// A pop-up: shown and hidden by tweens of position and alpha, hidden at first.
-		static GameObject Panel(string name, Transform parent, bool hidden = true) {
-			var go = Kit.Make(name, parent);
+		static GameObject Panel(string name, Transform parent) {
+			var go = Kit.Make(name, parent, null, false);
 			Kit.Add<TweenPosition>(go);
 			Kit.Add<TweenAlpha>(go);
-			if (hidden) go.SetActive(false);
 			return go;
 		}
 
@@ -243,8 +243,8 @@ namespace Host {
 			return pages;
 		}
 
-		// A stage or challenge slot "Stage<ID>": locked overlay shown, stars and clear marks hidden.
-		static GameObject Stage(int id, UI_MainMenu ui) {
+		// A stage or challenge slot "Stage<ID>": the lock shown and the challenge clear marks hidden until its Start.
+		static GameObject Stage(int id) {
 			var slot = Kit.Make<StageSelect>("Stage" + id);
 			slot.GameStageID = id;
 			Parts(slot);

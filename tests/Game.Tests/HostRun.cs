@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,9 +16,21 @@ namespace Game.Tests {
 			Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".prefs"));
 		}
 
-		// Plays SCENE with COMMANDS on the current save file and returns what the host printed.
+		// The first values of the game's static classes, taken when the test assembly loads, before any run.
+		static Dictionary<FieldInfo, object> firstValues;
+
+		[ModuleInitializer]
+		internal static void TakeFirstValues() {
+			firstValues = new[] { typeof(Common), typeof(Common_CharacterDB), typeof(Common_EnemyDB) }
+				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+		}
+
+		// Plays SCENE with COMMANDS on the current save file and returns what the host printed. Like a new
+		// start of the program, the game's static classes begin at their first values.
 		public static string Play(string scene, params string[] commands) {
 			if (Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") == null) FreshSave();
+			foreach (var first in firstValues) first.Key.SetValue(null, first.Value);
 			var output = new StringWriter();
 			Host.Program.Run(scene, new StringReader(string.Join("\n", commands)), output);
 			return output.ToString();
