@@ -1,5 +1,5 @@
 // Scene_Title as Unity would load it: the title UI, the options it uses, the "Loading" fader
-// kept across loads, the focus panel and the VR camera reset.
+// kept across loads, the focus panel, the VR camera reset and the heroine's hair in the wind.
 using UnityEngine;
 using DarkTonic.MasterAudio;
 
@@ -24,6 +24,12 @@ namespace Host {
 			Kit.Add<ResetVRCamera>(Kit.Make("VRCamera")).isTitle = true;
 			var focus = Kit.Make<LostFocus>("LostFocus");
 			focus.focusPanel = Kit.Make("FocusPanel", focus.transform, null, false);
+
+			// The heroine on the title stage, her hair (spring bones) in the wind.
+			var heroine = Kit.Make("TitleHeroine");
+			for (int i = 1; i <= 2; i++) Kit.Make<UnityChan.SpringBone>("HairBone" + i, heroine.transform);
+			Kit.Add<UnityChan.SpringManager>(heroine);
+			Kit.Add<UnityChan.RandomWind>(heroine).windPower = 0.5f;
 		}
 
 		// The fader every scene finds by name; DontDestroy keeps it across loads.

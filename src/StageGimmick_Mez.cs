@@ -59,7 +59,7 @@ public class StageGimmick_Mez : MonoBehaviour
 								Transform obj = PoolBoss.SpawnInPool ("StageGimmick_MezObject_01_Prefab", spawnPoint,
 					       Quaternion.Euler (0, Random.Range (0, 160), 0));
 								StageGimmick_MezObject mezObj = obj.GetComponent<StageGimmick_MezObject> ();
-								mezObj.SetMezType (hp, power, armorPower, mezTime);
+								mezObj.SetMezType (hp, power, mezTime, spGet);
 								// Only successful spawns advance i, so a blocked point is simply
 								// retried on the next physics step.
 								i++;

@@ -307,6 +307,7 @@ public class UI_Controller : MonoBehaviour {
 		
 		
 		player = GameObject.FindWithTag("Player").GetComponent<Player_Controller>();
+		hpLowVinneting = mainCamera.GetComponent<CC_ContrastVignette>();
 		
 		if(GameObject.Find("SkillCamera")!=null)
 		{

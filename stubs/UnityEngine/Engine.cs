@@ -237,9 +237,10 @@ namespace UnityEngine {
 					mb.enableSent = false;
 					if (mb.messages.OnDisable != null) Call(mb, mb.messages.OnDisable, null);
 				}
-			// deactivating an object stops its coroutines
+			// deactivating an object stops its coroutines; its colliders leave the touching set (they enter anew when active again)
 			foreach (var c in go.components)
 				if (c is MonoBehaviour mb) StopRoutines(mb, null);
+				else if (c is Collider col) Physics.Forget(col);
 		}
 
 		// Recomputes activeInHierarchy of GO and its children after SetActive or a parent change.

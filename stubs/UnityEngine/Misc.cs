@@ -24,6 +24,7 @@ namespace UnityEngine {
 		public Texture mainTexture { get; set; }
 		public void SetColor(string name, Color color) { colors[name] = color; }
 		public void SetTextureOffset(string name, Vector2 offset) { offsets[name] = offset; }
+		public Vector2 GetTextureOffset(string name) { return offsets.TryGetValue(name, out var o) ? o : new Vector2(0f, 0f); }
 	}
 
 	public class Renderer : Component {

@@ -92,6 +92,13 @@ namespace UnityEngine {
 
 		internal static void Compact() => colliders.RemoveAll(c => c.destroyed);
 
+		// A deactivated collider's pairs are dropped without messages, as Unity does.
+		internal static void Forget(Collider c) {
+			foreach (var p in touching)
+				if (ReferenceEquals(p.a, c) || ReferenceEquals(p.b, c)) touchingKeys.Remove(Key(p.a, p.b));
+			touching.RemoveAll(p => ReferenceEquals(p.a, c) || ReferenceEquals(p.b, c));
+		}
+
 		internal static void Clear() {
 			colliders.Clear();
 			ignored.Clear();
