@@ -26,6 +26,7 @@ namespace Host {
 		// Modes: 0 test zone, 1-100 episode 1, 101-200 episode 2, 1001-2000 challenges, 1234566-1234568 special.
 		public static readonly List<(int from, int to, Action<Stage> build)> Layouts = new List<(int, int, Action<Stage>)> {
 			// --- zone battles, time attack and stage gimmicks (issue 8) go here, before the defaults ---
+			(21, 21, TalkStage), (121, 121, TalkStage),    // the talk, then the floor's row below (Scene_Battle_Stages.cs)
 			(11, 20, Stages), (111, 120, Stages), (1011, 1020, Stages),    // Scene_Battle_Stages.cs
 
 			// --- skill-lock stages (issue 7) go here ---
@@ -35,6 +36,7 @@ namespace Host {
 			(1, 1, s => KillAllWave(s, 0.1f, 1f, "EnemyBoss_Attacker01", Melee)),
 			(2, 2, s => KillAllWave(s, 0.1f, 2f, "EnemyBoss_Attacker01", Horde, Melee)),
 			(4, 4, s => KillAllWave(s, 2f, 1f, "EnemyBoss_Attacker01", Melee)),
+			(21, 21, s => KillAllWave(s, 0.1f, 1f, "EnemyBoss_Attacker01", Melee)),
 			(130, 130, s => KillAllWave(s, 0.1f, 1f, "EnemyBoss_Attacker01", Melee)),    // the last floor: the boss's guard
 			(0, 200, s => KillAllWave(s, 1f, 1.2f, Bosses[s.mode % Bosses.Length], Mixes[s.mode % Mixes.Length], Mixes[(s.mode + 1) % Mixes.Length])),
 			(1001, 2000, s => KillAllWave(s, 1.5f, 1.2f, Bosses[s.mode % Bosses.Length], Mixes[s.mode % Mixes.Length], Mixes[(s.mode + 1) % Mixes.Length])),

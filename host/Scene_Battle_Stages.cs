@@ -2,10 +2,9 @@
 // zones' spawn triggers "Zone1".. with their spawn points), the time attack, the dark stage ("StageLightSet",
 // lights tagged StagePointLight), the gimmicks (electric bar, fire zone, EMP diffusers, mine field, steel ball),
 // the lifts ("Collider" wall), the hostage and item boxes, the enemies that call turret bots, mines, magnets and
-// EMP orbs, and the Conversation every battle has (it plays a talk on the stages that have one).
+// EMP orbs, and the Conversation of the stages that open and close with a talk.
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 namespace Host {
@@ -35,8 +34,8 @@ namespace Host {
 
 		// Zones up the stage (+z) from the start: "Zone1" at z 6 (its enemies around z 10), "Zone2" at z 20 (around
 		// z 24), the last one the boss room; one door closes behind the player in each. TIME > 0: a time attack of
-		// TIME seconds. DARK > 0: entering zone 1 turns the lights off for DARK seconds.
-		static Mode_StageBattle Zones(Stage s, float time, float dark = 0, params string[][] zones) {
+		// TIME seconds. DARK > 0: entering zone 1 turns the lights off for DARK seconds. Enemies at 0.02 strength.
+		static void Zones(Stage s, float time, float dark = 0, params string[][] zones) {
 			if (zones.Length == 0) zones = new[] { new[] { "Enemy_Attacker01", "Enemy_Firer01" }, new[] { "Enemy_Attacker01" } };
 			var mode = Kit.Make<Mode_StageBattle>("StageBattle_Mode");
 			mode.enemyStrenth = 0.02f;
@@ -65,7 +64,6 @@ namespace Host {
 				s.spawn.zoneSpawnPoints[i].position = new Vector3(0, 0, 10 + 14 * i);
 			}
 			if (dark > 0) Dark(s, false);
-			return mode;
 		}
 
 		// The light controller "StageLightSet" (inactive until a dark zone turns it on, or on from the start and
@@ -157,8 +155,8 @@ namespace Host {
 		// jumps back down to (-12, 0, 0); the hostage at (6, 0, 0) and five item boxes at (3, 0, -3), (9, 0, -3) .. (27, 0, -3).
 		static void Lifts(Stage s) {
 			Kit.Make("Collider");
-			Lift(s, "Lift", new Vector3(-6, 0, 0), new Vector3(-6, 0, -12), false);
-			Lift(s, "ExitLift", new Vector3(-6, 0, -12), new Vector3(-12, 0, 0), true);
+			Lift("Lift", new Vector3(-6, 0, 0), new Vector3(-6, 0, -12), false);
+			Lift("ExitLift", new Vector3(-6, 0, -12), new Vector3(-12, 0, 0), true);
 			var hostage = Kit.Make("Hostage", null, "Hostage");
 			hostage.transform.position = new Vector3(6, 0, 0);
 			Kit.Add<SphereCollider>(hostage).radius = 1;
@@ -171,7 +169,7 @@ namespace Host {
 			}
 		}
 
-		static void Lift(Stage s, string name, Vector3 at, Vector3 to, bool exit) {
+		static void Lift(string name, Vector3 at, Vector3 to, bool exit) {
 			var lift = Kit.Make(name, null, "Lift");
 			Kit.Add<SphereCollider>(lift).radius = 1;
 			var jump = Kit.Add<StagebyStageJump>(lift);
@@ -189,10 +187,11 @@ namespace Host {
 
 		// ---------------------------------------------------------------- the talk
 
-		// The Conversation of the battle (the prologue's parts, built alike), wired to UI_Controller.
-		static void Talk(Stage s) {
-			var build = typeof(Scene_Prologue).GetMethod("Talk", BindingFlags.NonPublic | BindingFlags.Static);
-			s.ui.conversation = (Conversation)build.Invoke(null, null);
+		// A stage with a talk (Conversation_Lines.cs: floors 21 and 121): its Conversation, then the layout the table
+		// gives the floor after this row.
+		static void TalkStage(Stage s) {
+			s.ui.conversation = Scene_Prologue.Talk();    // the prologue's panel, balloons, portraits and buttons
+			Layouts.Where(l => l.from <= s.mode && s.mode <= l.to).Skip(1).First().build(s);
 		}
 	}
 }

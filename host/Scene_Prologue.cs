@@ -35,7 +35,7 @@ namespace Host {
 		}
 
 		// The Conversation (outside its panel, which it closes) and its parts, named after its fields.
-		static Conversation Talk() {
+		internal static Conversation Talk() {
 			var root = Kit.Make("UI Root").transform;
 			var c = Kit.Make<Conversation>("Conversation", root);
 			var panel = Kit.Make("conversationPanel", root, null, false).transform;

@@ -130,31 +130,31 @@ public partial class Conversation : MonoBehaviour
 		new[] { "Image_C_Chat",      "",          "",       "Prologue_15" },
 	};
 
-	// A stage's opening talk (before the battle) by Common.gameMode: the first floor of each episode.
+	// A stage's opening talk (before the battle) by Common.gameMode: floor 21 of each episode.
 	static readonly Dictionary<int, string[][]> OpeningTalks = new Dictionary<int, string[][]> {
-		{ 1, new[] {
-			new[] { "Operator_R_Chat",   "Talk",    "Normal", "Stage1_Start_01" },
-			new[] { "Kate_Cap_L_Chat",   "Smile",   "Normal", "Stage1_Start_02" },
-			new[] { "Operator_R_Chat",   "Angry",   "Shout",  "Stage1_Start_03" },
+		{ 21, new[] {
+			new[] { "Operator_R_Chat",   "Talk",    "Normal", "Stage21_Start_01" },
+			new[] { "Kate_Cap_L_Chat",   "Smile",   "Normal", "Stage21_Start_02" },
+			new[] { "Operator_R_Chat",   "Angry",   "Shout",  "Stage21_Start_03" },
 		} },
-		{ 101, new[] {
-			new[] { "HammerGirl_L_Chat", "Serious", "Normal", "Stage101_Start_01" },
-			new[] { "Ivan_R_Chat",       "Talk",    "Normal", "Stage101_Start_02" },
-			new[] { "HammerGirl_L_Chat", "Smile",   "Shout",  "Stage101_Start_03" },
+		{ 121, new[] {
+			new[] { "HammerGirl_L_Chat", "Serious", "Normal", "Stage121_Start_01" },
+			new[] { "Ivan_R_Chat",       "Talk",    "Normal", "Stage121_Start_02" },
+			new[] { "HammerGirl_L_Chat", "Smile",   "Shout",  "Stage121_Start_03" },
 		} },
 	};
 
 	// A stage's closing talk (after a win, before the result screen) by Common.gameMode.
 	static readonly Dictionary<int, string[][]> ClosingTalks = new Dictionary<int, string[][]> {
-		{ 1, new[] {
-			new[] { "Operator_R_Chat",   "Smile",     "Normal", "Stage1_End_01" },
-			new[] { "Kate_L_Chat",       "Smile",     "Normal", "Stage1_End_02" },
-			new[] { "Worker_R_Chat",     "",          "Shout",  "Stage1_End_03" },
+		{ 21, new[] {
+			new[] { "Operator_R_Chat",   "Smile",     "Normal", "Stage21_End_01" },
+			new[] { "Kate_L_Chat",       "Smile",     "Normal", "Stage21_End_02" },
+			new[] { "Worker_R_Chat",     "",          "Shout",  "Stage21_End_03" },
 		} },
-		{ 101, new[] {
-			new[] { "Kate_R_Chat",       "Smile",     "Normal", "Stage101_End_01" },
-			new[] { "HammerGirl_L_Chat", "Embarrass", "Mono",   "Stage101_End_02" },
-			new[] { "Ivan_L_Chat",       "Smile",     "Normal", "Stage101_End_03" },
+		{ 121, new[] {
+			new[] { "Kate_R_Chat",       "Smile",     "Normal", "Stage121_End_01" },
+			new[] { "HammerGirl_L_Chat", "Embarrass", "Mono",   "Stage121_End_02" },
+			new[] { "Ivan_L_Chat",       "Smile",     "Normal", "Stage121_End_03" },
 		} },
 	};
 	#endregion

@@ -26,7 +26,7 @@ namespace Game.Tests {
 		}
 
 		static readonly string[] ToMenu = { "click Title ButtonClickOn", "click Title GameStart", "wait 2" };
-		static readonly string[] ToBattle = ToMenu.Concat(new[] { "click GameManager Mode_Stage", "wait 1", "click Stage1 startSceneMoveCoroutine", "wait 7" }).ToArray();
+		static readonly string[] ToBattle = ToMenu.Concat(new[] { "click GameManager Mode_Stage", "wait 1", "click Stage1 startSceneMoveCoroutine", "wait 5.5" }).ToArray();
 		static string[] Then(string[] start, params string[] commands) => start.Concat(commands).ToArray();
 
 		// The object NAME, active or not.

@@ -29,11 +29,15 @@ namespace Game.Tests {
 		// Plays SCENE with COMMANDS on the current save file and returns what the host printed. Like a new
 		// start of the program, the game's static classes begin at their first values.
 		public static string Play(string scene, params string[] commands) {
+			var output = new StringWriter();
+			Run(scene, new StringReader(string.Join("\n", commands)), output);
+			return output.ToString();
+		}
+
+		public static void Run(string scene, TextReader commands, TextWriter output) {
 			if (Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") == null) FreshSave();
 			foreach (var first in firstValues) first.Key.SetValue(null, first.Value);
-			var output = new StringWriter();
-			Host.Program.Run(scene, new StringReader(string.Join("\n", commands)), output);
-			return output.ToString();
+			Host.Program.Run(scene, commands, output);
 		}
 
 		public static string[] Lines(string output, string prefix) {
