@@ -90,6 +90,7 @@ namespace Host {
 			option.blackFade = Kit.Make<TweenAlpha>("BlackFade", s.hud).gameObject;
 			option.blackFade.SetActive(false);
 			option.gamePause = Kit.Make("GamePause", s.hud, null, false);
+			Kit.Make<GoToScene>("BackToMenu", option.gamePause.transform).sceneName = "Scene_MainMenu";    // the pause overlay's menu button
 			option.fakeButton = Kit.Make("OptionButton", s.ui.anchorTopRight.transform);
 			var focus = Kit.Make<LostFocus>("LostFocus");
 			focus.focusPanel = Kit.Make("FocusPanel", focus.transform, null, false);

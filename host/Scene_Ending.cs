@@ -1,6 +1,6 @@
 // Scene_Ending as Unity would load it: the ending pages shown by UI_Ending, its OK and skip buttons
 // (the skip text under the skip button; the pad starts on skip, MouseCheck keeps the OK button from it), the VR
-// load panels, the drifting sky (UVScroll) and the rolling credits (UVScroll2) behind the pages; each page's art
+// load panels, the drifting sky (UVScroll) and the rolling credits (UVScroll2), a star thrown in an arc (Trajectory) behind the pages; each page's art
 // fades in again when shown (UIAniReset).
 // The "Loading" fader comes kept from the title (built here only when the ending is the first scene).
 using System.Linq;
@@ -19,6 +19,7 @@ namespace Host {
 			var credits = Kit.Add<UVScroll2>(Kit.Make<Renderer>("Credits").gameObject);
 			credits.scrollSpeed = 0.05f;
 			credits.reverse = true;
+			Kit.Make<Trajectory>("Trajectory").speed = 0.5f;    // a star thrown in an arc
 
 			var ending = Kit.Make("Ending");
 			var ui = Kit.Add<UI_Ending>(ending);

@@ -5,8 +5,8 @@ using Xunit;
 using static Game.Tests.HostRun;
 
 namespace Game.Tests {
-	// The ending (E1), the options in the title, the menu and battle (S1), the generic scene button (S3)
-	// and the small helpers (S5), and the rules they rest on.
+	// The ending (E1), the options in the title, the menu and battle (S1) and the small helpers (S5), each run
+	// as a player runs it, and the rules they rest on.
 	public class EndingAndOptionsTests {
 		const string Next = "click Ending NextConversation";
 
@@ -116,6 +116,24 @@ namespace Game.Tests {
 			Assert.Equal(1, Time.timeScale);
 			Assert.False(Common.GamePause);
 			Assert.True(GameObject.FindWithTag("Player").GetComponent<Player_Controller>().targetLockCheck);
+		}
+
+		[Fact]
+		public void TheSceneButtonLeavesThePausedBattleForTheMenu() {
+			Saved();
+			var output = Play("Scene_Title", Then(ToBattle, "click Option OptionPopUp", "frames 1", "click BackToMenu GoToSceneMove", "click BackToMenu GoToSceneMove", "wait 1.2"));
+			Assert.Single(Lines(output.Substring(output.IndexOf("java: 551")), "scene: Scene_MainMenu"));
+			Assert.Equal(1, Time.timeScale);
+			Assert.False(Common.GamePause || Common.GameProgress || Common.GameProgressPlayer);
+		}
+
+		[Fact]
+		public void TheTrajectoryArcsUpAndLandsAhead() {
+			FreshSave();
+			var output = Play("Scene_Ending", "wait 1", "show Trajectory", "wait 2", "show Trajectory");
+			var at = Lines(output, "show Trajectory:").Select(l => l.Substring(l.IndexOf('('))).ToArray();
+			Assert.Matches(@"^\(2, 5, 0\.5\d?\)$", at[0]);
+			Assert.Matches(@"^\(2, -?0, 1\)$", at[1]);
 		}
 
 		[Fact]

@@ -237,6 +237,15 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void TheElectricBarShakesAsItHitsThenStandsStill() {
+			var output = Stage(14, new[] { "wait 7.2" }.Concat(Enumerable.Repeat(new[] { "frames 3", "show ElectronicBar" }, 26).SelectMany(c => c))
+				.Concat(new[] { "wait 1", "show ElectronicBar" }).ToArray());
+			var at = Lines(output, "show ElectronicBar:").Select(l => l.Substring(l.IndexOf('('))).ToArray();
+			Assert.Contains(at, a => a != "(-3, 0, 0)");
+			Assert.Equal("(-3, 0, 0)", at.Last());
+		}
+
+		[Fact]
 		public void TheFireBurnsEvery15sInsideAndItsClockWaitsOutside() {
 			var left = new Vector3(-4.5f, 0, 0);
 			var output = Stage(15, new[] { "wait 4" }.Concat(Walk(Vector3.zero, left)).Concat(new[] { "wait 1.2", "show PlayerHpInfo", "wait 0.2",
@@ -372,7 +381,7 @@ namespace Game.Tests {
 		// ---------------------------------------------------------------- B17 the stage talk
 
 		[Fact]
-		public void B17_TheFirstFloorOpensAndClosesWithATalk() {
+		public void B17_Floor21OpensAndClosesWithATalk() {
 			IEnumerable<string> Play(StringWriter o) {
 				yield return "wait 3.6";
 				foreach (var side in new[] { "R", "L", "R" }) {
