@@ -264,6 +264,7 @@ namespace Host {
 		static void Cameras(UI_Controller ui, GameObject skill) {
 			var main = Kit.Make("MainCamera");
 			main.transform.position = new Vector3(0, 8, -5);
+			main.transform.rotation = Quaternion.Euler(50, 0, 0);    // looking down on the player
 			Kit.Add<Camera>(main);
 			Kit.Add<Camera_Follow>(main);
 			Kit.Add<CameraShake>(main);

@@ -137,6 +137,16 @@ namespace Game.Tests {
 		}
 
 		[Fact]
+		public void TheTutorialBoardFacesTheCamera() {
+			Saved();
+			Play("Scene_Title", ToBattle);
+			var board = Named("Tutorial").transform;
+			var camera = Named("MainCamera").transform;
+			Assert.True(Vector3.Distance(board.forward, camera.forward) < 0.001f && Vector3.Distance(board.up, camera.up) < 0.001f);
+			Assert.True(Vector3.Distance(board.forward, Vector3.forward) > 0.5f);
+		}
+
+		[Fact]
 		public void TexturesScrollAndWrapBehindTheEnding() {
 			FreshSave();
 			Play("Scene_Ending", "wait 10.5");
