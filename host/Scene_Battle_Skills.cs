@@ -85,15 +85,8 @@ namespace Host {
 				Kit.Add<SphereCollider>(box).radius = 0.5f;
 				Kit.Add<ItemBox>(box);
 			}
-			var emp = Kit.Make("EMPDiffuser", null, "Mez");
-			emp.transform.position = new Vector3(0, 0, 1.2f);
-			Kit.Add<SphereCollider>(emp).radius = 0.5f;
-			Kit.Add<ObjectShake>(emp);
-			var mez = Kit.Add<StageGimmick_MezObject>(emp);
-			mez.hitBlinkObject = Kit.Make<Renderer>("HitBlink", emp.transform).gameObject;
-			mez.empEffect = Kit.Make("EmpEffect", emp.transform);
-			mez.hackingEffect = Kit.Make("HackingEffect", emp.transform, null, false);
-			mez.sign = Kit.Make("Sign", emp.transform);
+			var mez = MezObject("EMPDiffuser", 0.5f, true);
+			mez.transform.position = new Vector3(0, 0, 1.2f);
 			mez.SetMezType(30, 5, 4, 10);
 		}
 	}

@@ -136,17 +136,20 @@ namespace Host {
 				Kit.Add<StageGimmick_Mine_Object>(mine);
 				return mine;
 			});
-			PoolBoss.Register("StageGimmick_MezObject_01_Prefab", () => {
-				var emp = Kit.Make("StageGimmick_MezObject_01_Prefab", null, "Mez", false);
-				Kit.Add<SphereCollider>(emp).radius = 0.6f;
-				Kit.Add<ObjectShake>(emp);
-				var o = Kit.Add<StageGimmick_MezObject>(emp);
-				o.hitBlinkObject = Kit.Make<Renderer>("HitBlink", emp.transform).gameObject;
-				o.empEffect = Kit.Make("EmpEffect", emp.transform);
-				o.hackingEffect = Kit.Make("HackingEffect", emp.transform, null, false);
-				o.sign = Kit.Make("Sign", emp.transform);
-				return emp;
-			});
+			PoolBoss.Register("StageGimmick_MezObject_01_Prefab", () => MezObject("StageGimmick_MezObject_01_Prefab", 0.6f, false).gameObject);
+		}
+
+		// An EMP diffuser (tag Mez) with its hit blink, effects and sign.
+		static StageGimmick_MezObject MezObject(string name, float radius, bool active) {
+			var emp = Kit.Make(name, null, "Mez", active);
+			Kit.Add<SphereCollider>(emp).radius = radius;
+			Kit.Add<ObjectShake>(emp);
+			var o = Kit.Add<StageGimmick_MezObject>(emp);
+			o.hitBlinkObject = Kit.Make<Renderer>("HitBlink", emp.transform).gameObject;
+			o.empEffect = Kit.Make("EmpEffect", emp.transform);
+			o.hackingEffect = Kit.Make("HackingEffect", emp.transform, null, false);
+			o.sign = Kit.Make("Sign", emp.transform);
+			return o;
 		}
 
 		// ---------------------------------------------------------------- lifts, hostage, item boxes
