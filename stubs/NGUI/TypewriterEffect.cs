@@ -1,5 +1,5 @@
 // Stand-in for NGUI's TypewriterEffect: reveals the text of the label on the same object a few
-// characters at a time. The label keeps its whole text; `visibleText` is the part typed so far.
+// characters at a time (the label keeps its whole text; the typed count is the effect's own).
 using UnityEngine;
 
 public class TypewriterEffect : MonoBehaviour
@@ -11,20 +11,6 @@ public class TypewriterEffect : MonoBehaviour
 	float mShown;
 	bool mReset = true;
 	bool mActive;
-
-	// True while characters are still being typed.
-	public bool isActive { get { return mActive; } }
-
-	// The part of the label's text typed so far.
-	public string visibleText
-	{
-		get
-		{
-			if (mFullText == null) return "";
-			int n = System.Math.Max(0, System.Math.Min((int)mShown, mFullText.Length));
-			return mFullText.Substring(0, n);
-		}
-	}
 
 	// Starts typing again from the first character of the label's current text.
 	public void ResetToBeginning()

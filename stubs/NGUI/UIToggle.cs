@@ -1,7 +1,6 @@
 // Stand-in for NGUI's UIToggle: a check box / radio button. Keeps its checked state, shows or hides
-// its check mark, unchecks the other toggles of its group, and sets UIToggle.current while its
-// change handlers run (the scripts' handlers read UIToggle.current.value).
-using System;
+// its check mark and unchecks the other toggles of its group. UIToggle.current is the toggle whose
+// change handler runs (the scripts' handlers read UIToggle.current.value).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -28,12 +27,10 @@ public class UIToggle : MonoBehaviour
 	public int group;
 	// The check mark, shown while checked.
 	public UIWidget activeSprite;
-	// Change handlers (what the inspector wires to "On Value Change"); run by Set.
-	public List<Action> onChange = new List<Action>();
 
 	bool mValue;
 
-	// Checked state. Setting it updates the check mark and the group, without running the handlers.
+	// Checked state. Setting it updates the check mark and the group; the handlers are the host's to run.
 	public bool value
 	{
 		get { return mValue; }
@@ -44,23 +41,6 @@ public class UIToggle : MonoBehaviour
 			if (value && group != 0)
 				foreach (UIToggle other in all.ToArray())
 					if (other != this && other != null && other.group == group && other.mValue) other.value = false;
-		}
-	}
-
-	// What a click does (the host's `toggle OBJECT on|off`): sets the state, then runs the change
-	// handlers with UIToggle.current set to this toggle.
-	public void Set(bool state)
-	{
-		value = state;
-		UIToggle previous = current;
-		current = this;
-		try
-		{
-			foreach (Action handler in onChange.ToArray()) handler();
-		}
-		finally
-		{
-			current = previous;
 		}
 	}
 }
