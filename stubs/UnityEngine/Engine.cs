@@ -571,7 +571,18 @@ namespace UnityEngine {
 	public sealed class Application {
 		public static AsyncOperation LoadLevelAsync(string levelName) => Engine.QueueLoad(levelName);
 		public static void Quit() => Engine.Quit();
-		public static SystemLanguage systemLanguage => SystemLanguage.English;
+		// The system's UI language: Korean, Japanese, French or German, else English.
+		public static SystemLanguage systemLanguage {
+			get {
+				switch (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName) {
+					case "ko": return SystemLanguage.Korean;
+					case "ja": return SystemLanguage.Japanese;
+					case "fr": return SystemLanguage.French;
+					case "de": return SystemLanguage.German;
+					default: return SystemLanguage.English;
+				}
+			}
+		}
 		public static int targetFrameRate { get; set; } = -1;
 	}
 

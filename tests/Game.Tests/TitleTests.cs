@@ -1,6 +1,6 @@
+using System.Globalization;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
-using SA.Common.Pattern;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.HostRun;
@@ -8,11 +8,6 @@ using static Game.Tests.HostRun;
 namespace Game.Tests {
 	public class TitleTests {
 		const string Armed = "click Title ButtonClickOn";
-
-		static string Story(string language) {
-			Localization.language = language;
-			return "text \"" + Localization.Get("MenuSubStory1") + " / " + Localization.Get("MenuSubStory2") + "\"";
-		}
 
 		// A save as the main menu leaves it: past the first play.
 		static void SavedGame() {
@@ -23,20 +18,42 @@ namespace Game.Tests {
 			ObscuredPrefs.SetInt("Option_Language", 2);
 		}
 
+		// Runs PLAY on a system whose UI language is CULTURE.
+		static string OnSystem(string culture, System.Func<string> play) {
+			var system = CultureInfo.CurrentUICulture;
+			CultureInfo.CurrentUICulture = new CultureInfo(culture);
+			try { return play(); } finally { CultureInfo.CurrentUICulture = system; }
+		}
+
 		[Fact]
-		public void FirstStartSavesDefaultsAndLaterStartsLoadThem() {
+		public void FirstStartSavesDefaultsInTheSystemsLanguageAndLaterStartsLoadThem() {
 			FreshSave();
-			var first = Play("Scene_Title", "show StoryLabel", "prefs Option_Language", "prefs ClearEpisode1FloorNumber", "prefs Player1_UpgradeHpGrade");
-			Assert.Contains("prefs: Option_Language = 1", first);
+			var first = OnSystem("ja-JP", () => Play("Scene_Title", "show StoryLabel", "prefs Option_Language", "prefs Language", "prefs ClearEpisode1FloorNumber", "prefs Player1_UpgradeHpGrade"));
+			Assert.Contains("prefs: Option_Language = 2", first);
+			Assert.Contains("prefs: Language = Japanese", first);
 			Assert.Contains("prefs: ClearEpisode1FloorNumber = 1", first);
 			Assert.Contains("prefs: Player1_UpgradeHpGrade = 1", first);
-			Assert.Contains(Story("English"), first);
+			Assert.Contains("show StoryLabel: active (0, 0, 0) text \"エピソード1 / エピソード2\"", first);
 
 			SavedGame();
-			var later = Play("Scene_Title", "prefs Coin", "prefs Option_Language");
+			ObscuredPrefs.SetInt("Option_Language", 3);
+			var later = OnSystem("ja-JP", () => Play("Scene_Title", "prefs Coin", "prefs Option_Language"));
 			Assert.Contains("prefs: Coin = 1234", later);
-			Assert.Contains("prefs: Option_Language = 2", later);
+			Assert.Contains("prefs: Option_Language = 3", later);
 			Assert.Equal(1234, (int)Common.ownCoin);
+		}
+
+		[Theory]
+		[InlineData("ko-KR", 0, "Korea", "에피소드 1 / 에피소드 2")]
+		[InlineData("fr-FR", 3, "French", "Épisode 1 / Épisode 2")]
+		[InlineData("de-DE", 4, "German", "Folge 1 / Folge 2")]
+		[InlineData("es-ES", 1, "English", "Episode 1 / Episode 2")]
+		public void TheFirstStartTakesTheSystemsLanguageEnglishForAnyOther(string culture, int index, string language, string story) {
+			FreshSave();
+			var first = OnSystem(culture, () => Play("Scene_Title", "show StoryLabel", "prefs Option_Language", "prefs Language"));
+			Assert.Contains("prefs: Option_Language = " + index, first);
+			Assert.Contains("prefs: Language = " + language, first);
+			Assert.Contains("show StoryLabel: active (0, 0, 0) text \"" + story + "\"", first);
 		}
 
 		[Fact]
@@ -109,15 +126,20 @@ namespace Game.Tests {
 			var output = Play("Scene_Title", "click Title PlayMusic", "click Title MenuSelectSound", Armed, "click Title MenuSelectSound");
 			Assert.Contains("playlist: Main", output);
 			Assert.Single(Lines(output, "sound: UI_Select"));
-			Assert.Equal(UM_ConnectionState.CONNECTED, Singleton<UM_GameServiceManager>.instance.ConnectionSate);
+			Assert.Single(Lines(output, "signin: Player"));
 		}
 
+		// Each change steps to the next of the five languages; the next scene keeps the last one.
 		[Fact]
-		public void ChangingTheLanguageRelabelsTheStory() {
+		public void ChangingTheLanguageRelabelsTheStoryAndTheNextSceneKeepsIt() {
 			FreshSave();
-			var output = Play("Scene_Title", "click Title ChangeLanguage", "show StoryLabel", "prefs Option_Language");
-			Assert.Contains(Story("Japanese"), output);
-			Assert.Contains("prefs: Option_Language = 2", output);
+			var change = new[] { "click Title ChangeLanguage", "show StoryLabel", "prefs Option_Language" };
+			var output = OnSystem("en-US", () => Play("Scene_Title", Enumerable.Repeat(change, 6).SelectMany(c => c)
+				.Concat(new[] { Armed, "click Title GameStart", "wait 3", "show chat_C_Text" }).ToArray()));
+			Assert.Equal(new[] { "エピソード1 / エピソード2", "Épisode 1 / Épisode 2", "Folge 1 / Folge 2", "에피소드 1 / 에피소드 2", "Episode 1 / Episode 2", "エピソード1 / エピソード2" },
+				Lines(output, "show StoryLabel:").Select(l => l.Split('"')[1]));
+			Assert.Equal(new[] { 2, 3, 4, 0, 1, 2 }.Select(i => "prefs: Option_Language = " + i), Lines(output, "prefs: Option_Language"));
+			Assert.Contains("show chat_C_Text: active (0, 0, 0) text \"街は機械の手に落ちた。抗う者はもう僅かだ。\"", output);
 		}
 
 		[Fact]
