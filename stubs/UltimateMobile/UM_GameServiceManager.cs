@@ -1,5 +1,5 @@
 // Stand-in for Stan's Assets Ultimate Mobile's game service (UM_GameServiceManager, UM_ConnectionState):
-// sign-in and achievements. Connect signs a local player in at once and raises OnPlayerConnected;
+// sign-in and achievements. Connect signs a local player in at once, prints `signin: NAME` and raises OnPlayerConnected;
 // UnlockAchievement prints `achievement: ID` for a signed-in player.
 using System;
 using UnityEngine;
@@ -35,12 +35,13 @@ public class UM_GameServiceManager : Singleton<UM_GameServiceManager>
 	// The signed-in player; null when nobody is signed in.
 	public UM_PlayerTemplate player { get { return mPlayer; } }
 
-	// Signs the local player in (no-op when already signed in), then raises OnPlayerConnected.
+	// Signs the local player in (no-op when already signed in), prints it, then raises OnPlayerConnected.
 	public void Connect()
 	{
 		if (mState == UM_ConnectionState.CONNECTED) return;
 		mState = UM_ConnectionState.CONNECTED;
 		mPlayer = new UM_PlayerTemplate("local", "Player");
+		Engine.Print("signin: " + mPlayer.Name);
 		if (OnPlayerConnected != null) OnPlayerConnected();
 	}
 

@@ -199,10 +199,11 @@ namespace UnityEngine {
 		public static Color cyan => new Color(0, 1, 1);
 	}
 
+	// Seeded anew at each start, as Unity does.
 	public sealed class Random {
-		const int Seed = 12345;
-		static System.Random rng = new System.Random(Seed);
-		internal static void Reseed() { rng = new System.Random(Seed); }
+		static System.Random rng = new System.Random();
+		internal static void Reseed() { rng = new System.Random(); }
+		public static void InitState(int seed) { rng = new System.Random(seed); }
 
 		// min inclusive, max exclusive (max == min gives min)
 		public static int Range(int min, int max) {

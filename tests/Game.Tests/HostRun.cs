@@ -21,6 +21,8 @@ namespace Game.Tests {
 
 		[ModuleInitializer]
 		internal static void TakeFirstValues() {
+			// Every run draws the same random sequence, so what a test plays out is repeatable.
+			UnityEngine.Engine.OnReset += () => UnityEngine.Random.InitState(12345);
 			firstValues = new[] { typeof(Common), typeof(Common_CharacterDB), typeof(Common_EnemyDB) }
 				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
