@@ -24,20 +24,21 @@ namespace Host {
 
 		// The stages by Common.gameMode: the first row whose range holds the mode builds the stage.
 		// Modes: 0 test zone, 1-100 episode 1, 101-200 episode 2, 1001-2000 challenges, 1234566-1234568 special.
+		// The strengths keep every enemy's power, which the game cuts to whole points, at 1 or more.
 		public static readonly List<(int from, int to, Action<Stage> build)> Layouts = new List<(int, int, Action<Stage>)> {
-			// --- zone battles, time attack and stage gimmicks (issue 8) go here, before the defaults ---
+			// --- zone battles, time attack and stage gimmicks, before the defaults ---
 			(21, 21, TalkStage), (121, 121, TalkStage),    // the talk, then the floor's row below (Scene_Battle_Stages.cs)
 			(11, 20, Stages), (111, 120, Stages), (1011, 1020, Stages),    // Scene_Battle_Stages.cs
 
-			// --- skill-lock stages (issue 7) go here ---
+			// --- skill-lock stages and the hacking stage (Scene_Battle_Skills.cs) ---
 			(3, 3, s => SkillLockStage(s, 2)), (101, 101, HackingStage),
 
 			// --- kill all waves ---
-			(1, 1, s => KillAllWave(s, 0.1f, 1f, "EnemyBoss_Attacker01", Melee)),
-			(2, 2, s => KillAllWave(s, 0.1f, 2f, "EnemyBoss_Attacker01", Horde, Melee)),
+			(1, 1, s => KillAllWave(s, 0.15f, 1f, "EnemyBoss_Attacker01", Melee)),
+			(2, 2, s => KillAllWave(s, 0.15f, 2f, "EnemyBoss_Attacker01", Horde, Melee)),
 			(4, 4, s => KillAllWave(s, 2f, 1f, "EnemyBoss_Attacker01", Melee)),
-			(21, 21, s => KillAllWave(s, 0.1f, 1f, "EnemyBoss_Attacker01", Melee)),
-			(130, 130, s => KillAllWave(s, 0.1f, 1f, "EnemyBoss_Attacker01", Melee)),    // the last floor: the boss's guard
+			(21, 21, s => KillAllWave(s, 0.15f, 1f, "EnemyBoss_Attacker01", Melee)),
+			(130, 130, s => KillAllWave(s, 0.15f, 1f, "EnemyBoss_Attacker01", Melee)),    // the last floor: the boss's guard
 			(0, 200, s => KillAllWave(s, 1f, 1.2f, Bosses[s.mode % Bosses.Length], Mixes[s.mode % Mixes.Length], Mixes[(s.mode + 1) % Mixes.Length])),
 			(1001, 2000, s => KillAllWave(s, 1.5f, 1.2f, Bosses[s.mode % Bosses.Length], Mixes[s.mode % Mixes.Length], Mixes[(s.mode + 1) % Mixes.Length])),
 			(1234566, 1234568, s => KillAllWave(s, 0.5f, 1f, Bosses[s.mode % Bosses.Length], Mixes[s.mode % Mixes.Length])),
@@ -172,7 +173,7 @@ namespace Host {
 			ui.actionHostageButton = Kit.Make("ActionHostageButton", bottomRight);
 			ui.actionUseKey = Kit.Make("ActionUseKey", bottomRight);
 
-			// Skill buttons: the character's own pair (issue 7 puts the skill scripts on these and adds the shared ones).
+			// Skill buttons: the character's own pair (Scene_Battle_Skills.cs puts the skill scripts on these and adds the shared ones).
 			ui.skillButtons = Kit.Make("SkillButtons", r);
 			var skills = ui.skillButtons.transform;
 			ui.Player1_Skill_GiantSpanner = Kit.Make("Skill_GiantSpanner", skills);
@@ -346,7 +347,14 @@ namespace Host {
 			Shot("Enemy_MeleeAttack_Wide_Prefab", 2.5f, a => a.shotMeleeType = true);
 			Shot("Enemy_RangeAttack_Fire_Prefab", 0.4f, a => a.shotLineType = a.isProjectile = true);
 			Shot("Enemy_RangeAttack_Fire_Big_Prefab", 0.8f, a => a.shotLineType = a.isProjectile = true);
-			Shot("Enemy_RangeAttack_Laser_Prefab", 0.4f, a => a.shotLaserType = true);
+			Shot("Enemy_RangeAttack_Laser_Prefab", 0, a => {
+				a.shotLaserType = true;
+				var beam = Kit.Add<CapsuleCollider>(a.gameObject);    // a beam 12 long, from the muzzle along its direction
+				beam.direction = 2;
+				beam.radius = 0.4f;
+				beam.height = 12;
+				beam.center = new Vector3(0, 0, 6);
+			});
 			Shot("Enemy_RangeAttack_ArcFire_Prefab", 0.5f, a => a.shotArcType = a.isProjectile = true);
 			Shot("Enemy_RangeAttack_ElectronicShock_Prefab", 0.5f, a => a.shotElectronicShotType = a.isProjectile = true);
 			Shot("Enemy_RangeAttack_ElectronicShock_Big_Prefab", 0.9f, a => a.shotElectronicShotType = a.isProjectile = true);
@@ -396,11 +404,6 @@ namespace Host {
 					if (item.EndsWith("Up")) Kit.Add<CapsuleCollider>(drop.gameObject);
 					return drop.gameObject;
 				});
-
-			// Skill objects and the remote bot (issue 7 replaces these with working builders), gimmick objects (issue 8).
-			foreach (var name in new[] { "Player_Skill_GiantSpannerShot_Prefab", "RemoteBot01_01_Prefab", "Skill_MagnetObject_01_Prefab",
-				"Skill_MineObject_01_Prefab", "Skill_ShieldObject_01_Prefab", "StageGimmick_MezObject_01_Prefab", "StageGimmick_MineObject_01_Prefab" })
-				PoolBoss.Register(name, () => Kit.Make(name, null, null, false));
 
 			// Effects: shown for their time, handed back by the scripts that hold them.
 			foreach (var name in new[] { "Eff_ArmorRegenerate_Prefab", "Eff_AttackFail_Prefab", "Eff_BigBomb_01_Prefab",

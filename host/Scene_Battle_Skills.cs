@@ -1,4 +1,4 @@
-// Scene_Battle's skills (issue 7): the skill bar under "SkillButtons" (each button's script with its icons, its
+// Scene_Battle's skills: the skill bar under "SkillButtons" (each button's script with its icons, its
 // cooldown label "NAME_CoolTime" and lock panel "NAME_Lock"), the skill objects and the remote bot in PoolBoss,
 // the skill-lock stages and the hacking stage (item boxes and an EMP diffuser beside the start).
 using UnityEngine;

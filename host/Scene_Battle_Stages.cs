@@ -1,4 +1,4 @@
-// Scene_Battle's stages of issue 8: the zone battles (Mode_StageBattle on "StageBattle_Mode", the "Door", the
+// Scene_Battle's stages: the zone battles (Mode_StageBattle on "StageBattle_Mode", the "Door", the
 // zones' spawn triggers "Zone1".. with their spawn points), the time attack, the dark stage ("StageLightSet",
 // lights tagged StagePointLight), the gimmicks (electric bar, fire zone, EMP diffusers, mine field, steel ball),
 // the lifts ("Collider" wall), the hostage and item boxes, the enemies that call turret bots, mines, magnets and
@@ -22,7 +22,7 @@ namespace Host {
 			s => { Zones(s, 0); Kit.Make<StageGimmick_Mine_Spawn>("MineField"); },
 			s => { Zones(s, 0); SteelBall(s); },
 			s => { Zones(s, 0); Lifts(s); },
-			s => Zones(s, 0, 0, new[] { "Enemy_Laser02", "Enemy_Grenader02" }, new[] { "Enemy_Firer03", "Enemy_Electron02" }),
+			s => Zones(s, 0, 0, 0.5f, new[] { "Enemy_Laser02", "Enemy_Grenader02" }, new[] { "Enemy_Firer03", "Enemy_Electron02" }),
 		};
 
 		static void Stages(Stage s) {
@@ -34,11 +34,12 @@ namespace Host {
 
 		// Zones up the stage (+z) from the start: "Zone1" at z 6 (its enemies around z 10), "Zone2" at z 20 (around
 		// z 24), the last one the boss room; one door closes behind the player in each. TIME > 0: a time attack of
-		// TIME seconds. DARK > 0: entering zone 1 turns the lights off for DARK seconds. Enemies at 0.02 strength.
-		static void Zones(Stage s, float time, float dark = 0, params string[][] zones) {
+		// TIME seconds. DARK > 0: entering zone 1 turns the lights off for DARK seconds. Enemies at STRENGTH: at 0.2
+		// the weakest (Firer01, power 6) hits for 1; a turret bot has 0.3 of its caller's power, so 0.5 where they come.
+		static void Zones(Stage s, float time, float dark = 0, float strength = 0.2f, params string[][] zones) {
 			if (zones.Length == 0) zones = new[] { new[] { "Enemy_Attacker01", "Enemy_Firer01" }, new[] { "Enemy_Attacker01" } };
 			var mode = Kit.Make<Mode_StageBattle>("StageBattle_Mode");
-			mode.enemyStrenth = 0.02f;
+			mode.enemyStrenth = strength;
 			mode.stageZoneMax = zones.Length;
 			mode.timeAttackMode = time > 0;
 			mode.timeAttackMaxTime = time;

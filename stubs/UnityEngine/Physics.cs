@@ -28,17 +28,18 @@ namespace UnityEngine {
 		}
 	}
 
-	// Upright capsule (local Y axis) of HEIGHT, RADIUS around CENTER.
+	// Capsule of HEIGHT, RADIUS around CENTER, along the local axis DIRECTION (0 X, 1 Y upright, 2 Z).
 	public class CapsuleCollider : Collider {
 		public float radius = 0.5f;
 		public float height = 2f;
 		public Vector3 center;
+		public int direction = 1;
 
 		internal override bool Shape(out Vector3 a, out Vector3 b, out float r) {
 			var rot = tr.rotation;
 			var c = tr.position + rot * center;
 			float half = Math.Max(0f, height * 0.5f - radius);
-			var axis = rot * new Vector3(0, half, 0);
+			var axis = rot * (direction == 0 ? new Vector3(half, 0, 0) : direction == 2 ? new Vector3(0, 0, half) : new Vector3(0, half, 0));
 			a = c - axis;
 			b = c + axis;
 			r = radius;

@@ -85,10 +85,10 @@ namespace Game.Tests {
 		public void B3_TheComboTurnsToTheEnemiesAndHitsThem() {
 			Save();
 			var output = Battle(1, new[] { Engaged, "show KillEnemyRemind" }.Concat(Combo).Concat(new[] { "show EnemyHpInfo", "show KillEnemyRemind", "show BossHpInfo" }).ToArray());
-			Assert.Equal("0/10", Label(output, "EnemyHpInfo"));
+			Assert.Equal("0/15", Label(output, "EnemyHpInfo"));
 			Assert.Equal("1", Label(output, "KillEnemyRemind"));
-			Assert.Matches("^(\\d+)/150$", Label(output, "BossHpInfo"));
-			Assert.NotEqual("150/150", Label(output, "BossHpInfo"));
+			Assert.Matches("^(\\d+)/225$", Label(output, "BossHpInfo"));
+			Assert.NotEqual("225/225", Label(output, "BossHpInfo"));
 			Assert.Contains("sound: BattleGirl_Attack_Voice", output);
 			Assert.Contains("sound: Hit_Enemy3", output);
 		}
@@ -190,7 +190,7 @@ namespace Game.Tests {
 			Assert.Equal(Text("WaveClearOperatorText04"), Label(output, "OperatorText"));
 			Assert.StartsWith("active", Shown(output, "BossHpUI"));
 			Assert.Equal(Text("BossEnemy_Name_Attacker01"), Label(output, "BossName"));
-			Assert.Equal("0/20", Label(output, "EnemyHpInfo"));    // the second wave twice as strong
+			Assert.Equal("0/30", Label(output, "EnemyHpInfo"));    // the second wave twice as strong
 			Assert.StartsWith("active", Shown(output, "ResultClear"));
 		}
 
@@ -243,7 +243,7 @@ namespace Game.Tests {
 		[Fact]
 		public void B15_AWinSavesStarsRewardsAndTheFloorThenTheNextStage() {
 			Save();
-			var output = Battle(1, new[] { Engaged }.Concat(Combos(3)).Concat(new[] { "wait 6", "show ResultClear", "show ResultStar1", "show ResultStar2", "show ResultStar3",
+			var output = Battle(1, new[] { Engaged }.Concat(Combos(4)).Concat(new[] { "wait 6", "show ResultClear", "show ResultStar1", "show ResultStar2", "show ResultStar3",
 				"show ResultKey", "show NextStageButton", "show MainMenuBigButton", "show RestartStageButton", "show ResultGetCoin", "prefs ClearEpisode1FloorNumber",
 				"prefs Stage1Grade", "prefs Key", "click GameManager GotoNextStage", "wait 3", "show StageNumber", "prefs Coin", "prefs Score",
 				"prefs killEnemyNumbers", "prefs killBossEnemyNumbers" }).ToArray());
@@ -277,7 +277,7 @@ namespace Game.Tests {
 		[Fact]
 		public void StarsCountHitsAndClearTimeAReplayRaisesTheGradeButNotTheFloor() {
 			Save();
-			var slow = Battle(1, new[] { Engaged, BannerEnd, Hit, "frames 12", "click Player HitStuckBack", "wait 100" }.Concat(Combos(3)).Concat(new[] { "wait 6",
+			var slow = Battle(1, new[] { Engaged, BannerEnd, Hit, "frames 12", "click Player HitStuckBack", "wait 100" }.Concat(Combos(4)).Concat(new[] { "wait 6",
 				"show ResultStar1", "show ResultStar2", "show ResultKey", "show ResultContinuousKill", "prefs Stage1Grade", "prefs Key", "prefs ClearEpisode1FloorNumber",
 				"show ResultGetCoin", "click GameManager GotoMainMenu", "wait 2", "prefs Coin" }).ToArray());
 			Assert.Equal(new[] { "active", "inactive", "inactive" }, new[] { "ResultStar1", "ResultStar2", "ResultKey" }.Select(n => Shown(slow, n).Split(' ')[0]));
@@ -286,7 +286,7 @@ namespace Game.Tests {
 			Assert.Contains("scene: Scene_MainMenu", slow.Substring(slow.LastIndexOf("scene: Scene_Battle")));
 			Assert.Equal(Label(slow, "ResultGetCoin").Split(' ')[0], Pref(slow, "Coin"));
 
-			var quick = Battle(1, new[] { Engaged }.Concat(Combos(3)).Concat(new[] { "wait 6", "show ResultStar3", "prefs Stage1Grade", "prefs Key", "prefs ClearEpisode1FloorNumber" }).ToArray());
+			var quick = Battle(1, new[] { Engaged }.Concat(Combos(4)).Concat(new[] { "wait 6", "show ResultStar3", "prefs Stage1Grade", "prefs Key", "prefs ClearEpisode1FloorNumber" }).ToArray());
 			Assert.StartsWith("active", Shown(quick, "ResultStar3"));
 			Assert.Equal(new[] { "3", "1", "2" }, new[] { "Stage1Grade", "Key", "ClearEpisode1FloorNumber" }.Select(k => Pref(quick, k)));
 		}

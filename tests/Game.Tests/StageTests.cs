@@ -204,6 +204,32 @@ namespace Game.Tests {
 			Assert.DoesNotContain("show BattleTimeOut: active", output);
 		}
 
+		// Floor 20's Laser02 calls turret bots; on the tests' fixed random sequence the first is a laser turret (type 3).
+		// The player walks up in front of it; its laser (its clip's AttackShot) costs 1 HP (0.3 of the caller's power 11
+		// at strength 0.5); then the player hits it.
+		[Fact]
+		public void B9_AZoneStagesTurretBotHasHpAndItsLaserHitsThePlayerInFrontOfIt() {
+			IEnumerable<string> Play(StringWriter o) {
+				yield return "wait 4";
+				foreach (var c in Walk(Vector3.zero, Zone1)) yield return c;
+				for (int i = 0; i < 30 && !Active(o, "EnemyBot_01_Prefab"); i++) {
+					yield return "wait 1";
+					yield return "show EnemyBot_01_Prefab";
+				}
+				foreach (var c in WalkTo(o, "EnemyBot_01_Prefab", new Vector3(0, 0, -3))) yield return c;
+				yield return "show PlayerHpInfo";
+				yield return "click EnemyBot_01_Prefab AttackShot";
+				yield return "frames 3";
+				yield return "show PlayerHpInfo";
+				foreach (var c in Swing) yield return c;
+				yield return "show EnemyHpInfo";
+			}
+			var output = Stage(20, Play);
+			Assert.Contains("sound: Shot_Laser", output);
+			Assert.Equal(new[] { 0, 1 }, Lost(output, "PlayerHpInfo").TakeLast(2));
+			Assert.Matches("^\\d+/12$", Label(output, "EnemyHpInfo"));
+		}
+
 		// ---------------------------------------------------------------- B12 gimmicks
 
 		[Fact]
