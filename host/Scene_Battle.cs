@@ -88,10 +88,12 @@ namespace Host {
 			var option = Kit.Make<Option>("Option");
 			option.UI_Battle = s.ui;
 			option.OptionPanel = Panel("OptionPanel", s.hud);
+			Scene_MainMenu.OptionToggles(option, option.OptionPanel.transform, Scene_MainMenu.PanelToggles);
 			option.blackFade = Kit.Make<TweenAlpha>("BlackFade", s.hud).gameObject;
 			option.blackFade.SetActive(false);
 			option.gamePause = Kit.Make("GamePause", s.hud, null, false);
 			Kit.Make<GoToScene>("BackToMenu", option.gamePause.transform).sceneName = "Scene_MainMenu";    // the pause overlay's menu button
+			Scene_MainMenu.OptionToggles(option, option.gamePause.transform, Scene_MainMenu.PadToggles);
 			option.fakeButton = Kit.Make("OptionButton", s.ui.anchorTopRight.transform);
 			var focus = Kit.Make<LostFocus>("LostFocus");
 			focus.focusPanel = Kit.Make("FocusPanel", focus.transform, null, false);

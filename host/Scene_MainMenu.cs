@@ -199,14 +199,9 @@ namespace Host {
 			option.UI = ui;
 			option.OptionPanel = Panel("OptionPanel", root);
 			option.blackFade = ui.blackFade;
-			foreach (var (name, handler, group) in new[] { ("QualityHigh", "QulityHigh", 1), ("QualityNormal", "QulityNormal", 1), ("QualityLow", "QulityLow", 1),
-					("SoundOn", "SoundOn", 2), ("SoundOff", "SoundOff", 2), ("TargetLockOn", "TargetLockOn", 3), ("TargetLockOff", "TargetLockOff", 3) }) {
-				var toggle = Kit.Make<UIToggle>("Button_" + name, option.OptionPanel.transform);
-				toggle.group = group;
-				typeof(Option).GetField("Button_" + name).SetValue(option, toggle.gameObject);
-				Kit.Toggle(toggle.gameObject, option, handler);
-			}
+			OptionToggles(option, option.OptionPanel.transform, PanelToggles);
 			option.gamePause = Kit.Make("GamePause", root, null, false);
+			OptionToggles(option, option.gamePause.transform, PadToggles);
 			option.fakeButton = Kit.Make("FakeButton", root);
 
 			ui.loadOn = Kit.Make("LoadOn", root, null, false);
@@ -262,6 +257,25 @@ namespace Host {
 			Parts(slot);
 			slot.buttonToggle.activeSprite = Kit.Make<UIWidget>("Costume" + id + ".activeSprite", slot.transform);
 		}
+
+		// Option's toggles Button_NAME under PARENT, each in its radio GROUP and wired to Option's HANDLER.
+		internal static void OptionToggles(Option option, Transform parent, params (string name, string handler, int group)[] toggles) {
+			foreach (var (name, handler, group) in toggles) {
+				var toggle = Kit.Make<UIToggle>("Button_" + name, parent);
+				toggle.group = group;
+				typeof(Option).GetField("Button_" + name).SetValue(option, toggle.gameObject);
+				Kit.Toggle(toggle.gameObject, option, handler);
+			}
+		}
+
+		// The options panel's quality, sound and target-lock toggles.
+		internal static readonly (string, string, int)[] PanelToggles = { ("QualityHigh", "QulityHigh", 1), ("QualityNormal", "QulityNormal", 1),
+			("QualityLow", "QulityLow", 1), ("SoundOn", "SoundOn", 2), ("SoundOff", "SoundOff", 2), ("TargetLockOn", "TargetLockOn", 3), ("TargetLockOff", "TargetLockOff", 3) };
+
+		// The pad's copies of the sound and target-lock toggles (Option.Start ticks them with the panel's), in the pause
+		// overlay that OptionPopUp opens in pad mode.
+		internal static readonly (string, string, int)[] PadToggles = {
+			("SoundOn_Pad", "SoundOn", 4), ("SoundOff_Pad", "SoundOff", 4), ("TargetLockOn_Pad", "TargetLockOn", 5), ("TargetLockOff_Pad", "TargetLockOff", 5) };
 
 		// Fills a slot's placeholders and names them "SLOT.field", so that each slot's parts can be told apart.
 		static void Parts(Component slot) {

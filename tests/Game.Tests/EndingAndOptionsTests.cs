@@ -99,10 +99,26 @@ namespace Game.Tests {
 			Assert.Equal(new[] { "java: 561", "java: 562" }, Lines(output, "java: 56"));
 		}
 
+		// In pad mode (as built) the option button opens the pause overlay, which holds the pad's sound and target-lock toggles.
+		[Fact]
+		public void APadPlayerTurnsSoundAndTargetLockOffInTheMenusPauseOverlayAndTheBattleKeepsThem() {
+			Saved();
+			var output = Play("Scene_Title", Then(ToMenu, "click Option OptionPopUp", "show GamePause", "toggle Button_SoundOff_Pad on", "toggle Button_TargetLockOff_Pad on",
+				"click Option OptionPopUp", "prefs Option_Sound", "prefs Option_TargetLock").Concat(ToBattle.Skip(ToMenu.Length))
+				.Concat(new[] { "show Button_SoundOff_Pad", "show Button_TargetLockOff_Pad" }).ToArray());
+			Assert.Contains("show GamePause: active", output);
+			Assert.Equal(new[] { "mute: off", "mute: off", "mute: on", "mute: on" }, Lines(output, "mute:"));
+			Assert.Contains("prefs: Option_Sound = 0", output);
+			Assert.Contains("prefs: Option_TargetLock = 0", output);
+			Before(output, "scene: Scene_Battle", "show Button_SoundOff_Pad: inactive (0, 0, 0) toggle on");
+			Assert.Contains("show Button_TargetLockOff_Pad: inactive (0, 0, 0) toggle on", output);
+			Assert.False(GameObject.FindWithTag("Player").GetComponent<Player_Controller>().targetLockCheck);
+		}
+
 		[Fact]
 		public void TheOptionButtonPausesTheBattleAndSwitchesTheLivePlayersTargetLock() {
 			Saved();
-			var pad = Play("Scene_Title", Then(ToBattle, "click Option OptionPopUp", "show GamePause", "show OptionButton", "click Option TargetLockOff", "click Option QulityLow"));
+			var pad = Play("Scene_Title", Then(ToBattle, "click Option OptionPopUp", "show GamePause", "show OptionButton", "toggle Button_TargetLockOff_Pad on", "click Option QulityLow"));
 			Assert.Contains("show GamePause: active", pad);
 			Assert.Contains("show OptionButton: inactive", pad);
 			Assert.Equal(0, Time.timeScale);
