@@ -157,8 +157,15 @@ namespace Host {
 
 		// Left of the start: the key lift at (-6, 0, 0) jumping to the upper floor at (-6, 0, -12), whose exit lift
 		// jumps back down to (-12, 0, 0); the hostage at (6, 0, 0) and five item boxes at (3, 0, -3), (9, 0, -3) .. (27, 0, -3).
+		// The lift's key lies in zone 1 at (1.5, 0, 7), under the "Door" that the zone closes when its fight begins: an
+		// item lying in the stage before the fight would be turned into a coin (ItemDrop.LifeCheck).
 		static void Lifts(Stage s) {
 			Kit.Make("Collider");
+			var key = Kit.Make("Key", GameObject.Find("Door").transform);
+			key.transform.position = new Vector3(1.5f, 0, 7);
+			Kit.Add<Rigidbody>(key);
+			Kit.Add<SphereCollider>(key).radius = 0.6f;
+			Kit.Add<ItemDrop>(key).itemName = "Key";
 			Lift("Lift", new Vector3(-6, 0, 0), new Vector3(-6, 0, -12), false);
 			Lift("ExitLift", new Vector3(-6, 0, -12), new Vector3(-12, 0, 0), true);
 			var hostage = Kit.Make("Hostage", null, "Hostage");

@@ -337,24 +337,28 @@ namespace Game.Tests {
 
 		// ---------------------------------------------------------------- B13 lifts, hostage, item boxes
 
-		static readonly Vector3 LiftAt = new Vector3(-6, 0, 0), HostageAt = new Vector3(5, 0, 0), Box1 = new Vector3(3, 0, -2.5f);
+		static readonly Vector3 LiftAt = new Vector3(-6, 0, 0), HostageAt = new Vector3(5, 0, 0), Box1 = new Vector3(3, 0, -2.5f), KeyAt = new Vector3(1.5f, 0, 6.5f);
 
+		// A player with no key rescues the hostage, breaks a box, picks up the key that zone 1 holds and rides the lift
+		// up with it, then the exit lift down.
 		[Fact]
-		public void B13_RescueTheHostageBreakABoxAndRideTheLiftsWithAKey() {
+		public void B13_RescueTheHostageBreakABoxPickUpTheKeyAndRideTheLifts() {
 			var output = Stage(19, _ => new[] { "wait 4" }.Concat(Walk(Vector3.zero, HostageAt)).Concat(new[] { "show ActionCaptionText", "click GameManager ResqueHostage",
-				"show CaptionBig", "wait 1.5", "show GetCoin" }).Concat(Walk(HostageAt, Box1)).Concat(Swing).Concat(new[] { "show ItemBox1", "wait 1.5", "show GetCoin", "show Player" })
-				.Concat(Walk(Box1, LiftAt)).Concat(new[] { "show ActionUseKey", "click GameManager GetOnLift", "wait 7", "show Player", "prefs Key", "show GetKey",
-				"click GameManager GetOnLift", "wait 7", "show Player", "prefs Key" }), keys: 1);
+				"show CaptionBig", "wait 1.5", "show GetCoin" }).Concat(Walk(HostageAt, Box1)).Concat(Swing).Concat(new[] { "show ItemBox1", "wait 1.5", "show GetCoin" })
+				.Concat(Walk(Box1, Zone1)).Concat(Walk(Zone1, KeyAt)).Concat(new[] { "wait 0.3", "show Key", "show CaptionBig", "show GetKey" })
+				.Concat(Walk(KeyAt, LiftAt)).Concat(new[] { "show ActionUseKey", "click GameManager GetOnLift", "wait 7", "show Player", "prefs Key", "show GetKey",
+				"click GameManager GetOnLift", "wait 7", "show Player", "prefs Key" }));
 			Assert.Equal(Text("RescuePad"), Lines(output, "show ActionCaptionText:").First().Split('"')[1]);
-			Assert.Equal(Text("WarningCaption13_1"), Label(output, "CaptionBig"));
+			Assert.Equal(new[] { Text("WarningCaption13_1"), Text("WarningCaption14_1") }, Lines(output, "show CaptionBig:").Select(l => l.Split('"')[1]));
 			var coins = Lines(output, "show GetCoin:").Select(l => int.Parse(l.Split('"')[1])).ToArray();
 			Assert.Equal(390, coins[0]);
 			Assert.StartsWith("inactive", Shown(output, "ItemBox1"));
+			Assert.StartsWith("inactive", Shown(output, "Key"));    // picked up
+			Assert.Equal(new[] { "1", "0" }, Lines(output, "show GetKey:").Select(l => l.Split('"')[1]));
 			Assert.True(Active(output, "ActionUseKey"));
 			Assert.True(Vector3.Distance(new Vector3(-6, 0, -12), At(output.Substring(0, output.LastIndexOf("show Player:")), "Player")) < 0.5f);
 			Assert.True(Vector3.Distance(new Vector3(-12, 0, 0), At(output, "Player")) < 0.5f);
 			Assert.Equal(new[] { "0", "0" }, Lines(output, "prefs: Key = ").Select(l => l.Split(" = ")[1]));
-			Assert.Equal("0", Label(output, "GetKey"));
 		}
 
 		[Fact]
