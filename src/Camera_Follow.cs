@@ -39,7 +39,10 @@ public class Camera_Follow : MonoBehaviour {
 	}
 	
 	void Update () {	
-		CameraControl ();
+		// Waits for the player that TargetGet looks up.
+		if(player != null) {
+			CameraControl ();
+		}
 	}
 
 	void CameraControl() {

@@ -73,6 +73,7 @@ public static class Common
 	public static int buyCoin3 = 10000;
 	public static int shopBuyKey = 1;
 	public static int shopBuySpecialCoin = 10;
+	public static int shopBuyCoin = 10000;
 	public static int secretDocumentCoinPrice = 1000;
 	public static int clearCoinBonus = 100;
 	public static int clearSpecailCoinBonus = 1;

@@ -1,8 +1,8 @@
 /*
  * Runs a pooled EMP orb that drifts flat, waits a random fuse of 1.5–2.5 s and then bursts once in
  * a 2-unit sphere. The burst hits the player and allied bots with stuck type 2 and shakes the
- * camera. The fuse pauses while either progress flag is off or a player skill runs. A Shield
- * contact removes the orb without a burst.
+ * camera. The fuse pauses while either progress flag is off, the player's armor is broken or a
+ * player skill runs. A Shield contact removes the orb without a burst.
  */
 using UnityEngine;
 using DarkTonic.MasterAudio;
@@ -46,7 +46,7 @@ public class Enemy_EMPShot : MonoBehaviour {
 	}
 
 	void CheckTime() {
-		if(Common.GameProgress && Common.GameProgressPlayer && !player.isSkillUse) {
+		if(Common.GameProgress && Common.GameProgressPlayer && !player.isArmorBreak && !player.isSkillUse) {
 			durationTime -= Time.deltaTime;
 			if(durationTime <= 0 && !endCheck) {
 				endCheck = true;
@@ -115,7 +115,7 @@ public class Enemy_EMPShot : MonoBehaviour {
 			areaRound.SetActive(true);
 			rb = gameObject.GetComponent<Rigidbody>();
 			float ranNum = Random.Range(-0.6f, 0.6f);
-			rb.velocity = new Vector3(Random.Range(ranNum, ranNum), 0, Random.Range(ranNum, ranNum));
+			rb.velocity = new Vector3(Random.Range(-ranNum, ranNum), 0, Random.Range(-ranNum, ranNum));
 		}
 		onEnableCheck = 1;
 	}

@@ -34,6 +34,12 @@ public class ItemBox : MonoBehaviour
 
         player = GameObject.FindWithTag("Player").GetComponent<Player_Controller>();
     }
+
+    // A box spawned again from the pool starts with full hp (maxHp is 0 until the first Start).
+    void OnEnable()
+    {
+        hp = maxHp;
+    }
     
     public void Hit(float power)
     {

@@ -63,6 +63,7 @@ public class ItemDrop : MonoBehaviour
     void FixedUpdate()
     {
         LifeCheck();
+        DragMe();
     }
 
     void LifeCheck()

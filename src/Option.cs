@@ -151,7 +151,7 @@ public class Option : MonoBehaviour {
             if (Button_TargetLockOn != null)
             {
                 Button_TargetLockOn.GetComponent<UIToggle>().value = true;
-                if (Button_SoundOff_Pad != null)
+                if (Button_TargetLockOn_Pad != null)
                 {
                     Button_TargetLockOn_Pad.GetComponent<UIToggle>().value = true;
                 }
@@ -164,7 +164,7 @@ public class Option : MonoBehaviour {
             if (Button_TargetLockOff != null)
             {
                 Button_TargetLockOff.GetComponent<UIToggle>().value = true;
-                if (Button_SoundOff_Pad != null)
+                if (Button_TargetLockOff_Pad != null)
                 {
                     Button_TargetLockOff_Pad.GetComponent<UIToggle>().value = true;
                 }
@@ -206,10 +206,10 @@ public class Option : MonoBehaviour {
             // SoundOn unmutes and SoundOff mutes all Master Audio output, so startup restores the
             // saved mute state.
             SoundOn();
-            if (Button_SoundOff != null)
+            if (Button_SoundOn != null)
             {
                 Button_SoundOn.GetComponent<UIToggle>().value = true;
-                if (Button_SoundOff_Pad != null)
+                if (Button_SoundOn_Pad != null)
                 {
                     Button_SoundOn_Pad.GetComponent<UIToggle>().value = true;
                 }

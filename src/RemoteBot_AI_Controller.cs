@@ -305,7 +305,6 @@ public class RemoteBot_AI_Controller : MonoBehaviour {
 				}
 				if (tempCollider.CompareTag ("EnemyBot")) {
 					EnemyBot_AI_Controller enemyBot_AI = tempCollider.GetComponent<EnemyBot_AI_Controller> ();
-					enemyBot_AI.Hit (power * 1.10f);//데미지 먹이기
 					if (enemyBot_AI.hp > 0) {
 						if (player.item_PowerUpCheck || player.overDriveCheck) {
 							if (!player.item_PowerUpCheck) {

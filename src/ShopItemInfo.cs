@@ -1,9 +1,9 @@
 /*
  * Shows a confirmation pop-up for one shop item and carries out the purchase. ShopInfoSet stores
  * the item type and price, fills the labels, hides the shop menu and blocks pad control. BuyItem
- * then takes the price, adds the reward, refreshes prices, saves the purchase count and closes the
- * pop-up. Common.buttonTwiceDont is shared state: BuyItem sets it, and only ClosePopUpPanel clears
- * it, 0.3 s after Button_ClosePopUp starts the closing tweens.
+ * then, if the coins cover the price, takes the price, adds the reward, refreshes prices, saves the
+ * purchase count and closes the pop-up. Common.buttonTwiceDont is shared state: BuyItem sets it,
+ * and only ClosePopUpPanel clears it, 0.3 s after Button_ClosePopUp starts the closing tweens.
  */
 using UnityEngine;
 using System.Security.Cryptography;
@@ -46,7 +46,7 @@ public class ShopItemInfo : MonoBehaviour
 				if (type == "Coin") {
 						itemType = type;
 						itemName.text = Localization.Get ("ItemCoin") + " " + Localization.Get ("Purchase");
-						itemEffect.text = Localization.Get ("ShopItemCoin") + " (+" + Common.shopBuySpecialCoin + ")";
+						itemEffect.text = Localization.Get ("ShopItemCoin") + " (+" + Common.shopBuyCoin + ")";
 						itemPrice = price;
 				}
 				if (type == "Money1") {
@@ -87,6 +87,11 @@ public class ShopItemInfo : MonoBehaviour
 				// The flag is set at the end of a purchase and cleared only in ClosePopUpPanel, so
 				// repeated taps during the 0.3 s close delay buy only once.
 				if (!Common.buttonTwiceDont) {
+						// Coins short of the price buy nothing; the pop-up stays open.
+						if (Common.ownCoin < itemPrice) {
+								UI.CaptionShow (Localization.Get ("CapNeedCoin"));
+								return;
+						}
 						MasterAudio.PlaySoundAndForget ("UI_Buy");
 						// The price comes off before the reward is added. For Money1 at price 100,
 						// the coin balance changes by Common.buyCoin1 minus 100.
@@ -96,6 +101,9 @@ public class ShopItemInfo : MonoBehaviour
 						}
 						if (itemType == "SpecialCoin") {
 								Common.ownSpecialCoin += Common.shopBuySpecialCoin; 
+						}
+						if (itemType == "Coin") {
+								Common.ownCoin += Common.shopBuyCoin;
 						}
 						if (itemType == "Money1") {
 								Common.ownCoin += Common.buyCoin1;

@@ -135,7 +135,8 @@ public class Skill_GiantSpanner : MonoBehaviour
 			{
 				if(player.playerSp >= skillSpentSp)
 				{
-					deactiveCheack = true;
+					// Cleared when ready, so each later armor break greys the button once.
+					deactiveCheack = false;
 					skillReady = true;
 					
 					//green bg on

@@ -75,23 +75,23 @@ public class Skill_RemoteBotBomb : MonoBehaviour {
 				triggerOn = true;
 				Invoke("triggerOff", 0.5f);
 			}
+		}
 
-			ActivateCheck ();
+		ActivateCheck ();
 
-			// The countdown pauses while the armor is broken.
-			if (!player.armorBreakCheck)
+		// The countdown pauses while the armor is broken.
+		if (!player.armorBreakCheck)
+		{
+			if (coolTimeCheck)
 			{
-				if (coolTimeCheck)
+				timeCheck -= Time.deltaTime;
+				// With 3.25 seconds left, the label shows "3.3" (N1 format).
+				coolTimeShow.text = string.Format("{0:N1}", timeCheck);
+				
+				if(timeCheck <= 0)
 				{
-					timeCheck -= Time.deltaTime;
-					// With 3.25 seconds left, the label shows "3.3" (N1 format).
-					coolTimeShow.text = string.Format("{0:N1}", timeCheck);
-					
-					if(timeCheck <= 0)
-					{
-						coolTimeCheck = false;
-						coolTimeShow.text = " ";
-					}
+					coolTimeCheck = false;
+					coolTimeShow.text = " ";
 				}
 			}
 		}

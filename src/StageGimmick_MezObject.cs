@@ -38,8 +38,8 @@ public class StageGimmick_MezObject : MonoBehaviour
 				objectName = Localization.Get ("EMPDiffuser");
 				player = GameObject.FindGameObjectWithTag ("Player").GetComponent<Player_Controller> ();
 				shake = GetComponent<ObjectShake> ();
-				// Cached once in Start, one unit above the device, as the anchor for hit and fail
-				// effects.
+				// One unit above the device, as the anchor for hit and fail effects; SetMezType sets it
+				// again at each spawn from the pool.
 				effectPoint = new Vector3 (transform.position.x, transform.position.y + 1.0f, transform.position.z);
 				UI = GameObject.Find ("GameManager").GetComponent<UI_Controller> ();
 				objectMat = hitBlinkObject.GetComponent<Renderer> ();
@@ -71,6 +71,9 @@ public class StageGimmick_MezObject : MonoBehaviour
 				power = currentPower;
 				mezTime = Random.Range (currentMezTime * 0.7f, currentMezTime * 2);
 				mezTimeKeep = currentMezTime;
+				// A device reused from the pool can explode again, and its effects follow its new place.
+				exlposion = false;
+				effectPoint = new Vector3 (transform.position.x, transform.position.y + 1.0f, transform.position.z);
 		}
 
 		void MezAttack ()

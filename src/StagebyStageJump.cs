@@ -66,7 +66,7 @@ public class StagebyStageJump : MonoBehaviour
             ShotMove_Arc();
         }
 
-        distance = Vector3.Distance(transform.position, movePoint.transform.position);
+        distance = Vector3.Distance(transform.position, movePointPos);
 
         if (distance <= 0.01f && transformPlayer)
         {

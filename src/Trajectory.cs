@@ -7,11 +7,12 @@ public class Trajectory : MonoBehaviour
 
     Vector3 startPos;
     Vector3 endPos;
+    float cTime;
 
     void Start()
     {
         startPos = new Vector3(2.0f, 0.0f, 0.0f);
-        endPos = new Vector3(2.0f, 0.0f, UnityEngine.Random.Range(1,2));
+        endPos = new Vector3(2.0f, 0.0f, UnityEngine.Random.Range(1f, 2f));
 
     }
 
@@ -22,7 +23,7 @@ public class Trajectory : MonoBehaviour
 
     void DropItem()
     {
-        float cTime = Time.time * speed;
+        cTime += Time.deltaTime * speed;
 
         Vector3 pos = Vector3.Lerp(startPos, endPos, cTime);
         pos.y += trajectoryHeight * Mathf.Sin(Mathf.Clamp01(cTime) * Mathf.PI);

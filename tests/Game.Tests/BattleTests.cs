@@ -173,6 +173,12 @@ namespace Game.Tests {
 			Assert.StartsWith("inactive", Shown(output, "Enemy_EMPShot_01_Prefab"));
 			Assert.StartsWith("active", Shown(output, "Enemy_Mine_01_Prefab"));
 			Assert.Contains("sound: Skill_MagnetActivate", output);
+
+			// Orbs thrown at a broken suit (the first volley breaks it) wait, and burst once it is repaired.
+			var broken = Battle(10, "wait 8", BannerEnd, "click Enemy_Electron02 RoundExplosionShot", "wait 3", "show ArmorRegeneratePanel",
+				"click Enemy_Electron02 RoundExplosionShot", "wait 3", "show Enemy_EMPShot_01_Prefab", "click Player ArmorBreakBack", "wait 3", "show Enemy_EMPShot_01_Prefab");
+			Assert.StartsWith("active", Shown(broken, "ArmorRegeneratePanel"));
+			Assert.Equal(new[] { "active", "inactive" }, Lines(broken, "show Enemy_EMPShot_01_Prefab:").Select(l => l.Split(' ')[2]));
 		}
 
 		[Fact]
@@ -218,13 +224,15 @@ namespace Game.Tests {
 				output = Play("Scene_Title", new[] { "click Title ButtonClickOn", "click Title GameStart", "wait 2", "click GameManager Mode_Character",
 					"click GameManager Character2Select", "click GameManager CharacterChangePanelButtonOff", "wait 1", "click GameManager Mode_Stage", "wait 1",
 					"click Stage130 startSceneMoveCoroutine", "wait 3", "show StageNumber", "show Player2Portrait", Engaged }.Concat(Enumerable.Repeat(Combo2, 3).SelectMany(c => c))
-					.Concat(new[] { "wait 6", "show EndingButton", "show MainMenuBigButton", "show NextStageButton", "prefs ClearEpisode2FloorNumber", "click GameManager EndingButton", "wait 2" }).ToArray());
+					.Concat(new[] { "wait 6", "show EndingButton", "show MainMenuBigButton", "show NextStageButton", "prefs ClearEpisode2FloorNumber", "click GameManager EndingButton", "wait 2",
+					"show Trajectory" }).ToArray());
 			} finally { UnityEngine.Engine.OnReset -= pay; }
 			Assert.Equal(Text("MenuSubStory2") + ".30", Label(output, "StageNumber"));
 			Assert.Equal(new[] { "active", "active", "inactive", "inactive" },
 				new[] { "Player2Portrait", "EndingButton", "MainMenuBigButton", "NextStageButton" }.Select(n => Shown(output, n).Split(' ')[0]));
 			Assert.Equal("131", Pref(output, "ClearEpisode2FloorNumber"));
 			Assert.EndsWith("scene: Scene_Ending", Lines(output, "scene:").Last());
+			Assert.Matches(@"^active \(2, [1-5](\.\d+)?, ", Shown(output, "Trajectory"));    // its arc starts with the ending, whenever that comes
 			Assert.DoesNotContain("error:", output);
 		}
 

@@ -87,6 +87,32 @@ namespace Game.Tests {
 			Assert.Equal(1920 / 4, Screen.width);
 		}
 
+		// A scene may leave any of Option's toggles unassigned: the title's Option given only the toggles NAMES.
+		static string TitleWithToggles(string[] names, params string[] commands) {
+			var build = Host.Program.Scenes["Scene_Title"];
+			Host.Program.Scenes["Scene_Title"] = () => {
+				build();
+				var option = Named("Title").GetComponent<Option>();
+				foreach (var name in names) typeof(Option).GetField("Button_" + name).SetValue(option, Host.Kit.Make<UIToggle>("Button_" + name).gameObject);
+			};
+			try { return Play("Scene_Title", commands); } finally { Host.Program.Scenes["Scene_Title"] = build; }
+		}
+
+		[Fact]
+		public void OptionsStartTicksTheSavedTogglesThatTheSceneHasAndSkipsTheOthers() {
+			Saved();    // sound on, target lock on
+			var on = TitleWithToggles(new[] { "TargetLockOn", "SoundOn", "SoundOff", "SoundOff_Pad" }, "show Button_TargetLockOn", "show Button_SoundOn", "click Title SoundOn");
+			ObscuredPrefs.SetInt("Option_TargetLock", 0);
+			var off = TitleWithToggles(new[] { "TargetLockOff", "SoundOff", "SoundOff_Pad" }, "show Button_TargetLockOff", "click Title SoundOn");
+			foreach (var output in new[] { on, off }) {
+				Assert.DoesNotContain("error:", output);
+				Assert.Equal(new[] { "sound: UI_Page" }, Lines(output, "sound:"));    // Start ran to its end: clicks sound again
+			}
+			Assert.Contains("show Button_TargetLockOn: active (0, 0, 0) toggle on", on);
+			Assert.Contains("show Button_SoundOn: active (0, 0, 0) toggle on", on);
+			Assert.Contains("show Button_TargetLockOff: active (0, 0, 0) toggle on", off);
+		}
+
 		[Fact]
 		public void TheMenusOptionPopUpSetsEachOfTheFiveLanguages() {
 			Saved();
@@ -147,9 +173,10 @@ namespace Game.Tests {
 		public void TheTrajectoryArcsUpAndLandsAhead() {
 			FreshSave();
 			var output = Play("Scene_Ending", "wait 1", "show Trajectory", "wait 2", "show Trajectory");
-			var at = Lines(output, "show Trajectory:").Select(l => l.Substring(l.IndexOf('('))).ToArray();
-			Assert.Matches(@"^\(2, 5, 0\.5\d?\)$", at[0]);
-			Assert.Matches(@"^\(2, -?0, 1\)$", at[1]);
+			var at = Lines(output, "show Trajectory:").Select(l => l.Split('(', ')')[1].Split(", ").Select(float.Parse).ToArray()).ToArray();
+			Assert.Equal(new[] { 2f, 5f, 2f, 0f }, new[] { at[0][0], at[0][1], at[1][0], at[1][1] });
+			Assert.InRange(at[1][2], 1f, 2f);    // it lands 1 to 2 ahead
+			Assert.InRange(at[0][2], at[1][2] * 0.5f - 0.02f, at[1][2] * 0.5f + 0.02f);    // halfway at the top
 		}
 
 		[Fact]

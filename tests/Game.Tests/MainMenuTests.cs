@@ -209,15 +209,25 @@ namespace Game.Tests {
 		[Fact]
 		public void M7_ShopSellsKeysSpecialCoinsAndCoinPacks() {
 			NewSave(rich: true);
-			var output = Menu("click GameManager Mode_Shop", "frames 1", "show Shop_Key.coinPriceLabel", "show Shop_SpecialCoin.coinPriceLabel", "show Shop_Money1.coinPriceLabel",
+			var output = Menu("click GameManager Mode_Shop", "frames 1", "show Shop_Key.coinPriceLabel", "show Shop_SpecialCoin.coinPriceLabel", "show Shop_Money1.coinPriceLabel", "show Shop_Coin.coinPriceLabel",
 				"click Shop_Key ShopItemBuySelect", "click ShopInfo BuyItem", "wait 0.5", "click Shop_SpecialCoin ShopItemBuySelect", "click ShopInfo BuyItem", "wait 0.5",
-				"click Shop_Money1 ShopItemBuySelect", "click ShopInfo BuyItem", "wait 0.5", "show CaptionLabel", "prefs Key", "prefs SpecialCoin", "prefs Coin", "prefs itemBuyNumbers");
-			Assert.Equal(new[] { "6000", "5000", "100" }, new[] { "Shop_Key", "Shop_SpecialCoin", "Shop_Money1" }.Select(s => Shown(output, s + ".coinPriceLabel").Split('"')[1]));
+				"click Shop_Money1 ShopItemBuySelect", "click ShopInfo BuyItem", "wait 0.5", "click Shop_Coin ShopItemBuySelect", "show itemEffect", "click ShopInfo BuyItem", "wait 0.5",
+				"show CaptionLabel", "prefs Key", "prefs SpecialCoin", "prefs Coin", "prefs itemBuyNumbers");
+			Assert.Equal(new[] { "6000", "5000", "100", "5000" }, new[] { "Shop_Key", "Shop_SpecialCoin", "Shop_Money1", "Shop_Coin" }.Select(s => Shown(output, s + ".coinPriceLabel").Split('"')[1]));
 			Assert.Equal(Common.shopBuyKey.ToString(), Pref(output, "Key"));
 			Assert.Equal(Common.shopBuySpecialCoin.ToString(), Pref(output, "SpecialCoin"));
-			Assert.Equal((Rich - 6000 - 5000 - 100 + Common.buyCoin1).ToString(), Pref(output, "Coin"));
-			Assert.Equal("3", Pref(output, "itemBuyNumbers"));
+			Assert.EndsWith("(+" + Common.shopBuyCoin + ")\"", Shown(output, "itemEffect"));
+			Assert.Equal((Rich - 6000 - 5000 - 100 + Common.buyCoin1 - 5000 + Common.shopBuyCoin).ToString(), Pref(output, "Coin"));
+			Assert.Equal("4", Pref(output, "itemBuyNumbers"));
 			Assert.Contains(Text("CapSuccessItem"), Shown(output, "CaptionLabel"));
+
+			// Without the coins the purchase is refused and the pop-up stays.
+			NewSave(rich: false);
+			var poor = Menu("click GameManager Mode_Shop", "frames 1", "click Shop_Key ShopItemBuySelect", "click ShopInfo BuyItem", "wait 0.5",
+				"show CaptionLabel", "show ShopBuyPopUp", "prefs Key", "prefs Coin");
+			Assert.Contains(Text("CapNeedCoin"), Shown(poor, "CaptionLabel"));
+			Assert.StartsWith("active", Shown(poor, "ShopBuyPopUp"));
+			Assert.Equal(new[] { "0", "0" }, new[] { "Key", "Coin" }.Select(k => Pref(poor, k)));
 		}
 
 		[Fact]

@@ -88,6 +88,13 @@ namespace Game.Tests {
 			Assert.StartsWith("active", Shown(output, "RemoteBot01_01_Prefab"));
 			Assert.Contains("text \"20.0\"", Shown(output, "Skill_CallRemoteBot_CoolTime"));
 			Assert.Equal(new[] { "active", "inactive" }, Lines(output, "show Skill_ShieldObject_01_Prefab:").Select(l => l.Split(' ')[2]));
+
+			// On the touch screen (no pad) the skill button hacks the same.
+			System.Action touch = () => Common.Option_ControllerType = 0;
+			Engine.OnReset += touch;
+			try { output = Battle(Character2, HackingFloor, "wait 1.8", "click Skill_RemoteBotBomb SkillButton", "show ItemBox", "show TalkLabel"); } finally { Engine.OnReset -= touch; }
+			Assert.StartsWith("inactive", Shown(output, "ItemBox"));
+			Assert.Contains("text \"" + Text("EMPPlayer02Text01") + "\"", Shown(output, "TalkLabel"));
 		}
 
 		[Fact]
@@ -200,6 +207,11 @@ namespace Game.Tests {
 			Assert.Equal(Sp(output)[0], Sp(output)[1]);
 			Assert.StartsWith("error: no object Skill_MineObject_01_Prefab", Lines(output, "error:").Single());    // no mine laid during the spanner
 			Assert.StartsWith("active", Shown(output, "ArmorRegeneratePanel"));
+
+			// A ready spanner's button greys when the suit breaks.
+			output = Battle(Character1, SkillLockFloor, new[] { "wait 1.8", "show Skill_GiantSpanner_Ready", "show Skill_GiantSpanner_Off" }
+				.Concat(Enumerable.Repeat(hit, 10).SelectMany(h => h)).Concat(new[] { "show ArmorRegeneratePanel", "show Skill_GiantSpanner_Off" }).ToArray());
+			Assert.Equal(new[] { "active", "inactive", "active", "active" }, Lines(output, "show ").Select(l => l.Split(' ')[2]));
 		}
 	}
 }
