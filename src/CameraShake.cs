@@ -22,7 +22,7 @@ public class CameraShake : MonoBehaviour {
 
 	public void ShakingStart(float shakeTime) {
 		//셰이킹 시작
-		shake = shakeTime; 
+		Common.cameraShakeTime = shakeTime; 
 
 	}
 	

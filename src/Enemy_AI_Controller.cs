@@ -2497,14 +2497,14 @@ public class Enemy_AI_Controller : MonoBehaviour
 
         if (isBossType == false)
         {
-            for (int i = 0; i < UnityEngine.Random.Range(1, 4); i++)
+            for (int i = 0, coins = UnityEngine.Random.Range(1, 4); i < coins; i++)
             {
                 PoolBoss.SpawnInPool("Item_Coin_01_Prefab", SpawnPosition, Quaternion.identity);
             }
         }
         else
         {
-            for (int i = 0; i < UnityEngine.Random.Range(10, 20); i++)
+            for (int i = 0, coins = UnityEngine.Random.Range(10, 20); i < coins; i++)
             {
                 PoolBoss.SpawnInPool("Item_Coin_01_Prefab", transform.position, Quaternion.identity);
             }
@@ -2565,7 +2565,7 @@ public class Enemy_AI_Controller : MonoBehaviour
                     {
                         Common.playerScore += 5;
                     }
-                    else if (Common.gameMode >= 1 && Common.gameMode <= 100) //하드
+                    else if (Common.gameMode >= 101 && Common.gameMode <= 200) //하드
                     {
                         Common.playerScore += 10;
                     }

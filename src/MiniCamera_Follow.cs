@@ -38,8 +38,8 @@ public class MiniCamera_Follow : MonoBehaviour
     }
 
     /// <summary>
-    /// Eases the field of view toward 30 on armor break, death or the win zoom, and toward 48
-    /// otherwise.
+    /// Eases the field of view toward 30 on armor break, death or the win zoom, toward 40 in an
+    /// attack, and toward 48 otherwise.
     /// </summary>
     void CameraControl()
     {
@@ -60,7 +60,7 @@ public class MiniCamera_Follow : MonoBehaviour
                 30, 10 * Time.deltaTime);
         }
 
-        else
+        else if (player.PS != PlayerState.Attack1 && player.PS != PlayerState.Attack2 && player.PS != PlayerState.Attack3)
         {
             float fov = GetComponent<Camera>().fieldOfView;
 

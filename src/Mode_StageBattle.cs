@@ -45,11 +45,11 @@ public class Mode_StageBattle : MonoBehaviour
         {
             t = System.TimeSpan.FromSeconds(timeAttackMaxTime);
             UI_StageBattlePlayTime.SetActive(true);
-            stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds * 0.01);
+            stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds / 10);
         }
         else
         {
-            stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds * 0.01);
+            stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds / 10);
         }
     }
 
@@ -64,7 +64,7 @@ public class Mode_StageBattle : MonoBehaviour
                 if (Common.GameProgressPlayer == true && Common.GameProgress == true)
                 {
                     t -= System.TimeSpan.FromSeconds(Time.deltaTime);
-                    stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds * 0.01);
+                    stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds / 10);
                 }
 
                 // 타이머가 20초 이하일 때 한 번만 말풍선 뜨기
@@ -90,7 +90,7 @@ public class Mode_StageBattle : MonoBehaviour
             else
             {
                 t += System.TimeSpan.FromSeconds(Time.deltaTime);
-                stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds * 0.01);
+                stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds / 10);
             }
         }
 

@@ -870,13 +870,7 @@ public class Player_Controller : MonoBehaviour {
         }
         else
         {
-            if (Common.Option_3DSound == (ObscuredInt)1) {
-                    MasterAudio.PlaySound3DAndForget("Player_Run", this.transform);
-                }
-                else {
-                    MasterAudio.PlaySoundAndForget("Player_Run");
-                }
-
+            // Back at 0.3, the check above plays the next step sound.
             runSoundTime = 0.3f;
         }
     }
@@ -2158,7 +2152,7 @@ public class Player_Controller : MonoBehaviour {
                         playerPower * Common_CharacterDB.overDriveItemPowerUp);
                 }
             }
-            else { _movement.SetMineType(skillMinePower, skillMinePower); }
+            else { _movement.SetMineType(skillMinePower, playerPower); }
 
             playerSp -= Common_CharacterDB.player1_SkillMineSpendSp;
 

@@ -57,8 +57,7 @@ public class StageGimmick_Mine_Object : MonoBehaviour
 								
 								player.Hit (10, 10, "Eff_HitCircle_01_Prefab", 1);
 						}
-						
-						PoolBoss.Despawn (transform);
 				}
+				PoolBoss.Despawn (transform);
 		}
 }

@@ -167,10 +167,10 @@ public class UI_MainMenu : MonoBehaviour
 		}
 		
 		
+		Common.playerScore = ObscuredPrefs.GetInt("Score");   
 		if(Common.Option_VR==1){
 			rankMyScore.text = Common.playerScore+"";
 		}
-		Common.playerScore = ObscuredPrefs.GetInt("Score");   
 		Debug.Log(Common.playerScore);
 
 

@@ -124,6 +124,12 @@ public class UI_Title : MonoBehaviour {
 
 	}
 
+	// The events are static: a title scene that is left must not stay subscribed.
+	void OnDestroy() {
+		UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+		UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
+	}
+
 
 
 	//エピソード名を切り替える
@@ -384,6 +390,7 @@ public class UI_Title : MonoBehaviour {
 			Localization.language = "Korea";
 			//言語オプションを韓国語に変更する
 			ObscuredPrefs.SetInt("Option_Language", 0);
+			Common.Option_Language = 0;
 		}
 	}
 
@@ -546,6 +553,8 @@ public class UI_Title : MonoBehaviour {
 			ObscuredPrefs.DeleteAll ();
 			//各データを初期化する
 			resetData ();
+			//エピソード名を初期化した言語で表示する
+			ChangeEpisodeName ();
 
 			//3Dサウンドだったら
 			if (Common.Option_3DSound == 1) {
