@@ -89,13 +89,10 @@ namespace Game.Tests {
 
 		// A scene may leave any of Option's toggles unassigned: the title's Option given only the toggles NAMES.
 		static string TitleWithToggles(string[] names, params string[] commands) {
-			var build = Host.Program.Scenes["Scene_Title"];
-			Host.Program.Scenes["Scene_Title"] = () => {
-				build();
+			return WithScene("Scene_Title", () => {
 				var option = Named("Title").GetComponent<Option>();
 				foreach (var name in names) typeof(Option).GetField("Button_" + name).SetValue(option, Host.Kit.Make<UIToggle>("Button_" + name).gameObject);
-			};
-			try { return Play("Scene_Title", commands); } finally { Host.Program.Scenes["Scene_Title"] = build; }
+			}, () => Play("Scene_Title", commands));
 		}
 
 		[Fact]

@@ -42,6 +42,13 @@ namespace Game.Tests {
 			Host.Program.Run(scene, commands, output);
 		}
 
+		// RUN with SCENE built as the host builds it, then ALTER applied (what another scene file would hold).
+		public static string WithScene(string scene, Action alter, Func<string> run) {
+			var build = Host.Program.Scenes[scene];
+			Host.Program.Scenes[scene] = () => { build(); alter(); };
+			try { return run(); } finally { Host.Program.Scenes[scene] = build; }
+		}
+
 		public static string[] Lines(string output, string prefix) {
 			return output.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.StartsWith(prefix)).ToArray();
 		}

@@ -364,16 +364,9 @@ namespace Game.Tests {
 		// A lift whose landing mark stands above the floor still lands, and the player walks on from there.
 		[Fact]
 		public void ALiftLandsWhenItsMarkStandsAboveTheFloor() {
-			var build = Host.Program.Scenes["Scene_Battle"];
-			Host.Program.Scenes["Scene_Battle"] = () => {
-				build();
-				Host.Kit.Named("LiftMovePoint").First().transform.position = new Vector3(-6, 1, -12);
-			};
-			string output;
-			try {
-				output = Stage(19, _ => new[] { "wait 4" }.Concat(Walk(Vector3.zero, LiftAt)).Concat(new[] { "click GameManager GetOnLift", "wait 7", "show Player",
-					"axis Horizontal 1", "wait 0.5", "axis Horizontal 0", "show Player" }), keys: 1);
-			} finally { Host.Program.Scenes["Scene_Battle"] = build; }
+			var output = WithScene("Scene_Battle", () => Host.Kit.Named("LiftMovePoint").First().transform.position = new Vector3(-6, 1, -12),
+				() => Stage(19, _ => new[] { "wait 4" }.Concat(Walk(Vector3.zero, LiftAt)).Concat(new[] { "click GameManager GetOnLift", "wait 7", "show Player",
+					"axis Horizontal 1", "wait 0.5", "axis Horizontal 0", "show Player" }), keys: 1));
 			Assert.Contains("sound: Lift_Off", output);
 			var at = Lines(output, "show Player:").Select(l => At(l, "Player")).ToArray();
 			Assert.True(Vector3.Distance(new Vector3(-6, 0, -12), at[0]) < 0.5f, output);
