@@ -3,29 +3,10 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 public static class Common
 {
-	// Cast target of Hostage.cs's stage comparisons: (Common.Mode)n compares as the int n.
-	public struct Mode
-	{
-		int value;
-		public static explicit operator Mode(int n) { Mode m; m.value = n; return m; }
-		public static implicit operator int(Mode m) { return m.value; }
-	}
-
-	// Option_ControllerType of the gamepad (0 is touch/keyboard).
-	public static class PadOrKeyboard
-	{
-		public const int Pad = 1;
-	}
-
-	// Option_VR of the monitor (1 is VR).
-	public static class VROrMonitor
-	{
-		public const int Monitor = 0;
-	}
-
-	// Options that no screen sets: the monitor pad build with 2D sound and the follow camera.
+	// Options that no screen sets: the monitor (Option_VR 0; 1 is VR) pad build (Option_ControllerType 1;
+	// 0 is touch/keyboard) with 2D sound (Option_3DSound 0; 1 is 3D) and the follow camera.
 	public static ObscuredInt Option_VR = 0;
-	public static int Option_ControllerType = PadOrKeyboard.Pad;
+	public static int Option_ControllerType = 1;
 	public static ObscuredInt Option_3DSound = 0;
 	public static ObscuredInt Option_FreeCamera = 0;
 
@@ -139,10 +120,4 @@ public static class Common
 	public static int screenSizeGet;
 	public static int screenSizeWidth;
 	public static int screenSizeHeight;
-}
-
-// Common.Option_3DSound that plays sounds in 3D (0 is 2D).
-public static class AudioMixType
-{
-	public const int Option_3DSound_on = 1;
 }

@@ -254,7 +254,7 @@ public class EnemyBot_AI_Controller : MonoBehaviour
     {
         AttackSign.SetActive(false);
         RangeAttackSign.SetActive(false);
-        if (Common.Option_3DSound == AudioMixType.Option_3DSound_on)
+        if (Common.Option_3DSound == 1)
         {
             MasterAudio.PlaySound3DAndForget(shotSound, transform);
         }
@@ -370,7 +370,7 @@ public class EnemyBot_AI_Controller : MonoBehaviour
     {
         if (destroyEnemyOnlyOneCheck == 0)
         {
-            if (Common.Option_3DSound == AudioMixType.Option_3DSound_on)
+            if (Common.Option_3DSound == 1)
             {
                 MasterAudio.PlaySound3DAndForget("Enemy_Destroy", transform);
             }

@@ -25,12 +25,12 @@ public class Hostage : MonoBehaviour
     {
         int randomAppear = Random.Range(0, 100);
 
-        if (Common.gameMode > (Common.Mode)100 && Common.gameMode < (Common.Mode)1000)
+        if (Common.gameMode > 100 && Common.gameMode < 1000)
         { 
-            gameModeNumber = (int)Common.gameMode - 100;
+            gameModeNumber = Common.gameMode - 100;
         }
 
-        if (Common.gameMode > (Common.Mode)1000)
+        if (Common.gameMode > 1000)
         {
             gameModeNumber = 100;
         }
@@ -60,11 +60,11 @@ public class Hostage : MonoBehaviour
            
             PoolBoss.SpawnInPool("Item_Coin_01_Prefab", transform.position, Quaternion.identity);
 
-            if (Common.gameMode >= (Common.Mode)1 && Common.gameMode <= (Common.Mode)200)
+            if (Common.gameMode >= 1 && Common.gameMode <= 200)
             {
                 Common.currentGetCoin += 25;
             }
-            if (Common.gameMode >= (Common.Mode)1001 && Common.gameMode <= (Common.Mode)2000)
+            if (Common.gameMode >= 1001 && Common.gameMode <= 2000)
             {
                 Common.currentGetCoin += 35;
             }

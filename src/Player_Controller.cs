@@ -149,7 +149,7 @@ public class Player_Controller : MonoBehaviour {
 
         // Costume 81 gets soft spring bones (stiffness 0.06, drag 0.08); all other costumes get 1
         // and 1. Every branch below applies the same values.
-        if(Common.extraCostume == (ObscuredInt)81){
+        if(Common.extraCostume == 81){
 			weight = 0.06f;
 			countSpeedWeight = 0.08f;
 		}
@@ -517,7 +517,7 @@ public class Player_Controller : MonoBehaviour {
     public int evadeSuccessCount = 0;
     public void EvadeSucccess()
     {
-        if (Common.Option_3DSound == (ObscuredInt)1) {
+        if (Common.Option_3DSound == 1) {
 			MasterAudio.PlaySound3DAndForget("UI_Buy", this.transform);
 		}
 		else {
@@ -591,7 +591,7 @@ public class Player_Controller : MonoBehaviour {
             // With Option_FreeCamera 0 the axes map to world Z (Vertical) and X (Horizontal).
             // Otherwise they follow the main camera, whose forward may tilt, which is why
             // CommonMovementMethod zeroes y before turning.
-            if(Common.Option_FreeCamera == (ObscuredInt)0)//1인칭으로 변경 시키면, 인풋이 뒤집혀서 들어 오는 문제 해결.
+            if(Common.Option_FreeCamera == 0)//1인칭으로 변경 시키면, 인풋이 뒤집혀서 들어 오는 문제 해결.
                 movement =  x1 * Vector3.forward + z1 * Vector3.right;
             else
                 movement =  x1 * UI.mainCamera.transform.forward + z1 * UI.mainCamera.transform.right;
@@ -690,7 +690,7 @@ public class Player_Controller : MonoBehaviour {
     //캐릭터 파츠 캐릭터 전진 서기
     private void ArmorBreak()
     {
-        if (Common.Option_3DSound == (ObscuredInt)1) {
+        if (Common.Option_3DSound == 1) {
                 MasterAudio.PlaySound3DAndForget("Player_ArmorBreak2", this.transform);
                 MasterAudio.PlaySound3DAndForget("Player_ArmorBreak", this.transform);
             }
@@ -856,7 +856,7 @@ public class Player_Controller : MonoBehaviour {
     private void RunSound(){
         if (runSoundTime == 0.3f)
         {
-            if (Common.Option_3DSound == (ObscuredInt)1) {
+            if (Common.Option_3DSound == 1) {
                     MasterAudio.PlaySound3DAndForget("Player_Run", this.transform);
                 }
                 else {
@@ -1232,7 +1232,7 @@ public class Player_Controller : MonoBehaviour {
     //이펙트 캐릭터 별 사운드 처리
     private void BattleGirlVoice()
     {
-        if (Common.Option_3DSound == (ObscuredInt)1) {
+        if (Common.Option_3DSound == 1) {
 				MasterAudio.PlaySound3DAndForget("BattleGirl_Attack_Voice", this.transform);
 			}
 			else {
@@ -1242,7 +1242,7 @@ public class Player_Controller : MonoBehaviour {
 
     private void HammerGirlVoice()
     {
-        if (Common.Option_3DSound == (ObscuredInt)1) {
+        if (Common.Option_3DSound == 1) {
 				MasterAudio.PlaySound3DAndForget("HammerGirl_Attack_Voice", this.transform);
 			}
 			else {
@@ -1368,7 +1368,7 @@ public class Player_Controller : MonoBehaviour {
                 
         ObscuredFloat critcalRandomPower = Random.Range(1f, 2.5f);
 						
-        if (Common.Option_3DSound == (ObscuredInt)1) {
+        if (Common.Option_3DSound == 1) {
 				MasterAudio.PlaySound3DAndForget("Enemy_RushAttackHit", this.transform);
 			}
 			else {
@@ -1502,7 +1502,7 @@ public class Player_Controller : MonoBehaviour {
             shake.ShakingStart(0.4F);
 
 
-            if (Common.Option_3DSound == (ObscuredInt)1) {
+            if (Common.Option_3DSound == 1) {
 				MasterAudio.PlaySound3DAndForget("Shot_EMP", this.transform);
 			}
 			else {
@@ -1516,7 +1516,7 @@ public class Player_Controller : MonoBehaviour {
             StartCoroutine("HitMaterialBlink");
 
             if (Common_CharacterDB.characterID >= 1 && Common_CharacterDB.characterID <= 100) {
-				if (Common.Option_3DSound == (ObscuredInt)1) {
+				if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("BattleGirl_Damage_Voice", this.transform);
 				}
 				else {
@@ -1524,7 +1524,7 @@ public class Player_Controller : MonoBehaviour {
 				}
 			}
 			if (Common_CharacterDB.characterID >= 101 && Common_CharacterDB.characterID <= 200) {
-				if (Common.Option_3DSound == (ObscuredInt)1) {
+				if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("HammerGirl_Damage_Voice", this.transform);
 				}
 				else {
@@ -1607,7 +1607,7 @@ public class Player_Controller : MonoBehaviour {
 
             //카메라 흔들림 Hit 캐릭터 별 사운드 처리
             if (Common_CharacterDB.characterID >= 1 && Common_CharacterDB.characterID <= 100) {
-				if (Common.Option_3DSound == (ObscuredInt)1) {
+				if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("BattleGirl_Damage_Voice", this.transform);
 				}
 				else {
@@ -1615,7 +1615,7 @@ public class Player_Controller : MonoBehaviour {
 				}
 			}
 			if (Common_CharacterDB.characterID >= 101 && Common_CharacterDB.characterID <= 200) {
-				if (Common.Option_3DSound == (ObscuredInt)1) {
+				if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("HammerGirl_Damage_Voice", this.transform);
 				}
 				else {
@@ -1838,7 +1838,7 @@ public class Player_Controller : MonoBehaviour {
         PS = PlayerState.Idle;
 
         // Facing and position are left alone in VR mode.
-        if (Common.Option_VR == (ObscuredInt)0)
+        if (Common.Option_VR == 0)
         {
             Vector3 direction = new Vector3(0, 0, -1.0f);
             FaceDirection(direction);
@@ -1945,7 +1945,7 @@ public class Player_Controller : MonoBehaviour {
 
         BattleGirlVoice();
 				
-		if (Common.Option_3DSound == (ObscuredInt)1) {
+		if (Common.Option_3DSound == 1) {
 			MasterAudio.PlaySound3DAndForget("Hit_Skill_GiantSpanner_Pop", this.transform);
 		}
 		else {
@@ -2034,7 +2034,7 @@ public class Player_Controller : MonoBehaviour {
                 UI.captionBig.gradientBottom = new Color(0f,0.34f,0.38f);
 //IDS_REFERENCE  : Do not erase this comment and keep it as reference.
                 UI.CaptionView(Localization.Get("WarningCaption12_1"), Localization.Get("WarningCaption12_2"));
-                if (Common.Option_3DSound == (ObscuredInt)1) {
+                if (Common.Option_3DSound == 1) {
 				    MasterAudio.PlaySound3DAndForget("Player_ArmorBreak2", this.transform);
 			    }
 			    else {
@@ -2077,7 +2077,7 @@ public class Player_Controller : MonoBehaviour {
 
     public void ArmorRegenerateSuccess()
     {
-        if (Common.Option_3DSound == (ObscuredInt)1) {
+        if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("Skill_CallRemoteBot", this.transform);
                     MasterAudio.PlaySound3DAndForget("Skill_Shield", this.transform);
 				}
@@ -2125,7 +2125,7 @@ public class Player_Controller : MonoBehaviour {
     {
         if (Common.GameProgress && Common.GameProgressPlayer && playerSp >= Common_CharacterDB.player1_SkillMineSpendSp)
         {
-            if (Common.Option_3DSound == (ObscuredInt)1) {
+            if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("Skill_CallRemoteBot", this.transform);
 				}
 				else {
@@ -2168,7 +2168,7 @@ public class Player_Controller : MonoBehaviour {
     {
         if (Common.GameProgress && Common.GameProgressPlayer && playerSp >= Common_CharacterDB.player2SkillShieldSpendSp)
         {
-            if (Common.Option_3DSound == (ObscuredInt)1) {
+            if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("Skill_Shield", this.transform);
 				}
 				else {
@@ -2191,7 +2191,7 @@ public class Player_Controller : MonoBehaviour {
     {
         if (Common.GameProgressPlayer && playerSp >= Common_CharacterDB.playerSkillMagnetSpendSp)
         {
-            if (Common.Option_3DSound == (ObscuredInt)1) {
+            if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("Skill_CallRemoteBot", this.transform);
 				}
 				else {
@@ -2223,7 +2223,7 @@ public class Player_Controller : MonoBehaviour {
     {
         if (Common.GameProgressPlayer)
         {
-            if (Common.Option_3DSound == (ObscuredInt)1) {
+            if (Common.Option_3DSound == 1) {
                 MasterAudio.PlaySound3DAndForget("Skill_CallRemoteBot", this.transform);
             }
             else {
@@ -2299,7 +2299,7 @@ public class Player_Controller : MonoBehaviour {
         if (Common.GameProgressPlayer && !isSkillUse && PS != PlayerState.Evade && PS != PlayerState.HitStuck && PS != PlayerState.Skill_GiantSpanner)
         {
             // 해킹이 성공할지 실패할지 결정하는 변수
-            float hackingSuccessPercent = (int)Common_CharacterDB.player2_SkillRemoteBotBombPower * 0.15f * 1 + hackingFailNumber;
+            float hackingSuccessPercent = Common_CharacterDB.player2_SkillRemoteBotBombPower * 0.15f * 1 + hackingFailNumber;
             
             Collider[] overlapped = Physics.OverlapSphere(transform.position, 1.5f);
             ObscuredInt checkItemNum = 0;
@@ -2352,9 +2352,9 @@ public class Player_Controller : MonoBehaviour {
 
                         // checkMezObject was gathered before this hack, so Length - 1 leaves this
                         // object out of the count shown.
-                        if ((ObscuredInt)(checkMezObject.Length - 1) > 0) {
+                        if (checkMezObject.Length - 1 > 0) {
 //IDS_REFERENCE  : Do not erase this comment and keep it as reference.
-                            UI.BallonTextShow((ObscuredInt)(checkMezObject.Length - 1) + " " + Localization.Get("EMPPlayer02Text02"), 2f);
+                            UI.BallonTextShow((checkMezObject.Length - 1) + " " + Localization.Get("EMPPlayer02Text02"), 2f);
                             mezHackingCheck = true;
                         }
                         else {
@@ -2446,7 +2446,7 @@ public class Player_Controller : MonoBehaviour {
 
     private void OverDriveBlowArmor()
     {
-        if (Common.Option_3DSound == (ObscuredInt)1) {
+        if (Common.Option_3DSound == 1) {
                 MasterAudio.PlaySound3DAndForget("Player_ArmorBreak", this.transform);
                 MasterAudio.PlaySound3DAndForget("Player_ArmorBreak2", this.transform);
             }
@@ -2528,7 +2528,7 @@ public class Player_Controller : MonoBehaviour {
             UI.CaptionView(Localization.Get("WarningCaption04_1"), Localization.Get("WarningCaption04_2"));
             UI.powerUpIcon.SetActive(true);
 
-            if (Common.Option_3DSound == (ObscuredInt)1) {
+            if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("Item_StatUp", this.transform);
 				}
 				else {
@@ -2560,7 +2560,7 @@ public class Player_Controller : MonoBehaviour {
 //IDS_REFERENCE  : Do not erase this comment and keep it as reference.
             UI.CaptionView(Localization.Get("WarningCaption06_1"), Localization.Get("WarningCaption06_2"));
 
-           if (Common.Option_3DSound == (ObscuredInt)1) {
+           if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("Item_StatUp", this.transform);
 				}
 				else {
@@ -2591,7 +2591,7 @@ public class Player_Controller : MonoBehaviour {
 //IDS_REFERENCE  : Do not erase this comment and keep it as reference.
             UI.CaptionView(Localization.Get("WarningCaption07_1"), Localization.Get("WarningCaption07_2"));
 
-            if (Common.Option_3DSound == (ObscuredInt)1) {
+            if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("Item_StatUp", this.transform);
 				}
 				else {
@@ -2619,7 +2619,7 @@ public class Player_Controller : MonoBehaviour {
             UI.CaptionView(Localization.Get("WarningCaption05_1"), Localization.Get("WarningCaption05_2"));
             UI.speedUpIcon.SetActive(true);
 
-            if (Common.Option_3DSound == (ObscuredInt)1) {
+            if (Common.Option_3DSound == 1) {
 					MasterAudio.PlaySound3DAndForget("Item_StatUp", this.transform);
 				}
 				else {
@@ -3249,16 +3249,16 @@ public class Player_Controller : MonoBehaviour {
         // MainMenuIdle uses anim and boneSetting, so it runs after anim is fetched.
         MainMenuIdle();
 
-        if (Common.Option_TargetLock == (ObscuredInt)1){
+        if (Common.Option_TargetLock == 1){
             TargetLockOn();
         }else{
             TargetLockOff();
         }
 
-        Common.Option_Language = (ObscuredInt)ObscuredPrefs.GetInt("Option_Language");
+        Common.Option_Language = ObscuredPrefs.GetInt("Option_Language");
 
         //190801 같은 캐릭터 구현.
-        if (Common.extraCostume == (ObscuredInt)81){
+        if (Common.extraCostume == 81){
             // Costume 81 uses basicTexture; every other costume uses extraTexture.
             bodyMesh.GetComponent<Renderer>().material.mainTexture = basicTexture;
             armorMesh.GetComponent<Renderer>().material.mainTexture = basicTexture;

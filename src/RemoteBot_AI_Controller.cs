@@ -297,7 +297,7 @@ public class RemoteBot_AI_Controller : MonoBehaviour {
 							enemy_AI.Hit (power * 1.10f, 1);
 						}
 					}
-					if ((int)Common.Option_3DSound == 1) {
+					if (Common.Option_3DSound == 1) {
 						MasterAudio.PlaySound3DAndForget ("Hit_Enemy3", transform);
 					} else {
 						MasterAudio.PlaySound3DAndForget ("Hit_Enemy3", transform);
@@ -318,7 +318,7 @@ public class RemoteBot_AI_Controller : MonoBehaviour {
 							enemyBot_AI.Hit (power * 1.10f);
 						}
 					}
-					if ((int)Common.Option_3DSound == 1) {
+					if (Common.Option_3DSound == 1) {
 						MasterAudio.PlaySound3DAndForget ("Hit_Enemy2", transform);
 					} else {
 						MasterAudio.PlaySound3DAndForget ("Hit_Enemy2", transform);
@@ -328,7 +328,7 @@ public class RemoteBot_AI_Controller : MonoBehaviour {
 			// With hp at zero, Hit ignores further damage. The skill button also will not detonate
 			// again before the despawn.
 			hp = 0;
-			if ((int)Common.Option_3DSound == 1) {
+			if (Common.Option_3DSound == 1) {
 				MasterAudio.PlaySound3DAndForget ("Hit_Skill_GiantSpanner_Pop", transform);
 			} else {
 				MasterAudio.PlaySound3DAndForget ("Hit_Skill_GiantSpanner_Pop", transform);
@@ -582,7 +582,7 @@ public class RemoteBot_AI_Controller : MonoBehaviour {
 			yield return new WaitForSeconds (0.7f);
 			Vector3 effectPoint = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
 			PoolBoss.SpawnInPool ("Eff_CallRemoteBot_01_Prefab", effectPoint, Quaternion.Euler (-90f, 0f, 0f));
-			if ((int)Common.Option_3DSound == 1) {
+			if (Common.Option_3DSound == 1) {
 				MasterAudio.PlaySound3DAndForget ("Skill_CallRemoteBot", transform);
 			} else {
 				MasterAudio.PlaySound3DAndForget ("Skill_CallRemoteBot", transform);

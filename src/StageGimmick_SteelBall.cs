@@ -109,7 +109,7 @@ public class StageGimmick_SteelBall : MonoBehaviour
                 if (hitRange[i].CompareTag("Player") && player.evadeTiming == false && player.armorBreakUnbeatable == false)
                 {
 
-                    if ((int)Common.Option_3DSound == 1)
+                    if (Common.Option_3DSound == 1)
                     {
                         DarkTonic.MasterAudio.MasterAudio.PlaySound3DAndForget("Hit_Player", this.transform);
                     }
@@ -128,7 +128,7 @@ public class StageGimmick_SteelBall : MonoBehaviour
                 }
             }
 
-            if ((int)Common.Option_3DSound == 1)
+            if (Common.Option_3DSound == 1)
             {
                 DarkTonic.MasterAudio.MasterAudio.PlaySound3DAndForget("Hit_Skill_GiantSpanner_Pop", this.transform);
             }
@@ -200,7 +200,7 @@ public class StageGimmick_SteelBall : MonoBehaviour
 
         PoolBoss.SpawnInPool("Eff_Bomb_01_Prefab", dustPosition, Quaternion.Euler(-90, 0, 0));
 
-        if ((int)Common.Option_3DSound == 1)
+        if (Common.Option_3DSound == 1)
         {
             DarkTonic.MasterAudio.MasterAudio.PlaySound3DAndForget("Hit_Skill_GiantSpanner_Pop", this.transform);
         }

@@ -169,7 +169,7 @@ public class StageSelect : MonoBehaviour {
 
             Common.gameMode = GameStageID;
 
-            if ((int)Common.Option_VR == 0)
+            if (Common.Option_VR == 0)
             {
                 if (GameObject.Find("Loading") != null)
                 {

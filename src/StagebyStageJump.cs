@@ -86,7 +86,7 @@ public class StagebyStageJump : MonoBehaviour
 
         Common.cameraShakeTime = 0.3f;
 
-        if ((int)Common.Option_3DSound == 1)
+        if (Common.Option_3DSound == 1)
         {
             DarkTonic.MasterAudio.MasterAudio.PlaySound3DAndForget("Lift_Off", this.transform);
             DarkTonic.MasterAudio.MasterAudio.PlaySound3DAndForget("Lift_On", this.transform);
@@ -215,7 +215,7 @@ public class StagebyStageJump : MonoBehaviour
 
         Common.cameraShakeTime = 0.3f;
 
-        if ((int)Common.Option_3DSound == 1)
+        if (Common.Option_3DSound == 1)
         {
             DarkTonic.MasterAudio.MasterAudio.PlaySound3DAndForget("Lift_On", this.transform);
         }
@@ -285,7 +285,7 @@ public class StagebyStageJump : MonoBehaviour
     {
         if (Get.tag == "Player" && !closeLift && !exitLift)
         {
-            if ((int)Common.Option_3DSound == 1)
+            if (Common.Option_3DSound == 1)
             {
                 DarkTonic.MasterAudio.MasterAudio.PlaySound3DAndForget("UI_Page", this.transform);
             }
@@ -294,7 +294,7 @@ public class StagebyStageJump : MonoBehaviour
                 DarkTonic.MasterAudio.MasterAudio.PlaySoundAndForget("UI_Page");
             }
 
-            if ((int)Common.Option_ControllerType == 1)
+            if (Common.Option_ControllerType == 1)
             {
                 UI.actionCaptionText.text = Localization.Get("LiftPad");
             }
@@ -313,7 +313,7 @@ public class StagebyStageJump : MonoBehaviour
 
         else if (Get.tag == "Player" && !closeLift && exitLift)
         {
-            if ((int)Common.Option_3DSound == 1)
+            if (Common.Option_3DSound == 1)
             {
                 DarkTonic.MasterAudio.MasterAudio.PlaySound3DAndForget("UI_Page", this.transform);
             }
@@ -322,7 +322,7 @@ public class StagebyStageJump : MonoBehaviour
                 DarkTonic.MasterAudio.MasterAudio.PlaySoundAndForget("UI_Page");
             }
 
-            if ((int)Common.Option_ControllerType == 1)
+            if (Common.Option_ControllerType == 1)
             {
                 UI.actionCaptionText.text = Localization.Get("LiftPad");
             }

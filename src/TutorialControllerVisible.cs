@@ -11,7 +11,7 @@ public class TutorialControllerVisible : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 
-        if((int)Common.gameMode == 1 || (int)Common.gameMode == 2 || (int)Common.gameMode == 3 || (int)Common.gameMode == 1234566 || (int)Common.gameMode == 1234567 || (int)Common.gameMode == 1234568)
+        if(Common.gameMode == 1 || Common.gameMode == 2 || Common.gameMode == 3 || Common.gameMode == 1234566 || Common.gameMode == 1234567 || Common.gameMode == 1234568)
         {
             gameObject.SetActive(true);
         }
@@ -22,7 +22,7 @@ public class TutorialControllerVisible : MonoBehaviour
 
 		page = 0;
 
-        if((int)Common.gameMode == 3 || (int)Common.gameMode == 1234568)
+        if(Common.gameMode == 3 || Common.gameMode == 1234568)
         {
             ViewTutorialImageOnlyStage3();
         }

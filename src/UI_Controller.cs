@@ -200,17 +200,17 @@ public class UI_Controller : MonoBehaviour {
 		Common.GamePause = false;
 		
 		
-		if(Common_CharacterDB.characterID>=(ObscuredInt)1 && Common_CharacterDB.characterID<=(ObscuredInt)100)
+		if(Common_CharacterDB.characterID>=1 && Common_CharacterDB.characterID<=100)
 		{
 			player1_Portrait.SetActive(true);
 		}
 		
-		if(Common_CharacterDB.characterID>=(ObscuredInt)101 && Common_CharacterDB.characterID<=(ObscuredInt)200)
+		if(Common_CharacterDB.characterID>=101 && Common_CharacterDB.characterID<=200)
 		{
 			player2_Portrait.SetActive(true);
 		}
 		
-		if(Common_CharacterDB.characterID>=(ObscuredInt)1 && Common_CharacterDB.characterID<=(ObscuredInt)100)
+		if(Common_CharacterDB.characterID>=1 && Common_CharacterDB.characterID<=100)
 		{
 			Player1_Skill_GiantSpanner.SetActive(true);
 			Player1_Skill_Mine.SetActive(true);
@@ -218,7 +218,7 @@ public class UI_Controller : MonoBehaviour {
 			Player2_Skill_RemoteBotBomb.SetActive(false);
 		}
 		
-		if(Common_CharacterDB.characterID>=(ObscuredInt)101 && Common_CharacterDB.characterID<=(ObscuredInt)200)
+		if(Common_CharacterDB.characterID>=101 && Common_CharacterDB.characterID<=200)
 		{
 			Player2_Skill_CallRemoteBot.SetActive(true);
 			Player2_Skill_RemoteBotBomb.SetActive(true);
@@ -242,29 +242,29 @@ public class UI_Controller : MonoBehaviour {
 		
 		///====================================Survival====================================
 		
-		if(Common.gameMode==(ObscuredInt)0)
+		if(Common.gameMode==0)
 		{
-			clearBonusCoin = Common.clearCoinBonus+(int)Common.gameMode*50;
+			clearBonusCoin = Common.clearCoinBonus+Common.gameMode*50;
 			
-			clearBonusSpecialCoin = Common.clearSpecailCoinBonus+(int)Common.gameMode*2;
+			clearBonusSpecialCoin = Common.clearSpecailCoinBonus+Common.gameMode*2;
 			
 			stageNumber.text = "테스트존";
 		}
 
 		///====================================Episode 1====================================
 		
-		if((Common.gameMode>=(ObscuredInt)1)&&(Common.gameMode<=(ObscuredInt)100))
+		if((Common.gameMode>=1)&&(Common.gameMode<=100))
 		{
-			clearBonusCoin = Common.clearCoinBonus+(int)Common.gameMode*25;
+			clearBonusCoin = Common.clearCoinBonus+Common.gameMode*25;
 			
-			clearBonusSpecialCoin = Common.clearSpecailCoinBonus+(int)Common.gameMode*2;
+			clearBonusSpecialCoin = Common.clearSpecailCoinBonus+Common.gameMode*2;
 			
 			stageNumber.text = Localization.Get("MenuSubStory1")+"."+Common.gameMode;
 		}
 		
 		///====================================Episode 2====================================
 		
-		if((Common.gameMode>=(ObscuredInt)101)&&(Common.gameMode<=(ObscuredInt)200))
+		if((Common.gameMode>=101)&&(Common.gameMode<=200))
 		{
 			ObscuredInt stageModeByObscured = Common.gameMode-100;
 			
@@ -282,7 +282,7 @@ public class UI_Controller : MonoBehaviour {
 		
 		///====================================Challenge====================================
 		
-		if((Common.gameMode>=(ObscuredInt)1001)&&(Common.gameMode<=(ObscuredInt)2000))
+		if((Common.gameMode>=1001)&&(Common.gameMode<=2000))
 		{
 			ObscuredInt stageModeByObscured = Common.gameMode-1000;
 			
@@ -295,7 +295,7 @@ public class UI_Controller : MonoBehaviour {
 			stageNumber.text = Localization.Get("MenuChallenge")+"."+stageMode;
 		}
 		
-		if(Common.gameMode>=(ObscuredInt)1234566)
+		if(Common.gameMode>=1234566)
 		{
 			stageNumber.text = "GDC SPECIAL STAGE";
 		}
@@ -639,7 +639,7 @@ public class UI_Controller : MonoBehaviour {
 	{
 		if(Common.GameProgress)
 		{
-			if((Common.gameMode<=(ObscuredInt)18) || (Common.gameMode>=(ObscuredInt)23))
+			if((Common.gameMode<=18) || (Common.gameMode>=23))
 			{
 				CancelInvoke("OpertorBallonDisappear");
 				
@@ -709,7 +709,7 @@ public class UI_Controller : MonoBehaviour {
 		{
 			playerSp = playerMaxSp;
 		}
-		else if(playerSp<=(ObscuredInt)0)
+		else if(playerSp<=0)
 		{
 			playerSp = 0f;
 		}
@@ -725,7 +725,7 @@ public class UI_Controller : MonoBehaviour {
 		{
 			playerArmor = playerMaxArmor;
 		}
-		else if(playerArmor<=(ObscuredInt)0)
+		else if(playerArmor<=0)
 		{
 			playerArmor = 0f;
 		}
@@ -994,7 +994,7 @@ public class UI_Controller : MonoBehaviour {
 			playerHp = playerMaxHp;
 		}
 		
-		if(playerHp<=(ObscuredInt)0)
+		if(playerHp<=0)
 		{
 			playerHp = 0;
 			
@@ -1331,19 +1331,19 @@ public class UI_Controller : MonoBehaviour {
 		
 		gameResult_MassiveKill.text = player.MassiveKillCount+"[e70000]  /"+Common.Result_SuccessMassiveKill+"[-]";
 		
-		if(player.MassiveKillCount>=(int)Common.Result_SuccessMassiveKill)
+		if(player.MassiveKillCount>=Common.Result_SuccessMassiveKill)
 		{
 			resultScore+=1;
 		}
 		
 		gameResult_ContinuousKill.text = Common.bestContunuousKill+"[e70000]  /"+Common.Result_SuccessCountinueKill+"[-]";
-		if(Common.bestContunuousKill>=(ObscuredInt)Common.Result_SuccessCountinueKill)
+		if(Common.bestContunuousKill>=Common.Result_SuccessCountinueKill)
 		{
 			resultScore += 1;
 		}
 		
 		gameResult_EvadeSuccess.text = player.evadeSuccessCount+"[e70000]  /"+Common.Result_SuccessEvade+"[-]";
-		if(player.evadeSuccessCount>=(int)Common.Result_SuccessEvade)
+		if(player.evadeSuccessCount>=Common.Result_SuccessEvade)
 		{
 			resultScore+=1;
 		}
@@ -1367,48 +1367,48 @@ public class UI_Controller : MonoBehaviour {
 			
 			///==================================================
 			
-			if(Common.gameMode==(ObscuredInt)1234566)
+			if(Common.gameMode==1234566)
 			{
 				Common.playerScore = Common.playerScore+500;
 			}
-			if(Common.gameMode==(ObscuredInt)1234567)
+			if(Common.gameMode==1234567)
 			{
 				Common.playerScore = Common.playerScore+1500;
 			}
-			if(Common.gameMode==(ObscuredInt)1234568)
+			if(Common.gameMode==1234568)
 			{
 				Common.playerScore = Common.playerScore+3000;
 			}
 			
 			int gameModeLimit=0;
 			
-			if(Common.gameMode<=(ObscuredInt)1000)
+			if(Common.gameMode<=1000)
 			{
-				if(Common_CharacterDB.characterID>=(ObscuredInt)1 && Common_CharacterDB.characterID<=(ObscuredInt)100)
+				if(Common_CharacterDB.characterID>=1 && Common_CharacterDB.characterID<=100)
 				{
-					gameModeLimit = (int)Common.gameEpisode1Max;
-					if(Common.gameMode==(ObscuredInt)(Common.stageEpisode1FloorNumber))
+					gameModeLimit = Common.gameEpisode1Max;
+					if(Common.gameMode==Common.stageEpisode1FloorNumber)
 					{
 						if(Common.gameEpisode1Max>=Common.gameMode)
 						{
-							Common.stageEpisode1FloorNumber = (ObscuredInt)(Common.stageEpisode1FloorNumber)+1;
+							Common.stageEpisode1FloorNumber = Common.stageEpisode1FloorNumber+1;
 							
 							ObscuredPrefs.SetInt("ClearEpisode1FloorNumber", Common.stageEpisode1FloorNumber);
 						}
 					}
 					
 				}
-				if(Common_CharacterDB.characterID>=(ObscuredInt)101 && Common_CharacterDB.characterID<=(ObscuredInt)200)
+				if(Common_CharacterDB.characterID>=101 && Common_CharacterDB.characterID<=200)
 				{
-					gameModeLimit = (int)Common.gameEpisode2Max;
+					gameModeLimit = Common.gameEpisode2Max;
 					
 					gameModeLimit = gameModeLimit+100;//GameModeStage.cs의 100번 더하기 적용
 					
-					if(Common.gameMode==(ObscuredInt)(Common.stageEpisode2FloorNumber))
+					if(Common.gameMode==Common.stageEpisode2FloorNumber)
 					{
 						if(gameModeLimit>=Common.gameMode)
 						{
-							Common.stageEpisode2FloorNumber = (ObscuredInt)(Common.stageEpisode2FloorNumber)+1;
+							Common.stageEpisode2FloorNumber = Common.stageEpisode2FloorNumber+1;
 							
 							ObscuredPrefs.SetInt("ClearEpisode2FloorNumber", Common.stageEpisode2FloorNumber);
 						}
@@ -1419,30 +1419,30 @@ public class UI_Controller : MonoBehaviour {
 			}
 				
 			
-			if(Common.gameMode>=(ObscuredInt)1001)
+			if(Common.gameMode>=1001)
 			{
-				gameModeLimit = (int)Common.gameChallengeMax;
+				gameModeLimit = Common.gameChallengeMax;
 				
 				gameModeLimit = gameModeLimit+1000;
 				
-				if(Common.gameMode==(ObscuredInt)Common.ChallengeLevelNumber)
+				if(Common.gameMode==Common.ChallengeLevelNumber)
 				{
 					if(gameModeLimit>=Common.gameMode)
 					{	
-						Common.ChallengeLevelNumber = (ObscuredInt)Common.ChallengeLevelNumber+1;
+						Common.ChallengeLevelNumber = Common.ChallengeLevelNumber+1;
 						
 						ObscuredPrefs.SetInt("ClearChallengeNumber", Common.ChallengeLevelNumber);
 					}
 				}
 				
-				if(Common_CharacterDB.characterID>=(ObscuredInt)1 && Common_CharacterDB.characterID<=(ObscuredInt)100)
+				if(Common_CharacterDB.characterID>=1 && Common_CharacterDB.characterID<=100)
 				{
 					
 					string clearName = "Character1"+Common.gameMode+"Grade";
 					
 					if(ObscuredPrefs.GetInt(clearName)==0)
 					{
-						Common.ChallengeCharacter1ClearLevel = (ObscuredInt)Common.ChallengeCharacter1ClearLevel+1;
+						Common.ChallengeCharacter1ClearLevel = Common.ChallengeCharacter1ClearLevel+1;
 						
 						ObscuredPrefs.SetInt("ChallengeCharacter1ClearLevel", Common.ChallengeCharacter1ClearLevel);
 						
@@ -1451,14 +1451,14 @@ public class UI_Controller : MonoBehaviour {
 					
 				}
 				
-				if(Common_CharacterDB.characterID>=(ObscuredInt)101 && Common_CharacterDB.characterID<=(ObscuredInt)200)
+				if(Common_CharacterDB.characterID>=101 && Common_CharacterDB.characterID<=200)
 				{
 					
 					string clearName = "Character2"+Common.gameMode+"Grade";
 					
 					if(ObscuredPrefs.GetInt(clearName)==0)
 					{
-						Common.ChallengeCharacter2ClearLevel = (ObscuredInt)Common.ChallengeCharacter2ClearLevel+1;
+						Common.ChallengeCharacter2ClearLevel = Common.ChallengeCharacter2ClearLevel+1;
 						
 						ObscuredPrefs.SetInt("ChallengeCharacter2ClearLevel", Common.ChallengeCharacter2ClearLevel);
 						
@@ -1471,14 +1471,14 @@ public class UI_Controller : MonoBehaviour {
 			
 			if(gameModeLimit<=Common.gameMode)
 			{
-				if(Common.gameMode<=(ObscuredInt)1000)
+				if(Common.gameMode<=1000)
 				{
 					gameResult_MainMenuButton.SetActive(false);
 					gameResult_MainMenuBigButton.SetActive(true);
 					
-					int gameMode100 = (int)Common.gameEpisode2Max+100;
+					int gameMode100 = Common.gameEpisode2Max+100;
 					
-					if(Common.gameMode==(ObscuredInt)gameMode100)
+					if(Common.gameMode==gameMode100)
 					{
 						gameResult_MainMenuBigButton.SetActive(false);
 						gameResult_MainMenuButton.SetActive(false);
@@ -1498,7 +1498,7 @@ public class UI_Controller : MonoBehaviour {
 				gameResult_NextStageButton.SetActive(true);
 			}
 			
-			if((Common.gameMode==(ObscuredInt)1234566)||(Common.gameMode==(ObscuredInt)1234567))
+			if((Common.gameMode==1234566)||(Common.gameMode==1234567))
 			{
 				gameResult_NextStageButton.SetActive(false);
 				gameResult_ReStartStageButton.SetActive(false);
@@ -1515,11 +1515,11 @@ public class UI_Controller : MonoBehaviour {
 			
 			if(Common.Option_VR==0)
 			{
-				if(Common_CharacterDB.characterID>=(ObscuredInt)1 && Common_CharacterDB.characterID<=(ObscuredInt)100)
+				if(Common_CharacterDB.characterID>=1 && Common_CharacterDB.characterID<=100)
 				{
 					skillCameraAnim.Play("GameWinCamera_Animation1");
 				}
-				else if(Common_CharacterDB.characterID>=(ObscuredInt)101 && Common_CharacterDB.characterID<=(ObscuredInt)200)
+				else if(Common_CharacterDB.characterID>=101 && Common_CharacterDB.characterID<=200)
 				{
 					skillCameraAnim.Play("GameWinCamera_Animation2");
 				}
@@ -1538,11 +1538,11 @@ public class UI_Controller : MonoBehaviour {
 			
 			if(Common.Option_VR==0)
 			{
-				if(Common_CharacterDB.characterID>=(ObscuredInt)1 && Common_CharacterDB.characterID<=(ObscuredInt)100)
+				if(Common_CharacterDB.characterID>=1 && Common_CharacterDB.characterID<=100)
 				{
 					skillCameraAnim.Play("GameOverCamera_Animation1");
 				}
-				else if(Common_CharacterDB.characterID>=(ObscuredInt)101 && Common_CharacterDB.characterID<=(ObscuredInt)200)
+				else if(Common_CharacterDB.characterID>=101 && Common_CharacterDB.characterID<=200)
 				{
 					skillCameraAnim.Play("GameOverCamera_Animation2");
 				}
@@ -1689,11 +1689,11 @@ public class UI_Controller : MonoBehaviour {
 					
 			gameResult_GradeKey.SetActive(true);
 					
-			if((Common.gameMode>=(ObscuredInt)1) && (Common.gameMode<=(ObscuredInt)100))
+			if((Common.gameMode>=1) && (Common.gameMode<=100))
 			{
 				Common.playerScore = Common.playerScore+100;
 			}
-			else if((Common.gameMode>=(ObscuredInt)101) && (Common.gameMode<=(ObscuredInt)200))
+			else if((Common.gameMode>=101) && (Common.gameMode<=200))
 			{
 				Common.playerScore = Common.playerScore+200;
 			}

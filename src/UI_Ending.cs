@@ -14,7 +14,7 @@ public class UI_Ending : MonoBehaviour {
 		skipButton.SetActive(false);
 
 		//----------Input ControllerType----------
-		if(Common.Option_ControllerType == Common.PadOrKeyboard.Pad)
+		if(Common.Option_ControllerType == 1)
 		{
 			skipText.text = Localization.Get("SkipPad");
 		}
@@ -30,7 +30,7 @@ public class UI_Ending : MonoBehaviour {
 			sceneNumber[i].SetActive(false);
 		}
 		
-		if(Common.Option_VR == Common.VROrMonitor.Monitor)
+		if(Common.Option_VR == 0)
 		{
 			if(GameObject.Find("Loading") != null)
 			{
@@ -123,7 +123,7 @@ public class UI_Ending : MonoBehaviour {
 		{
 			buttonTwice = true;
 
-			if(Common.Option_VR == Common.VROrMonitor.Monitor)
+			if(Common.Option_VR == 0)
 			{
 				if(GameObject.Find("Loading") != null)
 				{
