@@ -47,15 +47,12 @@ public class PlayerBasicAttack : MonoBehaviour
         }
 
         if (Get.CompareTag ("Mez")) {
-			StageGimmick_MezObject StageGimmick = Get.GetComponent<StageGimmick_MezObject>();
-			StageGimmick.Hit (power);
+			Get.GetComponent<StageGimmick_MezObject>().Hit (power);
 		}
 
         if (Get.CompareTag("EnemyBot"))
         {
-            EnemyBot_AI_Controller EnemyBotController = Get.gameObject.GetComponent<EnemyBot_AI_Controller>();
-
-            EnemyBotController.Hit(power);
+            Get.gameObject.GetComponent<EnemyBot_AI_Controller>().Hit(power);
 
             if (Common.Option_3DSound == 1) {
                 DarkTonic.MasterAudio.MasterAudio.PlaySound3DAndForget(hitSound, transform);
