@@ -52,31 +52,31 @@ public class Camera_Follow : MonoBehaviour {
 			if(player.PS == PlayerState.Attack1 || player.PS == PlayerState.Attack2 || player.PS == PlayerState.Attack3) {
 				// Lerp at 3 × deltaTime closes that fraction of the gap per frame. At 60 fps,
 				// going from 48 toward 33 the first step is 15 × 0.05 = 0.75 degrees.
-				float distance = GetComponent<Camera>().fieldOfView;
-				GetComponent<Camera>().fieldOfView = Mathf.Lerp(distance, 33f, 3 * Time.deltaTime);
+				float fov = GetComponent<Camera>().fieldOfView;
+				GetComponent<Camera>().fieldOfView = Mathf.Lerp(fov, 33f, 3 * Time.deltaTime);
 			}
 
 			if(player.PS == PlayerState.Skill_GiantSpanner && Common_CharacterDB.characterID>=11) { 
-				float distance = GetComponent<Camera>().fieldOfView;
-				GetComponent<Camera>().fieldOfView = Mathf.Lerp(distance, 54f, 20f * Time.deltaTime);
+				float fov = GetComponent<Camera>().fieldOfView;
+				GetComponent<Camera>().fieldOfView = Mathf.Lerp(fov, 54f, 20f * Time.deltaTime);
 			}
 
 			// 아머 브레이크, 죽을 때 
 			if(player.PS == PlayerState.ArmorBreak || player.isDie || UI.winZoominCheck || player.isArmorBreak || player.PS == PlayerState.Skill_OverDrive) {
 				// This chain runs after the attack and skill lerps in the same frame. Those
 				// targets therefore compete with whichever of 30, 48 or 55 is picked here.
-				float distance = GetComponent<Camera>().fieldOfView;
-				GetComponent<Camera>().fieldOfView = Mathf.Lerp(distance, 30f, 10f * Time.deltaTime);
+				float fov = GetComponent<Camera>().fieldOfView;
+				GetComponent<Camera>().fieldOfView = Mathf.Lerp(fov, 30f, 10f * Time.deltaTime);
 			}
 			// 카메라를 변경하지 않았음. 
 			else if(Common.Option_FreeCamera == 0) {
-				float distance = GetComponent<Camera>().fieldOfView;
-				GetComponent<Camera>().fieldOfView = Mathf.Lerp(distance, 48, 3 * Time.deltaTime);
+				float fov = GetComponent<Camera>().fieldOfView;
+				GetComponent<Camera>().fieldOfView = Mathf.Lerp(fov, 48, 3 * Time.deltaTime);
 			}
 			// 자유 카메라로 변경. 광각으로 조정함. 
 			else {
-				float distance = GetComponent<Camera>().fieldOfView;
-				GetComponent<Camera>().fieldOfView = Mathf.Lerp(distance, 55f, 3 * Time.deltaTime);
+				float fov = GetComponent<Camera>().fieldOfView;
+				GetComponent<Camera>().fieldOfView = Mathf.Lerp(fov, 55f, 3 * Time.deltaTime);
 			}
 		}
 
