@@ -144,18 +144,18 @@ public class Player_Controller : MonoBehaviour {
     #region Player State, Attcking 관리 영역
     public void MainMenuIdle()
     {
-        float weight;
-        float countSpeedWeight;
+        float stiffnessForce;
+        float dragForce;
 
         // Costume 81 gets soft spring bones (stiffness 0.06, drag 0.08); all other costumes get 1
         // and 1. Every branch below applies the same values.
         if(Common.extraCostume == 81){
-			weight = 0.06f;
-			countSpeedWeight = 0.08f;
+			stiffnessForce = 0.06f;
+			dragForce = 0.08f;
 		}
 		else{
-			weight = 1f;
-			countSpeedWeight = 1f;
+			stiffnessForce = 1f;
+			dragForce = 1f;
 		}
 
         // The scene is told apart by which object exists: an orbit camera point, then the
@@ -165,8 +165,8 @@ public class Player_Controller : MonoBehaviour {
             mainIdle = 2;//mainIdle = 2 Try Again!버튼 관리 때문에
             for (int i = 0; i < boneSetting.Length; i++)
 			{
-			    boneSetting[i].stiffnessForce = weight;
-				boneSetting[i].dragForce = countSpeedWeight;
+			    boneSetting[i].stiffnessForce = stiffnessForce;
+				boneSetting[i].dragForce = dragForce;
 			}
         }
 
@@ -175,8 +175,8 @@ public class Player_Controller : MonoBehaviour {
 
             for (int i = 0; i < boneSetting.Length; i++)
 			{
-			    boneSetting[i].stiffnessForce = weight;
-				boneSetting[i].dragForce = countSpeedWeight;
+			    boneSetting[i].stiffnessForce = stiffnessForce;
+				boneSetting[i].dragForce = dragForce;
 			}
         }
         
@@ -185,8 +185,8 @@ public class Player_Controller : MonoBehaviour {
 
             for (int i = 0; i < boneSetting.Length; i++)
 			{
-			    boneSetting[i].stiffnessForce = weight;
-				boneSetting[i].dragForce = countSpeedWeight;
+			    boneSetting[i].stiffnessForce = stiffnessForce;
+				boneSetting[i].dragForce = dragForce;
 			}
         }
     }
@@ -1464,7 +1464,7 @@ public class Player_Controller : MonoBehaviour {
     #region 캐릭터 이펙트 발사 및 피격시 데미지simul 처리
     private void EffectPlay(string effectName)
     {
-        Transform _attackEffect = PoolBoss.SpawnInPool(effectName, new Vector3(transform.position.x,transform.position.y, transform.position.z), Quaternion.LookRotation(transform.forward));
+        PoolBoss.SpawnInPool(effectName, new Vector3(transform.position.x,transform.position.y, transform.position.z), Quaternion.LookRotation(transform.forward));
     }
 
     public void MezDamageHit(float power, float spGet)
@@ -2132,27 +2132,26 @@ public class Player_Controller : MonoBehaviour {
 					MasterAudio.PlaySoundAndForget("Skill_CallRemoteBot");
 				}
 
-            Transform _attackEffect2 = PoolBoss.SpawnInPool("Skill_MineObject_01_Prefab", transform.position, Quaternion.Euler(0, Random.Range(0, 160), 0));            
-            Skill_MineObject _movement = _attackEffect2.GetComponent<Skill_MineObject>();
+            Skill_MineObject _mine = PoolBoss.SpawnInPool("Skill_MineObject_01_Prefab", transform.position, Quaternion.Euler(0, Random.Range(0, 160), 0)).GetComponent<Skill_MineObject>();
 
             // As in Skill_GiantSpanner_Shot, the buff factor is chosen here because skillMinePower
             // carries no buff. Both buffs together use overDriveItemPowerUp.
             if (item_PowerUpCheck || overDriveCheck)
             {
                 if (!item_PowerUpCheck) {
-                    _movement.SetMineType(skillMinePower * Common_CharacterDB.playerOverDrivePowerUp,
+                    _mine.SetMineType(skillMinePower * Common_CharacterDB.playerOverDrivePowerUp,
                         playerPower * Common_CharacterDB.playerOverDrivePowerUp);
                 }
                 else if (!overDriveCheck) {
-                    _movement.SetMineType(skillMinePower * Common_CharacterDB.playerItemPowerUp,
+                    _mine.SetMineType(skillMinePower * Common_CharacterDB.playerItemPowerUp,
                         playerPower * Common_CharacterDB.playerItemPowerUp);
                 }
                 else {
-                    _movement.SetMineType(skillMinePower * Common_CharacterDB.overDriveItemPowerUp,
+                    _mine.SetMineType(skillMinePower * Common_CharacterDB.overDriveItemPowerUp,
                         playerPower * Common_CharacterDB.overDriveItemPowerUp);
                 }
             }
-            else { _movement.SetMineType(skillMinePower, playerPower); }
+            else { _mine.SetMineType(skillMinePower, playerPower); }
 
             playerSp -= Common_CharacterDB.player1_SkillMineSpendSp;
 
