@@ -4,7 +4,7 @@ public class ResetVRCamera : MonoBehaviour
 {
 	public bool isTitle;
 
-	int numbers;
+	int resetCount;
 	
 	/// <summary>
 	/// Counts calls only when VR is on and this instance is marked as the title.
@@ -15,7 +15,7 @@ public class ResetVRCamera : MonoBehaviour
 		{
 			if (isTitle)
 			{
-				numbers++;
+				resetCount++;
 			}
 		}
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RightStickRotate : MonoBehaviour
 {
-	float yVelocity=0;
+	float yaw=0;
 	public float speed;
 
 	void Start ()
@@ -22,10 +22,10 @@ public class RightStickRotate : MonoBehaviour
 	void Rotate()
 	{
 		// Yaw builds up in degrees. With speed 90, a fully right stick lowers it by 90 per second.
-		yVelocity -= Input.GetAxisRaw ("RightHorizontal") * Time.deltaTime * speed;
+		yaw -= Input.GetAxisRaw ("RightHorizontal") * Time.deltaTime * speed;
 
 		// This replaces the whole rotation, so any x or z tilt is dropped.
-		transform.rotation = Quaternion.Euler (new Vector3 (0, yVelocity, 0));
+		transform.rotation = Quaternion.Euler (new Vector3 (0, yaw, 0));
 		
 	}
 }
