@@ -266,9 +266,7 @@ public class UI_Controller : MonoBehaviour {
 		
 		if((Common.gameMode>=101)&&(Common.gameMode<=200))
 		{
-			ObscuredInt stageModeByObscured = Common.gameMode-100;
-			
-			int stageMode = (int)stageModeByObscured;
+			int stageMode = Common.gameMode-100;
 		
 			clearBonusCoin = Common.clearCoinBonus+stageMode*40;
 			
@@ -284,9 +282,7 @@ public class UI_Controller : MonoBehaviour {
 		
 		if((Common.gameMode>=1001)&&(Common.gameMode<=2000))
 		{
-			ObscuredInt stageModeByObscured = Common.gameMode-1000;
-			
-			int stageMode = (int)stageModeByObscured;
+			int stageMode = Common.gameMode-1000;
 		
 			clearBonusCoin = Common.clearCoinBonus+stageMode*60;
 			
@@ -498,7 +494,7 @@ public class UI_Controller : MonoBehaviour {
 		
 		yield return new WaitForSeconds(1.3f);
 		
-		int random2 = Random.Range(0,100);
+		int randomStartText = Random.Range(0,100);
 		
 		if(GameObject.Find("StageLightSet")!=null)
 		{
@@ -506,19 +502,19 @@ public class UI_Controller : MonoBehaviour {
 		}
 		else
 		{
-			if(random2<25)
+			if(randomStartText<25)
 			{
 				OperatorBallonShow(Localization.Get("OperatorStartText02"), 3.5f);
 			}
-			else if(random2<50)
+			else if(randomStartText<50)
 			{
 				OperatorBallonShow(Localization.Get("OperatorStartText03"), 3.5f);
 			}
-			else if(random2<75)
+			else if(randomStartText<75)
 			{
 				OperatorBallonShow(Localization.Get("OperatorStartText04"), 3.5f);
 			}
-			else if(random2<100)
+			else if(randomStartText<100)
 			{
 				OperatorBallonShow(Localization.Get("OperatorStartText05"), 3.5f);
 			}
@@ -1476,9 +1472,9 @@ public class UI_Controller : MonoBehaviour {
 					gameResult_MainMenuButton.SetActive(false);
 					gameResult_MainMenuBigButton.SetActive(true);
 					
-					int gameMode100 = Common.gameEpisode2Max+100;
+					int episode2LastMode = Common.gameEpisode2Max+100;
 					
-					if(Common.gameMode==gameMode100)
+					if(Common.gameMode==episode2LastMode)
 					{
 						gameResult_MainMenuBigButton.SetActive(false);
 						gameResult_MainMenuButton.SetActive(false);
