@@ -369,10 +369,10 @@ public class UI_MainMenu : MonoBehaviour
 	public void LoadStat(){
 
 		//노말 캐릭터 1
-		float getSum1 = 0;
-		float getSum2 = 0;
-		float getSum3 = 0;
-		float getSum4 = 0;
+		float player1HpStat = 0;
+		float player1SpStat = 0;
+		float player1ArmorHpStat = 0;
+		float player1PowerStat = 0;
 		
 		if(Common_CharacterDB.characterID >= 1 && Common_CharacterDB.characterID <= 100){
 			
@@ -382,18 +382,18 @@ public class UI_MainMenu : MonoBehaviour
 			Common_CharacterDB.player1_ArmorHpGrade = ObscuredPrefs.GetInt("Player1_UpgradeArmorHpGrade")-1;
 			Common_CharacterDB.player1_PowerGrade = ObscuredPrefs.GetInt("Player1_UpgradePowerGrade")-1;
 			
-			getSum1 = Common_CharacterDB.player1_Hp+Common_CharacterDB.player1_HpGrade*Common_CharacterDB.PlayerUpgradeIncreaseHp;
-			getSum2 = Common_CharacterDB.player1_Sp+Common_CharacterDB.player1_SpGrade*Common_CharacterDB.PlayerUpgradeIncreaseSp;
-			getSum3 = Common_CharacterDB.player1_ArmorHp+Common_CharacterDB.player1_ArmorHpGrade*Common_CharacterDB.PlayerUpgradeIncreaseArmorHp;
-			getSum4 = Common_CharacterDB.player1_Power+Common_CharacterDB.player1_PowerGrade*Common_CharacterDB.PlayerUpgradeIncreasePower;
+			player1HpStat = Common_CharacterDB.player1_Hp+Common_CharacterDB.player1_HpGrade*Common_CharacterDB.PlayerUpgradeIncreaseHp;
+			player1SpStat = Common_CharacterDB.player1_Sp+Common_CharacterDB.player1_SpGrade*Common_CharacterDB.PlayerUpgradeIncreaseSp;
+			player1ArmorHpStat = Common_CharacterDB.player1_ArmorHp+Common_CharacterDB.player1_ArmorHpGrade*Common_CharacterDB.PlayerUpgradeIncreaseArmorHp;
+			player1PowerStat = Common_CharacterDB.player1_Power+Common_CharacterDB.player1_PowerGrade*Common_CharacterDB.PlayerUpgradeIncreasePower;
 		}
 		
 		
 		//노말 캐릭터 2
-		float getSum11 = 0;
-		float getSum22 = 0;
-		float getSum33 = 0;
-		float getSum44 = 0;
+		float player2HpStat = 0;
+		float player2SpStat = 0;
+		float player2ArmorHpStat = 0;
+		float player2PowerStat = 0;
 		if(Common_CharacterDB.characterID >= 101 && Common_CharacterDB.characterID <= 200){
 			
 			stageMainEpisodeLabel.text = Localization.Get("MenuSubStory2");
@@ -402,10 +402,10 @@ public class UI_MainMenu : MonoBehaviour
 			Common_CharacterDB.player2_ArmorHpGrade = ObscuredPrefs.GetInt("Player2_UpgradeArmorHpGrade")-1;
 			Common_CharacterDB.player2_PowerGrade = ObscuredPrefs.GetInt("Player2_UpgradePowerGrade")-1;
 			
-			getSum11 = Common_CharacterDB.player2_Hp+Common_CharacterDB.player2_HpGrade*Common_CharacterDB.PlayerUpgradeIncreaseHp;
-			getSum22 = Common_CharacterDB.player2_Sp+Common_CharacterDB.player2_SpGrade*Common_CharacterDB.PlayerUpgradeIncreaseSp;
-			getSum33 = Common_CharacterDB.player2_ArmorHp+Common_CharacterDB.player2_ArmorHpGrade*Common_CharacterDB.PlayerUpgradeIncreaseArmorHp;
-			getSum44 = Common_CharacterDB.player2_Power+Common_CharacterDB.player2_PowerGrade*Common_CharacterDB.PlayerUpgradeIncreasePower;
+			player2HpStat = Common_CharacterDB.player2_Hp+Common_CharacterDB.player2_HpGrade*Common_CharacterDB.PlayerUpgradeIncreaseHp;
+			player2SpStat = Common_CharacterDB.player2_Sp+Common_CharacterDB.player2_SpGrade*Common_CharacterDB.PlayerUpgradeIncreaseSp;
+			player2ArmorHpStat = Common_CharacterDB.player2_ArmorHp+Common_CharacterDB.player2_ArmorHpGrade*Common_CharacterDB.PlayerUpgradeIncreaseArmorHp;
+			player2PowerStat = Common_CharacterDB.player2_Power+Common_CharacterDB.player2_PowerGrade*Common_CharacterDB.PlayerUpgradeIncreasePower;
 		}
 		
 		Common_CharacterDB.player1_SkillGiantSpannerPowerGrade = ObscuredPrefs.GetInt("Skill_GiantSpannerGrade")-1;
@@ -413,10 +413,10 @@ public class UI_MainMenu : MonoBehaviour
 		Common_CharacterDB.player2_SkillCallRemoteBotStatGrade = ObscuredPrefs.GetInt("Skill_CallRemoteBotGrade")-1;
 		Common_CharacterDB.player2_SkillShieldGrade = ObscuredPrefs.GetInt("Skill_ShieldGrade")-1;
 		
-		float getSum5 = Common_CharacterDB.player1_SkillGiantSpannerPower+Common_CharacterDB.player1_SkillGiantSpannerPowerGrade*Common_CharacterDB.player1_SkillGiantSpannerIncreasePower;
-		float getSum6 = Common_CharacterDB.player1_SkillMinePower+Common_CharacterDB.player1_SkillMinePowerGrade*Common_CharacterDB.player1_SkillMineIncreasePower;
-		float getSum7 = Common_CharacterDB.player2_SkillCallRemoteBotStat+Common_CharacterDB.player2_SkillCallRemoteBotStatGrade*Common_CharacterDB.player2_SkillCallRemoteBotIncreaseStat;
-		float getSum8 = Common_CharacterDB.player2SkillShieldKeepTime+Common_CharacterDB.player2_SkillShieldGrade*Common_CharacterDB.player2_SkillShieldIncreaseStat;
+		float giantSpannerPower = Common_CharacterDB.player1_SkillGiantSpannerPower+Common_CharacterDB.player1_SkillGiantSpannerPowerGrade*Common_CharacterDB.player1_SkillGiantSpannerIncreasePower;
+		float minePower = Common_CharacterDB.player1_SkillMinePower+Common_CharacterDB.player1_SkillMinePowerGrade*Common_CharacterDB.player1_SkillMineIncreasePower;
+		float remoteBotStat = Common_CharacterDB.player2_SkillCallRemoteBotStat+Common_CharacterDB.player2_SkillCallRemoteBotStatGrade*Common_CharacterDB.player2_SkillCallRemoteBotIncreaseStat;
+		float shieldKeepTime = Common_CharacterDB.player2SkillShieldKeepTime+Common_CharacterDB.player2_SkillShieldGrade*Common_CharacterDB.player2_SkillShieldIncreaseStat;
 		
 		//코스튬에 따른 증가 수치 적용
 		if(Common_CharacterDB.characterID == 1){
@@ -562,100 +562,100 @@ public class UI_MainMenu : MonoBehaviour
 		if(Common_CharacterDB.characterID >= 1 && Common_CharacterDB.characterID <= 100){
 			
 			playerCharacterName.text = Localization.Get("Player1Name");
-			playerHpUpgradeGauge.value = getSum1/Common_CharacterDB.playerMaxUpgradeStat;
+			playerHpUpgradeGauge.value = player1HpStat/Common_CharacterDB.playerMaxUpgradeStat;
 			if(costumeIncreaseHp > 0)
 			{
 				if(Common_CharacterDB.player1_HpGrade < Common_CharacterDB.upgradeMaxGrade ){
-					playerHpUpgradeInfo.text = getSum1+"[b4ff00] (+"+costumeIncreaseHp+")[-]";
+					playerHpUpgradeInfo.text = player1HpStat+"[b4ff00] (+"+costumeIncreaseHp+")[-]";
 				}
 				else{
-					playerHpUpgradeInfo.text = "[ff0200]"+getSum1+"[-][b4ff00] (+"+costumeIncreaseHp+")[-]";
+					playerHpUpgradeInfo.text = "[ff0200]"+player1HpStat+"[-][b4ff00] (+"+costumeIncreaseHp+")[-]";
 				}
 			}
 			else{
 				if(Common_CharacterDB.player1_HpGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerHpUpgradeInfo.text = getSum1+"";
+					playerHpUpgradeInfo.text = player1HpStat+"";
 				}
 				else{
-					playerHpUpgradeInfo.text = "[ff0200]"+getSum1+"[-]";
+					playerHpUpgradeInfo.text = "[ff0200]"+player1HpStat+"[-]";
 				}
 			}
 			
-			playerSpUpgradeGauge.value = getSum2/Common_CharacterDB.playerMaxUpgradeStat;
+			playerSpUpgradeGauge.value = player1SpStat/Common_CharacterDB.playerMaxUpgradeStat;
 			if(costumeIncreaseSp > 0)
 			{
 				if(Common_CharacterDB.player1_SpGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerSpUpgradeInfo.text = getSum2+"[b4ff00] (+"+costumeIncreaseSp+")[-]";
+					playerSpUpgradeInfo.text = player1SpStat+"[b4ff00] (+"+costumeIncreaseSp+")[-]";
 				}
 				else{
-					playerSpUpgradeInfo.text = "[ff0200]"+getSum2+"[-][b4ff00] (+"+costumeIncreaseSp+")[-]";
+					playerSpUpgradeInfo.text = "[ff0200]"+player1SpStat+"[-][b4ff00] (+"+costumeIncreaseSp+")[-]";
 				}
 			}
 			else{
 				if(Common_CharacterDB.player1_SpGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerSpUpgradeInfo.text = getSum2+"";
+					playerSpUpgradeInfo.text = player1SpStat+"";
 				}
 				else{
-					playerSpUpgradeInfo.text = "[ff0200]"+getSum2+"[-]";
+					playerSpUpgradeInfo.text = "[ff0200]"+player1SpStat+"[-]";
 				}
 			}
 
 			
-			playerArmorUpgradeGauge.value = getSum3/Common_CharacterDB.playerMaxUpgradeStat;
+			playerArmorUpgradeGauge.value = player1ArmorHpStat/Common_CharacterDB.playerMaxUpgradeStat;
 			if(costumeIncreaseArmorHp > 0)
 			{
 				if(Common_CharacterDB.player1_ArmorHpGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerArmorUpgradeInfo.text = getSum3+"[b4ff00] (+"+costumeIncreaseArmorHp+")[-]";
+					playerArmorUpgradeInfo.text = player1ArmorHpStat+"[b4ff00] (+"+costumeIncreaseArmorHp+")[-]";
 				}
 				else{
-					playerArmorUpgradeInfo.text = "[ff0200]"+getSum3 + "[-][b4ff00] (+"+costumeIncreaseArmorHp+")[-]";
+					playerArmorUpgradeInfo.text = "[ff0200]"+player1ArmorHpStat + "[-][b4ff00] (+"+costumeIncreaseArmorHp+")[-]";
 				}
 			}
 			else{
 				if(Common_CharacterDB.player1_ArmorHpGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerArmorUpgradeInfo.text = getSum3+"";
+					playerArmorUpgradeInfo.text = player1ArmorHpStat+"";
 				}
 				else{
-					playerArmorUpgradeInfo.text = "[ff0200]"+getSum3 + "[-]";
+					playerArmorUpgradeInfo.text = "[ff0200]"+player1ArmorHpStat + "[-]";
 				}
 			}
 
 			
-			playerPowerUpgradeGauge.value = getSum4/Common_CharacterDB.playerMaxUpgradeStat;
+			playerPowerUpgradeGauge.value = player1PowerStat/Common_CharacterDB.playerMaxUpgradeStat;
 			if(costumeIncreasePower > 0)
 			{
 				if(Common_CharacterDB.player1_PowerGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerPowerUpgradeInfo.text = getSum4+"[b4ff00] (+"+costumeIncreasePower+")[-]";
+					playerPowerUpgradeInfo.text = player1PowerStat+"[b4ff00] (+"+costumeIncreasePower+")[-]";
 				}
 				else{
-					playerPowerUpgradeInfo.text = "[ff0200]"+getSum4+"[-][b4ff00] (+"+costumeIncreasePower+")[-]";
+					playerPowerUpgradeInfo.text = "[ff0200]"+player1PowerStat+"[-][b4ff00] (+"+costumeIncreasePower+")[-]";
 				}
 			}
 			else{
 				if(Common_CharacterDB.player1_PowerGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerPowerUpgradeInfo.text = getSum4+"";
+					playerPowerUpgradeInfo.text = player1PowerStat+"";
 				}
 				else{
-					playerPowerUpgradeInfo.text = "[ff0200]"+getSum4+"[-]";
+					playerPowerUpgradeInfo.text = "[ff0200]"+player1PowerStat+"[-]";
 				}
 			}
 			
 			
 			playerSkill1UpgradeName.text = Localization.Get("SpannerPower");
 			if(Common_CharacterDB.player1_SkillGiantSpannerPowerGrade >= Common_CharacterDB.upgradeMaxGrade){
-				playerSkill1UpgradeInfo.text = "[ff0200]"+getSum5+"[-]";
+				playerSkill1UpgradeInfo.text = "[ff0200]"+giantSpannerPower+"[-]";
 			}
 			else{
-				playerSkill1UpgradeInfo.text = getSum5+"";	
+				playerSkill1UpgradeInfo.text = giantSpannerPower+"";	
 			}
 			
 			
 			playerSkill2UpgradeName.text = Localization.Get("MinePower");
 			if(Common_CharacterDB.player1_SkillMinePowerGrade >= Common_CharacterDB.upgradeMaxGrade){
-				playerSkill2UpgradeInfo.text = "[ff0200]"+getSum6+"[-]";
+				playerSkill2UpgradeInfo.text = "[ff0200]"+minePower+"[-]";
 			}
 			else{
-				playerSkill2UpgradeInfo.text = getSum6+"";
+				playerSkill2UpgradeInfo.text = minePower+"";
 			}
 		}
 		
@@ -663,102 +663,102 @@ public class UI_MainMenu : MonoBehaviour
 		if(Common_CharacterDB.characterID >= 101 && Common_CharacterDB.characterID <= 200){
 
 			playerCharacterName.text = Localization.Get("Player2Name");
-			playerHpUpgradeGauge.value = getSum11/Common_CharacterDB.playerMaxUpgradeStat;
+			playerHpUpgradeGauge.value = player2HpStat/Common_CharacterDB.playerMaxUpgradeStat;
 			if(costumeIncreaseHp > 0)
 			{
 				if(Common_CharacterDB.player2_HpGrade < Common_CharacterDB.upgradeMaxGrade ){
-					playerHpUpgradeInfo.text = getSum11+"[b4ff00] (+"+costumeIncreaseHp+")[-]";
+					playerHpUpgradeInfo.text = player2HpStat+"[b4ff00] (+"+costumeIncreaseHp+")[-]";
 				}
 				else{
-					playerHpUpgradeInfo.text = "[ff0200]"+getSum11+"[-][b4ff00] (+"+costumeIncreaseHp+")[-]";
+					playerHpUpgradeInfo.text = "[ff0200]"+player2HpStat+"[-][b4ff00] (+"+costumeIncreaseHp+")[-]";
 				}
 			}
 			else{
 				if(Common_CharacterDB.player2_HpGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerHpUpgradeInfo.text = getSum11+"";
+					playerHpUpgradeInfo.text = player2HpStat+"";
 				}
 				else{
-					playerHpUpgradeInfo.text = "[ff0200]"+getSum11+"[-]";
+					playerHpUpgradeInfo.text = "[ff0200]"+player2HpStat+"[-]";
 				}
 			}
 			
-			playerSpUpgradeGauge.value = getSum22/Common_CharacterDB.playerMaxUpgradeStat;
+			playerSpUpgradeGauge.value = player2SpStat/Common_CharacterDB.playerMaxUpgradeStat;
 			if(costumeIncreaseSp > 0)
 			{
 				if(Common_CharacterDB.player2_SpGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerSpUpgradeInfo.text = getSum22+"[b4ff00] (+"+costumeIncreaseSp+")[-]";
+					playerSpUpgradeInfo.text = player2SpStat+"[b4ff00] (+"+costumeIncreaseSp+")[-]";
 				}
 				else{
-					playerSpUpgradeInfo.text = "[ff0200]"+getSum22+"[-][b4ff00] (+"+costumeIncreaseSp+")[-]";
+					playerSpUpgradeInfo.text = "[ff0200]"+player2SpStat+"[-][b4ff00] (+"+costumeIncreaseSp+")[-]";
 				}
 			}
 			else{
 				if(Common_CharacterDB.player2_SpGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerSpUpgradeInfo.text = getSum22+"";
+					playerSpUpgradeInfo.text = player2SpStat+"";
 				}
 				else{
-					playerSpUpgradeInfo.text = "[ff0200]"+getSum22+"[-]";
+					playerSpUpgradeInfo.text = "[ff0200]"+player2SpStat+"[-]";
 				}
 			}
 			
 			
-			playerArmorUpgradeGauge.value = getSum33/Common_CharacterDB.playerMaxUpgradeStat;
+			playerArmorUpgradeGauge.value = player2ArmorHpStat/Common_CharacterDB.playerMaxUpgradeStat;
 			if(costumeIncreaseArmorHp > 0)
 			{
 				if(Common_CharacterDB.player2_ArmorHpGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerArmorUpgradeInfo.text = getSum33+"[b4ff00] (+"+costumeIncreaseArmorHp+")[-]";
+					playerArmorUpgradeInfo.text = player2ArmorHpStat+"[b4ff00] (+"+costumeIncreaseArmorHp+")[-]";
 				}
 				else{
-					playerArmorUpgradeInfo.text = "[ff0200]"+getSum33 + "[-][b4ff00] (+"+costumeIncreaseArmorHp+")[-]";
+					playerArmorUpgradeInfo.text = "[ff0200]"+player2ArmorHpStat + "[-][b4ff00] (+"+costumeIncreaseArmorHp+")[-]";
 				}
 			}
 			else{
 				if(Common_CharacterDB.player2_ArmorHpGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerArmorUpgradeInfo.text = getSum33+"";
+					playerArmorUpgradeInfo.text = player2ArmorHpStat+"";
 				}
 				else{
-					playerArmorUpgradeInfo.text = "[ff0200]"+getSum33 + "[-]";
+					playerArmorUpgradeInfo.text = "[ff0200]"+player2ArmorHpStat + "[-]";
 				}
 			}
 
 			
-			playerPowerUpgradeGauge.value = getSum44/Common_CharacterDB.playerMaxUpgradeStat;
+			playerPowerUpgradeGauge.value = player2PowerStat/Common_CharacterDB.playerMaxUpgradeStat;
 			if(costumeIncreasePower > 0)
 			{
-				playerPowerUpgradeInfo.text = getSum44+"[b4ff00] +"+costumeIncreasePower+"[-]";
+				playerPowerUpgradeInfo.text = player2PowerStat+"[b4ff00] +"+costumeIncreasePower+"[-]";
 				if(Common_CharacterDB.player2_PowerGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerPowerUpgradeInfo.text = getSum44+"[b4ff00] (+"+costumeIncreasePower+")[-]";
+					playerPowerUpgradeInfo.text = player2PowerStat+"[b4ff00] (+"+costumeIncreasePower+")[-]";
 				}
 				else{
-					playerPowerUpgradeInfo.text = "[ff0200]"+getSum44+"[-][b4ff00] (+"+costumeIncreasePower+")[-]";
+					playerPowerUpgradeInfo.text = "[ff0200]"+player2PowerStat+"[-][b4ff00] (+"+costumeIncreasePower+")[-]";
 				}
 			}
 			else{
 				if(Common_CharacterDB.player2_PowerGrade < Common_CharacterDB.upgradeMaxGrade){
-					playerPowerUpgradeInfo.text = getSum44+"";
+					playerPowerUpgradeInfo.text = player2PowerStat+"";
 				}
 				else{
-					playerPowerUpgradeInfo.text = "[ff0200]"+getSum44+"[-]";
+					playerPowerUpgradeInfo.text = "[ff0200]"+player2PowerStat+"[-]";
 				}
 			}
 			
 			playerSkill1UpgradeName.text = Localization.Get("RemoteBotPower");
 			if(Common_CharacterDB.player2_SkillCallRemoteBotStatGrade >= Common_CharacterDB.upgradeMaxGrade){
-				playerSkill1UpgradeInfo.text = "[ff0200]"+getSum7+"[-]";
+				playerSkill1UpgradeInfo.text = "[ff0200]"+remoteBotStat+"[-]";
 			}
 			else{
-				playerSkill1UpgradeInfo.text = getSum7+"";	
+				playerSkill1UpgradeInfo.text = remoteBotStat+"";	
 			}
 			
 			
 			
 			playerSkill2UpgradeName.text = Localization.Get("ShieldKeepTime");
 			if(Common_CharacterDB.player2_SkillShieldGrade >= Common_CharacterDB.upgradeMaxGrade){
-				float calcValue = getSum8*0.5f;
+				float calcValue = shieldKeepTime*0.5f;
 				playerSkill2UpgradeInfo.text = "[ff0200]"+calcValue+"[-]";
 			}
 			else{
-				float calcValue = getSum8*0.5f;
+				float calcValue = shieldKeepTime*0.5f;
 				playerSkill2UpgradeInfo.text = calcValue+"";
 			}
 		}
