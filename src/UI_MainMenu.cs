@@ -754,12 +754,10 @@ public class UI_MainMenu : MonoBehaviour
 			
 			playerSkill2UpgradeName.text = Localization.Get("ShieldKeepTime");
 			if(Common_CharacterDB.player2_SkillShieldGrade >= Common_CharacterDB.upgradeMaxGrade){
-				float calcValue = shieldKeepTime*0.5f;
-				playerSkill2UpgradeInfo.text = "[ff0200]"+calcValue+"[-]";
+				playerSkill2UpgradeInfo.text = "[ff0200]"+shieldKeepTime*0.5f+"[-]";
 			}
 			else{
-				float calcValue = shieldKeepTime*0.5f;
-				playerSkill2UpgradeInfo.text = calcValue+"";
+				playerSkill2UpgradeInfo.text = shieldKeepTime*0.5f+"";
 			}
 		}
 	}
@@ -805,76 +803,76 @@ public class UI_MainMenu : MonoBehaviour
 		CancelInvoke("OperatorBallonClose");
 		Operator.SetActive(false);
 		if(type=="Upgrade"){
-			int num = Random.Range(0, 100);
-			if(num<20){
+			int randomLine = Random.Range(0, 100);
+			if(randomLine<20){
 				OperatorBallon.text = Localization.Get("BuyUpgrade1");
 			}
-			else if(num<40){
+			else if(randomLine<40){
 				OperatorBallon.text = Localization.Get("BuyUpgrade2");
 			}
-			else if(num<60){
+			else if(randomLine<60){
 				OperatorBallon.text = Localization.Get("BuyUpgrade3");
 			}
-			else if(num<80){
+			else if(randomLine<80){
 				OperatorBallon.text = Localization.Get("BuyUpgrade4");
 			}
-			else if(num<100){
+			else if(randomLine<100){
 				OperatorBallon.text = Localization.Get("BuyUpgrade5");
 			}
 		}
 		
 		if(type=="Costume"){
-			int num = Random.Range(0, 4);
-			if(num == 0){
+			int randomLine = Random.Range(0, 4);
+			if(randomLine == 0){
 				OperatorBallon.text = Localization.Get("BuyCostume1");
 			}
-			if(num == 1){
+			if(randomLine == 1){
 				OperatorBallon.text = Localization.Get("BuyCostume2");
 			}
-			if(num == 2){
+			if(randomLine == 2){
 				OperatorBallon.text = Localization.Get("BuyCostume3");
 			}
-			if(num == 3){
+			if(randomLine == 3){
 				OperatorBallon.text = Localization.Get("BuyCostume4");
 			}
 		}
 		
 		if(type=="FanArt"){
-			int num = Random.Range(0, 3);
-			if(num == 0){
+			int randomLine = Random.Range(0, 3);
+			if(randomLine == 0){
 				OperatorBallon.text = Localization.Get("BuyFanart1");
 			}
-			if(num == 1){
+			if(randomLine == 1){
 				OperatorBallon.text = Localization.Get("BuyFanart2");
 			}
-			if(num == 2){
+			if(randomLine == 2){
 				OperatorBallon.text = Localization.Get("BuyFanart3");
 			}
 		}
 		
 		if(type=="Secret"){
-			int num = Random.Range(0, 4);
-			if(num == 0){
+			int randomLine = Random.Range(0, 4);
+			if(randomLine == 0){
 				OperatorBallon.text = Localization.Get("BuySecret1");
 			}
-			if(num == 1){
+			if(randomLine == 1){
 				OperatorBallon.text = Localization.Get("BuySecret2");
 			}
-			if(num == 2){
+			if(randomLine == 2){
 				OperatorBallon.text = Localization.Get("BuySecret3");
 			}
-			if(num == 3){
+			if(randomLine == 3){
 				OperatorBallon.text = Localization.Get("BuySecret4");
 			}
 		}
 		
 		
 		if(type=="Shop"){
-			int num = Random.Range(0, 2);		
-			if(num == 0){
+			int randomLine = Random.Range(0, 2);		
+			if(randomLine == 0){
 				OperatorBallon.text = Localization.Get("BuyShopItem1");
 			}
-			if(num == 1){
+			if(randomLine == 1){
 				OperatorBallon.text = Localization.Get("BuyShopItem2");
 			}
 		}
@@ -1008,13 +1006,11 @@ public class UI_MainMenu : MonoBehaviour
 		}
 		
 		if(Common_CharacterDB.characterID >= 1 && Common_CharacterDB.characterID <= 100){
-			int j = stagePage-1;
-			stageEpisode1List[j].SetActive(true);
+			stageEpisode1List[stagePage-1].SetActive(true);
 		}
 		
 		if(Common_CharacterDB.characterID >= 101 && Common_CharacterDB.characterID <= 200){
-			int j = stagePage-1;
-			stageEpisode2List[j].SetActive(true);
+			stageEpisode2List[stagePage-1].SetActive(true);
 		}
 		
 		stagePopMenu.SetActive(true);
@@ -1140,8 +1136,7 @@ public class UI_MainMenu : MonoBehaviour
 			challengeList[i].SetActive(false);
 		}
 
-		int j = challengePage-1;
-		challengeList[j].SetActive(true);
+		challengeList[challengePage-1].SetActive(true);
 
 		challengePopMenu.SetActive(true);
 		challengeListPage.text = Localization.Get("MenuChallengeSub")+" "+"[ffc000]"+challengePage+"/"+Common.challengeListMax;
@@ -1615,8 +1610,7 @@ public class UI_MainMenu : MonoBehaviour
 			fanartList[i].SetActive(false);
 		}
 		
-		int j = fanartPage-1;
-		fanartList[j].SetActive(true);
+		fanartList[fanartPage-1].SetActive(true);
 
 		fanartPopMenu.SetActive(true);
 		fanartListPage.text = Localization.Get("MenuFanartSub")+"";
@@ -1823,8 +1817,7 @@ public class UI_MainMenu : MonoBehaviour
 			missionList[i].SetActive(false);
 		}
 		
-		int j = missionPage-1;
-		missionList[j].SetActive(true);
+		missionList[missionPage-1].SetActive(true);
 		
 		missionPopMenu.SetActive(true);
 		missionListPage.text = Localization.Get("MenuPrizeSub")+" "+"[ffc000]"+missionPage+"/4";
