@@ -64,13 +64,13 @@ public class Skill_MagnetObject : MonoBehaviour
 			if(targets[i].CompareTag("Enemy"))
 			{
 				// Only enemies with HP above 0 are dragged.
-				Enemy_AI_Controller ani = targets[i].gameObject.GetComponent<Enemy_AI_Controller>();
+				Enemy_AI_Controller enemy = targets[i].gameObject.GetComponent<Enemy_AI_Controller>();
 				
 				//alive target
-				if(ani.hp > 0)
+				if(enemy.hp > 0)
 				{
 					//direction , input
-					ani.DragStart();
+					enemy.DragStart();
 				}
 			}
 		}

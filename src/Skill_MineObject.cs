@@ -105,16 +105,16 @@ public class Skill_MineObject : MonoBehaviour
 				if(aroundTarget[i].CompareTag("Enemy"))
 				{
 					// Live enemies are pushed back along their own backward direction, then hit.
-					Enemy_AI_Controller ani = aroundTarget[i].GetComponent<Enemy_AI_Controller>();
+					Enemy_AI_Controller enemy = aroundTarget[i].GetComponent<Enemy_AI_Controller>();
 					
 					//alive target
-					if(ani.hp > 0)
+					if(enemy.hp > 0)
 					{
 						//hitback
-						ani.HitBackMove(-ani.transform.forward);
+						enemy.HitBackMove(-enemy.transform.forward);
 	
 						//hit
-						ani.Hit(power , 1);
+						enemy.Hit(power , 1);
 					}
 				}
 
