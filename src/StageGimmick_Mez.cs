@@ -1,6 +1,6 @@
 /*
  * Scatters spawnNumber EMP objects around the stage origin. SetMezType stores the configuration.
- * FixedUpdate makes one spawn attempt per physics step until i reaches spawnNumber. An attempt is
+ * FixedUpdate makes one spawn attempt per physics step until spawnedCount reaches spawnNumber. An attempt is
  * dropped when any Mez-tagged collider lies within 4 units of the chosen point.
  */
 using UnityEngine;
@@ -19,7 +19,7 @@ public class StageGimmick_Mez : MonoBehaviour
 		public string spawnPointName;
 		public float zoneSize;
 		public float spGet;
-		int i;
+		int spawnedCount;
 	
 		public void SetMezType (int currentSpawnNumber, float currentHp, float currentMezTime,
 				float currentPower, float currentArmorPower, float currentSpGet)
@@ -42,7 +42,7 @@ public class StageGimmick_Mez : MonoBehaviour
 
 		void Spawn ()
 		{
-				if (i < spawnNumber) {
+				if (spawnedCount < spawnNumber) {
 						// Each coordinate lies in -11 to 11 but is redrawn while its size is 2.5
 						// or less. Spawns therefore avoid a cross-shaped band along both axes, not
 						// just a circle around the centre.
@@ -56,13 +56,12 @@ public class StageGimmick_Mez : MonoBehaviour
 								}
 						}
 						if (spawnCheck == false) {
-								Transform obj = PoolBoss.SpawnInPool ("StageGimmick_MezObject_01_Prefab", spawnPoint,
-					       Quaternion.Euler (0, Random.Range (0, 160), 0));
-								StageGimmick_MezObject mezObj = obj.GetComponent<StageGimmick_MezObject> ();
+								StageGimmick_MezObject mezObj = PoolBoss.SpawnInPool ("StageGimmick_MezObject_01_Prefab", spawnPoint,
+					       Quaternion.Euler (0, Random.Range (0, 160), 0)).GetComponent<StageGimmick_MezObject> ();
 								mezObj.SetMezType (hp, power, mezTime, spGet);
-								// Only successful spawns advance i, so a blocked point is simply
+								// Only successful spawns advance spawnedCount, so a blocked point is simply
 								// retried on the next physics step.
-								i++;
+								spawnedCount++;
 						}
 				}
 		}
@@ -72,11 +71,11 @@ public class StageGimmick_Mez : MonoBehaviour
 		/// </summary>
 		private float GetRandomHaveNotPlayerRound (float range, float exRange)
 		{
-				float probability = UnityEngine.Random.Range (-range, range);
+				float result = UnityEngine.Random.Range (-range, range);
 		
-				while (Mathf.Abs (probability) <= exRange) {
-						probability = UnityEngine.Random.Range (-range, range);
+				while (Mathf.Abs (result) <= exRange) {
+						result = UnityEngine.Random.Range (-range, range);
 				}
-				return probability;
+				return result;
 		}
 }
