@@ -20,7 +20,7 @@ public class Mode_KillAllWave : MonoBehaviour {
     public GameObject enemyStrengthIncreaseWarning;
     
     private Player_Controller player;
-    private int isEnemyAmountCheckEnter;
+    private int knownEnemyCount;
 
     private TweenAlpha enemyRemindAlpha;
     private TweenPosition enemyRemindPosition;
@@ -54,7 +54,7 @@ public class Mode_KillAllWave : MonoBehaviour {
             kill_Wave.color = Color.red;
         }
         UI_KillAllWave.SetActive(true);
-        isEnemyAmountCheckEnter = enemySpawn.maxEnemyAmount1;
+        knownEnemyCount = enemySpawn.maxEnemyAmount1;
         enemyRemindAlpha = kill_EnemyRemind.GetComponent<TweenAlpha>();
         enemyRemindPosition = kill_EnemyRemind.GetComponent<TweenPosition>();
         waveAlpha = kill_Wave.GetComponent<TweenAlpha>();
@@ -77,14 +77,14 @@ public class Mode_KillAllWave : MonoBehaviour {
 
     private void CallBoss() {
         enemySpawn.BossSpawn();
-        isEnemyAmountCheckEnter++;
+        knownEnemyCount++;
     }
 
     public void WaveIncrease() {
         kill_CurrentWave++;
         Common.currentWave++;
         enemySpawn.SpawnEnemyListChange();
-        isEnemyAmountCheckEnter = enemySpawn.maxEnemyAmount;
+        knownEnemyCount = enemySpawn.maxEnemyAmount;
         
         enemyRemindAlpha.ResetToBeginning();
         enemyRemindPosition.ResetToBeginning();
@@ -140,7 +140,7 @@ public class Mode_KillAllWave : MonoBehaviour {
             UI.OperatorBallonShow(Localization.Get("WaveClearOperatorText04"), 2);
 
             enemySpawn.BossSpawn();
-            isEnemyAmountCheckEnter++;
+            knownEnemyCount++;
 
             Common.enemyStrengthIncrease = 1;
             if (kill_WaveEnemyStrengthIncrease > 1) {
@@ -159,7 +159,7 @@ public class Mode_KillAllWave : MonoBehaviour {
     }
 
     private void EnemyAmountCheck() {
-        if (isEnemyAmountCheckEnter != Common.enemyCountCheck) {
+        if (knownEnemyCount != Common.enemyCountCheck) {
 
             if (Common.enemyCountCheck <= 5) {
                 kill_EnemyRemind.color = Color.red;
@@ -195,7 +195,7 @@ public class Mode_KillAllWave : MonoBehaviour {
                 }
             }
 
-            isEnemyAmountCheckEnter--;
+            knownEnemyCount--;
         }
     }
 
