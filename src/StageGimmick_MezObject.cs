@@ -172,12 +172,12 @@ public class StageGimmick_MezObject : MonoBehaviour
 						// Subtracts one because this device still carries the Mez tag. With 3
 						// tagged, the balloon reports 2 left. A result of 0 shows the all-cleared
 						// line.
-						int ballonModeNum = GameObject.FindGameObjectsWithTag ("Mez").Length - 1;
+						int mezLeft = GameObject.FindGameObjectsWithTag ("Mez").Length - 1;
 						player.MezObjectDestroyGetSp ();
-						if (ballonModeNum <= 0) {
+						if (mezLeft <= 0) {
 								UI.BallonTextShow (Localization.Get ("EMPPlayer01Text01"), 1.5f);
 						} else {
-								UI.BallonTextShow (ballonModeNum + " " + Localization.Get ("EMPPlayer01Text02"), 1.5f);
+								UI.BallonTextShow (mezLeft + " " + Localization.Get ("EMPPlayer01Text02"), 1.5f);
 						}
 						PoolBoss.Despawn (transform);
 				}
