@@ -35,13 +35,13 @@ public class Hostage : MonoBehaviour
             gameModeNumber = 100;
         }
 
-        int randomResultA = gameModeNumber * 8;
+        int appearChance = gameModeNumber * 8;
 
-        if (randomResultA <= 30)
+        if (appearChance <= 30)
         {
-            randomResultA = 30;
+            appearChance = 30;
         }
-        if (randomAppear < randomResultA)
+        if (randomAppear < appearChance)
         {
             gameObject.SetActive(true);
         }
