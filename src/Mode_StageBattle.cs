@@ -25,7 +25,7 @@ public class Mode_StageBattle : MonoBehaviour
 
     bool remindTimeCheck;
     bool zoneClearCheck;
-    System.TimeSpan t;
+    System.TimeSpan playTime;
 
     bool gameEndCheck;
 
@@ -43,13 +43,13 @@ public class Mode_StageBattle : MonoBehaviour
 
         if (timeAttackMode)
         {
-            t = System.TimeSpan.FromSeconds(timeAttackMaxTime);
+            playTime = System.TimeSpan.FromSeconds(timeAttackMaxTime);
             UI_StageBattlePlayTime.SetActive(true);
-            stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds / 10);
+            stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", playTime.Minutes, playTime.Seconds, playTime.Milliseconds / 10);
         }
         else
         {
-            stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds / 10);
+            stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", playTime.Minutes, playTime.Seconds, playTime.Milliseconds / 10);
         }
     }
 
@@ -63,12 +63,12 @@ public class Mode_StageBattle : MonoBehaviour
                 //타임 어택 모드로 돌입할 때 수행
                 if (Common.GameProgressPlayer == true && Common.GameProgress == true)
                 {
-                    t -= System.TimeSpan.FromSeconds(Time.deltaTime);
-                    stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds / 10);
+                    playTime -= System.TimeSpan.FromSeconds(Time.deltaTime);
+                    stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", playTime.Minutes, playTime.Seconds, playTime.Milliseconds / 10);
                 }
 
                 // 타이머가 20초 이하일 때 한 번만 말풍선 뜨기
-                if (t.TotalSeconds <= 20)
+                if (playTime.TotalSeconds <= 20)
                 {
                     stageBattlePlayTimeText.color = Color.red;
                     if (remindTimeCheck == false)
@@ -79,7 +79,7 @@ public class Mode_StageBattle : MonoBehaviour
                     }
                 }
 
-                if (t.TotalSeconds <= 0)
+                if (playTime.TotalSeconds <= 0)
                 {
                     stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", 0, 0, 0);
 
@@ -89,8 +89,8 @@ public class Mode_StageBattle : MonoBehaviour
             // 스테이지 클리어 모드로 돌입
             else
             {
-                t += System.TimeSpan.FromSeconds(Time.deltaTime);
-                stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds / 10);
+                playTime += System.TimeSpan.FromSeconds(Time.deltaTime);
+                stageBattlePlayTimeText.text = string.Format("{0:00}:{1:00}:{2:00}", playTime.Minutes, playTime.Seconds, playTime.Milliseconds / 10);
             }
         }
 
