@@ -108,17 +108,17 @@ public class StagebyStageJump : MonoBehaviour
 
         if (Common_CharacterDB.characterID >= 1 && Common_CharacterDB.characterID <= 100)
         {
-            int percent = UnityEngine.Random.Range(0, 3);
+            int randomLine = UnityEngine.Random.Range(0, 3);
 
-            if (percent == 0)
+            if (randomLine == 0)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer01Text04"), 1.5f);
             }
-            if (percent == 1)
+            if (randomLine == 1)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer01Text05"), 1.5f);
             }
-            if (percent == 2)
+            if (randomLine == 2)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer01Text06"), 1.5f);
             }
@@ -126,17 +126,17 @@ public class StagebyStageJump : MonoBehaviour
 
         if (Common_CharacterDB.characterID >= 101 && Common_CharacterDB.characterID <= 200)
         {
-            int percent = UnityEngine.Random.Range(0, 3);
+            int randomLine = UnityEngine.Random.Range(0, 3);
 
-            if (percent == 0)
+            if (randomLine == 0)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer02Text04"), 1.5f);
             }
-            if (percent == 1)
+            if (randomLine == 1)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer02Text05"), 1.5f);
             }
-            if (percent == 2)
+            if (randomLine == 2)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer02Text06"), 1.5f);
             }
@@ -173,17 +173,17 @@ public class StagebyStageJump : MonoBehaviour
 
         if (Common_CharacterDB.characterID >= 1 && Common_CharacterDB.characterID <= 100)
         {
-            int percent = UnityEngine.Random.Range(0, 3);
+            int randomLine = UnityEngine.Random.Range(0, 3);
 
-            if (percent == 0)
+            if (randomLine == 0)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer01Text01"), 1.5f);
             }
-            if (percent == 1)
+            if (randomLine == 1)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer01Text02"), 1.5f);
             }
-            if (percent == 2)
+            if (randomLine == 2)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer01Text03"), 1.5f);
             }
@@ -191,17 +191,17 @@ public class StagebyStageJump : MonoBehaviour
 
         if (Common_CharacterDB.characterID >= 101 && Common_CharacterDB.characterID <= 200)
         {
-            int percent = UnityEngine.Random.Range(0, 3);
+            int randomLine = UnityEngine.Random.Range(0, 3);
 
-            if (percent == 0)
+            if (randomLine == 0)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer02Text01"), 1.5f);
             }
-            if (percent == 1)
+            if (randomLine == 1)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer02Text02"), 1.5f);
             }
-            if (percent == 2)
+            if (randomLine == 2)
             {
                 UI.BallonTextShow(Localization.Get("LiftPlayer02Text03"), 1.5f);
             }
