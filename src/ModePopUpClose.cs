@@ -35,8 +35,7 @@ public class ModePopUpClose : MonoBehaviour
 			this.ResetTweenAni.GetComponent<TweenAlpha>().PlayReverse();
 			if (this.closeBlackFade)
 			{
-				TweenAlpha component = this.BlackFade.GetComponent<TweenAlpha>();
-				component.PlayReverse();
+				this.BlackFade.GetComponent<TweenAlpha>().PlayReverse();
 				this.UI.cameraArea.SetActive(true);
 			}
 			if (this.saveCostume)
@@ -66,15 +65,12 @@ public class ModePopUpClose : MonoBehaviour
 		this.ResetTweenAni.SetActive(false);
 		// Clears the flag that the button set for the close.
 		Common.dontChangeArmor = false;
-		TweenPosition component = this.ResetTweenAni.GetComponent<TweenPosition>();
-		component.PlayForward();
-		TweenAlpha component2 = this.ResetTweenAni.GetComponent<TweenAlpha>();
-		component2.PlayForward();
+		this.ResetTweenAni.GetComponent<TweenPosition>().PlayForward();
+		this.ResetTweenAni.GetComponent<TweenAlpha>().PlayForward();
 		if (this.closeBlackFade)
 		{
 			this.BlackFade.SetActive(false);
-			TweenAlpha component3 = this.BlackFade.GetComponent<TweenAlpha>();
-			component3.PlayForward();
+			this.BlackFade.GetComponent<TweenAlpha>().PlayForward();
 		}
 		else
 		{
