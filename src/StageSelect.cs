@@ -23,7 +23,7 @@ public class StageSelect : MonoBehaviour {
     int stageGrade;
 
 
-    bool isUnlock;
+    bool isLocked;
     string StageID;
 
     UI_MainMenu UI;
@@ -50,7 +50,7 @@ public class StageSelect : MonoBehaviour {
             }
             else if (Common.stageEpisode1FloorNumber < GameStageID)
             {
-                isUnlock = true;
+                isLocked = true;
             }
 
             floorNumber.text = "# " + GameStageID;
@@ -69,7 +69,7 @@ public class StageSelect : MonoBehaviour {
             }
             else if (Common.stageEpisode2FloorNumber < GameStageID)
             {
-                isUnlock = true;
+                isLocked = true;
             }
 
             int floorNumberSet = GameStageID - 100;
@@ -91,7 +91,7 @@ public class StageSelect : MonoBehaviour {
 
             else if (Common.ChallengeLevelNumber < GameStageID)
             {
-                isUnlock = true;
+                isLocked = true;
             }
 
             string character1 = String.Format("Character1{0}Grade", GameStageID);
@@ -154,7 +154,7 @@ public class StageSelect : MonoBehaviour {
 
     public void startSceneMoveCoroutine()
     {
-        if (!isUnlock)
+        if (!isLocked)
         {
             StartCoroutine("NextScene");
             DarkTonic.MasterAudio.MasterAudio.PlaySoundAndForget("UI_Page");
