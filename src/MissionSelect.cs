@@ -95,12 +95,7 @@ public class MissionSelect : MonoBehaviour
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
 			// Floors passed are shown as the floor number minus one, so a stageEpisode1FloorNumber
 			// of 5 reads as 4 / gameEpisode1Max.
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				(int)(Common.stageEpisode1FloorNumber - 1),
-				" / ",
-				Common.gameEpisode1Max
-			});
+			this.missionGoalLabel.text = (Common.stageEpisode1FloorNumber - 1) + " / " + Common.gameEpisode1Max;
 			this.missionGoalCoin = 8000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			// An unsaved key reads as 0, so a mission that was never claimed counts as unclaimed.
@@ -136,12 +131,7 @@ public class MissionSelect : MonoBehaviour
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
 			// Episode 2 floor numbers are offset by 101 here, so a stageEpisode2FloorNumber of 105
 			// shows 4.
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				(int)(Common.stageEpisode2FloorNumber - 101),
-				" / ",
-				Common.gameEpisode2Max
-			});
+			this.missionGoalLabel.text = (Common.stageEpisode2FloorNumber - 101) + " / " + Common.gameEpisode2Max;
 			this.missionGoalCoin = 13000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -171,12 +161,7 @@ public class MissionSelect : MonoBehaviour
 			this.missionNumberRecord = string.Format("Mission_{0}", this.missionNumber.ToString("00"));
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
 			// Challenge levels are offset by 1001 in the text.
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				(int)(Common.ChallengeLevelNumber - 1001),
-				" / ",
-				Common.gameChallengeMax
-			});
+			this.missionGoalLabel.text = (Common.ChallengeLevelNumber - 1001) + " / " + Common.gameChallengeMax;
 			this.missionGoalCoin = 20000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -208,12 +193,7 @@ public class MissionSelect : MonoBehaviour
 			this.missionNumberRecord = string.Format("Mission_{0}", this.missionNumber.ToString("00"));
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
 			// Shows the raw unlock count; the goal is met at or above UnLockMaxSecret.
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				Common.UnLockSecret,
-				" / ",
-				Common.UnLockMaxSecret
-			});
+			this.missionGoalLabel.text = Common.UnLockSecret + " / " + Common.UnLockMaxSecret;
 			this.missionGoalCoin = 10000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -243,12 +223,7 @@ public class MissionSelect : MonoBehaviour
 			this.missionNumberRecord = string.Format("Mission_{0}", this.missionNumber.ToString("00"));
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
 			// Same rule as mission 4, using the fan art counters.
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				Common.UnLockFanart,
-				" / ",
-				Common.UnLockMaxFanart
-			});
+			this.missionGoalLabel.text = Common.UnLockFanart + " / " + Common.UnLockMaxFanart;
 			this.missionGoalCoin = 10000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -281,21 +256,11 @@ public class MissionSelect : MonoBehaviour
 			// with a max of 10 shows 10 / 10. The goal test below uses the unclamped value.
 			if (Common.rescueNumber >= Common.rescueNumberMax)
 			{
-				this.missionGoalLabel.text = string.Concat(new object[]
-				{
-					Common.rescueNumberMax,
-					" / ",
-					Common.rescueNumberMax
-				});
+				this.missionGoalLabel.text = Common.rescueNumberMax + " / " + Common.rescueNumberMax;
 			}
 			else
 			{
-				this.missionGoalLabel.text = string.Concat(new object[]
-				{
-					Common.rescueNumber,
-					" / ",
-					Common.rescueNumberMax
-				});
+				this.missionGoalLabel.text = Common.rescueNumber + " / " + Common.rescueNumberMax;
 			}
 			this.missionGoalCoin = 10000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
@@ -327,12 +292,7 @@ public class MissionSelect : MonoBehaviour
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
 			// Missions 7 to 14 share one pattern: a raw counter against its max, met at or above
 			// the max. Only the counter pair and the reward differ between them.
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				Common.killEnemyNumbers,
-				" / ",
-				Common.killEnemyNumbersMax
-			});
+			this.missionGoalLabel.text = Common.killEnemyNumbers + " / " + Common.killEnemyNumbersMax;
 			this.missionGoalCoin = 7000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -361,12 +321,7 @@ public class MissionSelect : MonoBehaviour
 		{
 			this.missionNumberRecord = string.Format("Mission_{0}", this.missionNumber.ToString("00"));
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				Common.killBossEnemyNumbers,
-				" / ",
-				Common.killBossEnemyNumbersMax
-			});
+			this.missionGoalLabel.text = Common.killBossEnemyNumbers + " / " + Common.killBossEnemyNumbersMax;
 			this.missionGoalCoin = 10000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -395,12 +350,7 @@ public class MissionSelect : MonoBehaviour
 		{
 			this.missionNumberRecord = string.Format("Mission_{0}", this.missionNumber.ToString("00"));
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				Common.evadeSuccessNumbers,
-				" / ",
-				Common.evadeSuccessNumbersMax
-			});
+			this.missionGoalLabel.text = Common.evadeSuccessNumbers + " / " + Common.evadeSuccessNumbersMax;
 			this.missionGoalCoin = 6000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -429,12 +379,7 @@ public class MissionSelect : MonoBehaviour
 		{
 			this.missionNumberRecord = string.Format("Mission_{0}", this.missionNumber.ToString("00"));
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				Common.massiveKillSuccessNumbers,
-				" / ",
-				Common.massiveKillSuccessNumbersMax
-			});
+			this.missionGoalLabel.text = Common.massiveKillSuccessNumbers + " / " + Common.massiveKillSuccessNumbersMax;
 			this.missionGoalCoin = 10000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -463,12 +408,7 @@ public class MissionSelect : MonoBehaviour
 		{
 			this.missionNumberRecord = string.Format("Mission_{0}", this.missionNumber.ToString("00"));
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				Common.upgradeSuccessNumbers,
-				" / ",
-				Common.upgradeSuccessNumbersMax
-			});
+			this.missionGoalLabel.text = Common.upgradeSuccessNumbers + " / " + Common.upgradeSuccessNumbersMax;
 			this.missionGoalCoin = 10000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -497,12 +437,7 @@ public class MissionSelect : MonoBehaviour
 		{
 			this.missionNumberRecord = string.Format("Mission_{0}", this.missionNumber.ToString("00"));
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				Common.itemBuyNumbers,
-				" / ",
-				Common.itemBuyNumbersMax
-			});
+			this.missionGoalLabel.text = Common.itemBuyNumbers + " / " + Common.itemBuyNumbersMax;
 			this.missionGoalCoin = 10000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -531,12 +466,7 @@ public class MissionSelect : MonoBehaviour
 		{
 			this.missionNumberRecord = string.Format("Mission_{0}", this.missionNumber.ToString("00"));
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				Common.costumeBuyNumbers,
-				" / ",
-				Common.costumeBuyNumbersMax
-			});
+			this.missionGoalLabel.text = Common.costumeBuyNumbers + " / " + Common.costumeBuyNumbersMax;
 			this.missionGoalCoin = 8000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -565,12 +495,7 @@ public class MissionSelect : MonoBehaviour
 		{
 			this.missionNumberRecord = string.Format("Mission_{0}", this.missionNumber.ToString("00"));
 			this.missionNameLabel.text = Localization.Get(this.missionNumberRecord);
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				Common.itemStorageDesroyNumbers,
-				" / ",
-				Common.itemStorageDesroyNumbersMax
-			});
+			this.missionGoalLabel.text = Common.itemStorageDesroyNumbers + " / " + Common.itemStorageDesroyNumbersMax;
 			this.missionGoalCoin = 7000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -654,12 +579,7 @@ public class MissionSelect : MonoBehaviour
 			}
 			// With targetLevel 10, levels 12 and 7 give 10 + 7 = 17, shown as 17 / 20.
 			int totalLevel = character1Level + character2Level;
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				totalLevel,
-				" / ",
-				targetLevel * 2
-			});
+			this.missionGoalLabel.text = totalLevel + " / " + targetLevel * 2;
 			this.missionGoalCoin = 10000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -710,12 +630,7 @@ public class MissionSelect : MonoBehaviour
 				character2Level = Common.ChallengeCharacter2ClearLevel;
 			}
 			int totalLevel = character1Level + character2Level;
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				totalLevel,
-				" / ",
-				targetLevel * 2
-			});
+			this.missionGoalLabel.text = totalLevel + " / " + targetLevel * 2;
 			this.missionGoalCoin = 15000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -764,12 +679,7 @@ public class MissionSelect : MonoBehaviour
 				character2Level = Common.ChallengeCharacter2ClearLevel;
 			}
 			int totalLevel = character1Level + character2Level;
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				totalLevel,
-				" / ",
-				targetLevel * 2
-			});
+			this.missionGoalLabel.text = totalLevel + " / " + targetLevel * 2;
 			this.missionGoalCoin = 15000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -819,12 +729,7 @@ public class MissionSelect : MonoBehaviour
 				character2Level = Common.ChallengeCharacter2ClearLevel;
 			}
 			int totalLevel = character1Level + character2Level;
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				totalLevel,
-				" / ",
-				targetLevel * 2
-			});
+			this.missionGoalLabel.text = totalLevel + " / " + targetLevel * 2;
 			this.missionGoalCoin = 20000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
@@ -873,12 +778,7 @@ public class MissionSelect : MonoBehaviour
 				character2Level = Common.ChallengeCharacter2ClearLevel;
 			}
 			int totalLevel = character1Level + character2Level;
-			this.missionGoalLabel.text = string.Concat(new object[]
-			{
-				totalLevel,
-				" / ",
-				targetLevel * 2
-			});
+			this.missionGoalLabel.text = totalLevel + " / " + targetLevel * 2;
 			this.missionGoalCoin = 25000;
 			this.missionGoalCoinLabel.text = this.missionGoalCoin + " C";
 			this.isGet = ObscuredPrefs.GetInt(this.missionNumberRecord);
