@@ -84,7 +84,7 @@ public class UI_Title : MonoBehaviour {
 				// LoadScreenDisappear fire. If no such object is found, loadScreen keeps its
 				// Inspector value. NextScene and GameQuit look the object up again and skip the
 				// fade when it is missing.
-				loadScreen = GameObject.Find("Loading").GetComponent<Animator>() as Animator;
+				loadScreen = GameObject.Find("Loading").GetComponent<Animator>();
 			}
 		} else {
 			//ロードオフスクリーンを非表示にする
