@@ -40,7 +40,7 @@ public class UI_Title : MonoBehaviour {
 	public GameObject[] randomStartCamera;
 
 	//ボタンをクリックできるかどうか
-	private bool buttonDontClick;
+	private bool buttonCanClick;
 	//ボタンを連打できるかどうか
 	private bool buttonTwice;
 	//隠しコマンド用
@@ -397,7 +397,7 @@ public class UI_Title : MonoBehaviour {
 	//最初のクリックを許可する
 	public void ButtonClickOn() {
 		//ボタンを押せるようにする
-		buttonDontClick = true;
+		buttonCanClick = true;
 	}
 
 	//playlistの曲をスタートさせる
@@ -409,7 +409,7 @@ public class UI_Title : MonoBehaviour {
 	//コインチャージ
 	public void CoinCharge() {
 		//ボタンを押せる状態だったら
-		if (buttonDontClick) {
+		if (buttonCanClick) {
 			//3Dサウンドだったら
 			if (Common.Option_3DSound == 1) {
 				//UIの音を鳴らす
@@ -472,7 +472,7 @@ public class UI_Title : MonoBehaviour {
 	//ゲームスタート
 	public void GameStart() {
 		//ボタンを押せる状態だったら
-		if (buttonDontClick) {
+		if (buttonCanClick) {
 			//もし初回起動だったなら
 			if (Common.firstPlay == 0) {
 				//プロローグを再生する
@@ -508,7 +508,7 @@ public class UI_Title : MonoBehaviour {
 	//プロローグを強制的にスタートさせる
 	public void GamePrologue() {
 		//ボタンを押せる状態だったら
-		if (buttonDontClick) {
+		if (buttonCanClick) {
 			//プロローグを再生する
 			Common.gameMode = -1;
 			//NextScene()をスタートさせる
@@ -528,7 +528,7 @@ public class UI_Title : MonoBehaviour {
 	//セーブデータを削除する
 	public void Button_DeleteSaveData() {
 		//ボタンを押せる状態だったら
-		if (buttonDontClick) {
+		if (buttonCanClick) {
 			//3Dサウンドだったら
 			if (Common.Option_3DSound == 1) {
 				//UIの音を鳴らす
@@ -548,7 +548,7 @@ public class UI_Title : MonoBehaviour {
 	//セーブデータを初期化する
 	public void ResetCoin() {
 		//ボタンを押せる状態だったら
-		if (buttonDontClick) {
+		if (buttonCanClick) {
 			//ObscuredPrefsのキーをすべて削除する
 			ObscuredPrefs.DeleteAll ();
 			//各データを初期化する
@@ -575,7 +575,7 @@ public class UI_Title : MonoBehaviour {
 	//initializeをキャンセルする
 	public void ResetCancel() {
 		//ボタンを押せる状態だったら
-		if (buttonDontClick) {
+		if (buttonCanClick) {
 			//3Dサウンドだったら
 			if (Common.Option_3DSound == 1) {
 				//UIの音を鳴らす
@@ -654,7 +654,7 @@ public class UI_Title : MonoBehaviour {
 	//メニューを選択する
 	public void MenuSelectSound() {
 		//ボタンを押せる状態だったら
-		if (buttonDontClick) {
+		if (buttonCanClick) {
 			//3Dサウンドだったら
 			if (Common.Option_3DSound == 1) {
 				//UIの音を鳴らす
