@@ -9,14 +9,14 @@ using DarkTonic.MasterAudio;
 public class ButtonSend : MonoBehaviour {
 	public GameObject Target;
 	public string MethodName;
-	private bool pressAttackButton;
+	private bool buttonHeld;
 	public Player_Controller player;
 	private int type = 0; //0=공격, 1=회피
 	private float buttonTimeCheck;
 
-	void OnPress(bool _pressAttackButton) {
-		pressAttackButton = _pressAttackButton;
-		if (_pressAttackButton && buttonTimeCheck <= 0) {
+	void OnPress(bool isPressed) {
+		buttonHeld = isPressed;
+		if (isPressed && buttonTimeCheck <= 0) {
 			if(type == 0) {
 				player.ButtonAttack ();
 			}
@@ -37,7 +37,7 @@ public class ButtonSend : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-		if (pressAttackButton) {
+		if (buttonHeld) {
 			OnPress(true);
 		}
 	}
