@@ -2,7 +2,7 @@
  * Applies and saves the player's options. On Start it loads the saved values from ObscuredPrefs
  * into the static Common fields, then replays each one through the same public handlers the NGUI
  * toggles call, and ticks the matching toggles. Each handler writes its choice with
- * ObscuredPrefs.SetInt and then calls Option_Save, which reads the option keys back into Common,
+ * ObscuredPrefs.SetInt and then calls Option_Load, which reads the option keys back into Common,
  * so Common matches storage after every change. The checkOnce counter stays at zero during the
  * Start replay, so the handlers skip their click sound until Start has finished. Other handlers
  * open and close the popup, toggle pause in VR or controller mode, and quit the application.
@@ -111,7 +111,7 @@ public class Option : MonoBehaviour {
         // Loads the saved values before the checks below read them. A key with no saved value
         // reads as 0, which selects the low quality, target lock off, low camera and sound off
         // branches.
-        Option_Save();
+        Option_Load();
 
         //항상 유지
         if (Common.Option_Quality == 2)
@@ -263,7 +263,7 @@ public class Option : MonoBehaviour {
         }
 
 
-        // Written before Option_Save so the reread into Common.Option_CameraPosition picks up the
+        // Written before Option_Load so the reread into Common.Option_CameraPosition picks up the
         // new value.
         ObscuredPrefs.SetInt("Option_CameraPosition", 0);
         if (cameraPosition != null)
@@ -273,7 +273,7 @@ public class Option : MonoBehaviour {
             uiPosition.transform.localScale = new Vector3(.05f, .05f, .05f);
         }
 
-        Option_Save();
+        Option_Load();
     }
 
     /// <summary>
@@ -310,7 +310,7 @@ public class Option : MonoBehaviour {
             uiPosition.transform.localScale = new Vector3(.04f, .04f, .04f);
         }
 
-        Option_Save();
+        Option_Load();
     }
 
     /// <summary>
@@ -618,7 +618,7 @@ public class Option : MonoBehaviour {
 	/// its own SetInt to bring Common in line with storage. Language is kept in Common by the
 	/// language handlers instead.
 	/// </summary>
-	void Option_Save(){
+	void Option_Load(){
 		Common.Option_Quality = ObscuredPrefs.GetInt("Option_Quality");
 		Common.Option_Sound = ObscuredPrefs.GetInt("Option_Sound");
 		Common.Option_TargetLock = ObscuredPrefs.GetInt("Option_TargetLock");
@@ -650,7 +650,7 @@ public class Option : MonoBehaviour {
         // Unmutes everything and saves 1. SoundOff mirrors this with MuteEverything and 0.
         DarkTonic.MasterAudio.MasterAudio.UnmuteEverything();
         ObscuredPrefs.SetInt("Option_Sound", 1);
-        Option_Save();
+        Option_Load();
     }
 
     //옵션에서 사운드끄기
@@ -677,7 +677,7 @@ public class Option : MonoBehaviour {
 
         DarkTonic.MasterAudio.MasterAudio.MuteEverything();
         ObscuredPrefs.SetInt("Option_Sound", 0);
-        Option_Save();
+        Option_Load();
     }
 
 	public void TargetLockOn(){
@@ -702,7 +702,7 @@ public class Option : MonoBehaviour {
         }
 
         ObscuredPrefs.SetInt("Option_TargetLock", 1);
-        Option_Save();
+        Option_Load();
 
         // The live player is switched only in a scene with a PoolBoss object, and player must then
         // be set. Elsewhere only the saved value changes.
@@ -734,7 +734,7 @@ public class Option : MonoBehaviour {
         }
 
         ObscuredPrefs.SetInt("Option_TargetLock", 0);
-        Option_Save();
+        Option_Load();
 
         if (GameObject.Find("PoolBoss") != null) {
 
@@ -786,7 +786,7 @@ public class Option : MonoBehaviour {
         // The saved index 2 is what Start later uses to pick this handler again. The engine level
         // applied above is 1.
         ObscuredPrefs.SetInt("Option_Quality", 2);
-        Option_Save();
+        Option_Load();
 
         // Hands off to whichever UI script the scene has. All three quality handlers call
         // OptionHigh on it.
@@ -841,7 +841,7 @@ public class Option : MonoBehaviour {
         
 
         ObscuredPrefs.SetInt("Option_Quality", 1);
-        Option_Save();
+        Option_Load();
         if (UI != null)
         {
             UI.OptionHigh();
@@ -892,7 +892,7 @@ public class Option : MonoBehaviour {
         QualitySettings.SetQualityLevel(0, true);
         
         ObscuredPrefs.SetInt("Option_Quality", 0);
-        Option_Save();
+        Option_Load();
         if (UI != null)
         {
             UI.OptionHigh();
