@@ -267,37 +267,32 @@ public class EnemyBot_AI_Controller : MonoBehaviour
         {
             Vector3 dir = Quaternion.Euler(0, -15, 0) * transform.forward;
             dir.Normalize();
-            Transform t = PoolBoss.SpawnInPool(attackBulletName, pos, Quaternion.LookRotation(dir));
-            EnemyBasicAttack ya = t.GetComponent<EnemyBasicAttack>();
-            ya.SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
+            Transform shot = PoolBoss.SpawnInPool(attackBulletName, pos, Quaternion.LookRotation(dir));
+            shot.GetComponent<EnemyBasicAttack>().SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
             dir = Quaternion.Euler(0, 15, 0) * transform.forward;
             dir.Normalize();
-            t = PoolBoss.SpawnInPool(attackBulletName, pos, Quaternion.LookRotation(dir));
-            ya = t.GetComponent<EnemyBasicAttack>();
-            ya.SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
+            shot = PoolBoss.SpawnInPool(attackBulletName, pos, Quaternion.LookRotation(dir));
+            shot.GetComponent<EnemyBasicAttack>().SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
         }
         if (attackType == 3)
         {
-            Transform t = PoolBoss.SpawnInPool(attackBulletName, pos, Quaternion.LookRotation(transform.forward));
-            EnemyBasicAttack ya = t.GetComponent<EnemyBasicAttack>();
-            ya.SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
+            Transform shot = PoolBoss.SpawnInPool(attackBulletName, pos, Quaternion.LookRotation(transform.forward));
+            shot.GetComponent<EnemyBasicAttack>().SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
         }
         if (attackType == 2)
         {
             for (int i = 0; i < 3; i++)
             {
-                Transform t = PoolBoss.SpawnInPool(attackBulletName, pos, Quaternion.LookRotation(transform.forward));
-                EnemyBasicAttack ya = t.GetComponent<EnemyBasicAttack>();
-                ya.SetAttackArcType(power, armorPower, hitSound, hitEffect, hitStuckType, target);
+                Transform shot = PoolBoss.SpawnInPool(attackBulletName, pos, Quaternion.LookRotation(transform.forward));
+                shot.GetComponent<EnemyBasicAttack>().SetAttackArcType(power, armorPower, hitSound, hitEffect, hitStuckType, target);
             }
         }
         if (attackType == 4)
         {
             for (int i = 0; i < 5; i++)
             {
-                Transform t = PoolBoss.SpawnInPool(attackBulletName, pos, Quaternion.identity);
-                EnemyBasicAttack ya = t.GetComponent<EnemyBasicAttack>();
-                ya.SetGrenadeAttackType(power, armorPower, hitSound, hitEffect, hitStuckType);
+                Transform shot = PoolBoss.SpawnInPool(attackBulletName, pos, Quaternion.identity);
+                shot.GetComponent<EnemyBasicAttack>().SetGrenadeAttackType(power, armorPower, hitSound, hitEffect, hitStuckType);
             }
         }
     }
