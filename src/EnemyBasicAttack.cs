@@ -242,8 +242,7 @@ public class EnemyBasicAttack : MonoBehaviour {
 		power = currentPower;
 		// Scales speed by 0.8–1.2, so a speed of 10 becomes 8 to 12 and shots fired together
 		// spread apart.
-		float RandomValue = UnityEngine.Random.Range(0.8f, 1.2f);
-		speed = currentAttackSpeed * RandomValue;
+		speed = currentAttackSpeed * UnityEngine.Random.Range(0.8f, 1.2f);
 		life = currentLife;
 		armorPower = currentArmorPower;
 
