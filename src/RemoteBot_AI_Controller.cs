@@ -56,7 +56,7 @@ public class RemoteBot_AI_Controller : MonoBehaviour {
 	public bool movePossible = true;	//move함수 작동체크
 
 	public bool isStuck; //히트스턱상태면 트루
-	private Vector3 hitTransform; //맞을때 백 vector
+	private Vector3 hitBackDirection; //맞을때 백 vector
 	public int destroyEnemyOnlyOneCheck;
 
 	private void OnEnable () {
@@ -262,7 +262,7 @@ public class RemoteBot_AI_Controller : MonoBehaviour {
             // 1.9 units in total. The direction comes from the last HitBackMove call.
             hitThrowAwayDistance *= 0.9f;
             Vector3 currentVector = transform.position;
-            currentVector += hitTransform * hitThrowAwayDistance;
+            currentVector += hitBackDirection * hitThrowAwayDistance;
             transform.position = currentVector;
 
             if (hitThrowAwayDistance <= 0.01f)
@@ -474,7 +474,7 @@ public class RemoteBot_AI_Controller : MonoBehaviour {
 				UI.EnemyHpUIUpdate (characterName, hp, maxHp);
 			}
 			Vector3 currentVector = transform.position;
-			currentVector += hitTransform * hitBack;
+			currentVector += hitBackDirection * hitBack;
 			transform.position = currentVector;
 			//피가 0이면 죽고 없어짐
 			if (hp <= 0) {
@@ -527,8 +527,8 @@ public class RemoteBot_AI_Controller : MonoBehaviour {
 		Vector3 effectPoint = new Vector3 (transform.position.x, transform.position.y + 1f, transform.position.z);
 		PoolBoss.SpawnInPool ("Eff_AttackFail_Prefab", effectPoint, Quaternion.identity);
 	}
-	public void HitBackMove (Vector3 vectorPosition) {
-		hitTransform = vectorPosition;
+	public void HitBackMove (Vector3 direction) {
+		hitBackDirection = direction;
 	}
 	void EffectPlay (string effectName) {
 		PoolBoss.SpawnInPool(effectName, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.LookRotation(transform.forward));
