@@ -1298,7 +1298,7 @@ public class Enemy_AI_Controller : MonoBehaviour
                             {
                                 MasterAudio.PlaySoundAndForget("Enemy_RushAttackHit", 1f);
                             }
-                            player.Hit(power, armorPower, hitEffect, (int)hitStuckType);
+                            player.Hit(power, armorPower, hitEffect, hitStuckType);
                         }
                     }
                 }
@@ -1315,7 +1315,7 @@ public class Enemy_AI_Controller : MonoBehaviour
                         {
                             MasterAudio.PlaySoundAndForget("Enemy_RushAttackHit", 1f);
                         }
-                        Get.GetComponentInParent<RemoteBot_AI_Controller>().Hit(power, (int)hitStuckType);
+                        Get.GetComponentInParent<RemoteBot_AI_Controller>().Hit(power, hitStuckType);
                     }
                 }
             }
@@ -1328,7 +1328,7 @@ public class Enemy_AI_Controller : MonoBehaviour
                     {
                         // 주인공 넉백
                         // 피격
-                        player.Hit(power, armorPower, hitEffect, (int)hitStuckType);
+                        player.Hit(power, armorPower, hitEffect, hitStuckType);
 
                         // 스스로 사망
                         DieBlast();
@@ -1344,7 +1344,7 @@ public class Enemy_AI_Controller : MonoBehaviour
                 {
                     //주인공 넉백
                     //피격
-                    Get.GetComponentInParent<RemoteBot_AI_Controller>().Hit(power, (int)hitStuckType);
+                    Get.GetComponentInParent<RemoteBot_AI_Controller>().Hit(power, hitStuckType);
 
                     //스스로 사망
                     DieBlast();
