@@ -6,7 +6,7 @@ using DarkTonic.MasterAudio;
 public class Enemy_AI_Controller : MonoBehaviour
 {
 
-    const float fireAttRandomNum = 25f;
+    const float fireSpreadAngle = 25f;
 
     public int enemyID;
     public float enemyStrengh = 1f;
@@ -93,7 +93,7 @@ public class Enemy_AI_Controller : MonoBehaviour
     UI_Controller UI;
     Transform warpPoint;
     public bool isStuck = false;
-    Vector3 hitTransform;
+    Vector3 hitBackDirection;
     [HideInInspector]
     public Transform effectParent;
     public int destroyEnemyOnlyOneCheck;
@@ -1096,7 +1096,7 @@ public class Enemy_AI_Controller : MonoBehaviour
 
             // 플레이어 중심 방향
             Vector3 vec = transform.position;
-            vec += hitTransform * hitThrowAwayDistance;
+            vec += hitBackDirection * hitThrowAwayDistance;
             transform.position = vec;
 
             //타가속 죵료
@@ -2007,7 +2007,7 @@ public class Enemy_AI_Controller : MonoBehaviour
             }
 
             Vector3 vec = transform.position;
-            vec += hitTransform * hitBack;
+            vec += hitBackDirection * hitBack;
             transform.position = vec;
 
             if (isRunAwayWarp == true)
@@ -2231,9 +2231,9 @@ public class Enemy_AI_Controller : MonoBehaviour
         attackOnCheck = false;
     }
 
-    public void HitBackMove(Vector3 vectorPosition)
+    public void HitBackMove(Vector3 direction)
     {
-        hitTransform = vectorPosition;
+        hitBackDirection = direction;
     }
 
     void AttackSignOn()
@@ -2318,7 +2318,7 @@ public class Enemy_AI_Controller : MonoBehaviour
                     {
                         EB.SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
                     }
-                    Vector3 tempVec = Quaternion.Euler(0, -fireAttRandomNum, 0) * transform.forward;
+                    Vector3 tempVec = Quaternion.Euler(0, -fireSpreadAngle, 0) * transform.forward;
                     tempVec.Normalize();
 
                     SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(tempVec));
@@ -2332,7 +2332,7 @@ public class Enemy_AI_Controller : MonoBehaviour
                     {
                         EB.SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
                     }
-                    tempVec = Quaternion.Euler(0, fireAttRandomNum, 0) * transform.forward;
+                    tempVec = Quaternion.Euler(0, fireSpreadAngle, 0) * transform.forward;
                     tempVec.Normalize();
 
                     SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(tempVec));
