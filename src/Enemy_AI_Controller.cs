@@ -911,9 +911,9 @@ public class Enemy_AI_Controller : MonoBehaviour
     //ChangeTarget
     public void ChangeTarget()
     {
-        int a = UnityEngine.Random.Range(0, 10);
+        int roll = UnityEngine.Random.Range(0, 10);
 
-        if (a >= 0 && a < 6)
+        if (roll >= 0 && roll < 6)
         {
             target = GameObject.FindWithTag("Player").transform;
         }
@@ -943,9 +943,9 @@ public class Enemy_AI_Controller : MonoBehaviour
 
         if (magnetUseTime <= 0)
         {
-            int a = UnityEngine.Random.Range(0, 10);
+            int roll = UnityEngine.Random.Range(0, 10);
 
-            if (a > 4)
+            if (roll > 4)
             {
                 EnemyMagnet();
             }
@@ -1054,11 +1054,11 @@ public class Enemy_AI_Controller : MonoBehaviour
             }
             else
             {
-                float a = UnityEngine.Random.Range(0.0f, 100f);
+                float roll = UnityEngine.Random.Range(0.0f, 100f);
 
                 if (isBossType == true)
                 {
-                    if (a < attackRandomPercent)
+                    if (roll < attackRandomPercent)
                     {
                         Skill_Warp();
 
@@ -1066,7 +1066,7 @@ public class Enemy_AI_Controller : MonoBehaviour
                 }
                 else
                 {
-                    if (a < 60)
+                    if (roll < 60)
                     {
                         Skill_Warp();
                     }
@@ -1095,9 +1095,9 @@ public class Enemy_AI_Controller : MonoBehaviour
             hitThrowAwayDistance *= 0.9f;
 
             // 플레이어 중심 방향
-            Vector3 vec = transform.position;
-            vec += hitBackDirection * hitThrowAwayDistance;
-            transform.position = vec;
+            Vector3 newPosition = transform.position;
+            newPosition += hitBackDirection * hitThrowAwayDistance;
+            transform.position = newPosition;
 
             //타가속 죵료
             if (hitThrowAwayDistance <= 0.01f)
@@ -1196,9 +1196,9 @@ public class Enemy_AI_Controller : MonoBehaviour
         anim.SetBool("RunAway", false);
 
         transform.rotation = Quaternion.LookRotation(new Vector3(target.position.x, 0, target.position.z) - transform.position);
-        Vector3 vec = transform.position;
-        vec += transform.forward * speed * Time.deltaTime;
-        transform.position = vec;
+        Vector3 newPosition = transform.position;
+        newPosition += transform.forward * speed * Time.deltaTime;
+        transform.position = newPosition;
 
         AttackInit();
     }
@@ -1243,10 +1243,10 @@ public class Enemy_AI_Controller : MonoBehaviour
 
 
                 transform.rotation = Quaternion.LookRotation(new Vector3(magnetPosition.position.x, transform.position.y, magnetPosition.position.z) - transform.position);
-                Vector3 vec = transform.position;
+                Vector3 newPosition = transform.position;
                 dragSpeed *= 0.9f;
-                vec += transform.forward * dragSpeed * Time.deltaTime;
-                transform.position = vec;
+                newPosition += transform.forward * dragSpeed * Time.deltaTime;
+                transform.position = newPosition;
 
                 if (Vector3.Distance(transform.position, magnetPosition.position) < 0.7f)
                 {
@@ -1440,14 +1440,14 @@ public class Enemy_AI_Controller : MonoBehaviour
             anim.SetBool("RunAway", true);
             anim.SetBool("Run", false);
             anim.SetBool("Idle", false);
-            Vector3 vec = transform.position;
+            Vector3 newPosition = transform.position;
 
             //방향
             transform.rotation = Quaternion.LookRotation(new Vector3(target.position.x, transform.position.y, target.position.z) - transform.position);
 
-            float rrrrSpeed = speed * 0.6f;
-            vec += transform.forward * -rrrrSpeed * Time.deltaTime;
-            transform.position = vec;
+            float runAwaySpeed = speed * 0.6f;
+            newPosition += transform.forward * -runAwaySpeed * Time.deltaTime;
+            transform.position = newPosition;
         }
     }
 
@@ -1491,9 +1491,9 @@ public class Enemy_AI_Controller : MonoBehaviour
         {
             if (TimeCheck > 0)
             {
-                int a = UnityEngine.Random.Range(0, 100);
+                int roll = UnityEngine.Random.Range(0, 100);
 
-                if (a <= attackRandomPercent)
+                if (roll <= attackRandomPercent)
                 {
                     Attack();
                 }
@@ -1756,9 +1756,9 @@ public class Enemy_AI_Controller : MonoBehaviour
 
         if (enemyMineUseTime <= 0)
         {
-            int a = UnityEngine.Random.Range(0, 10);
+            int roll = UnityEngine.Random.Range(0, 10);
 
-            if (a > 3)
+            if (roll > 3)
             {
                 EnemyMineShot();
             }
@@ -1774,9 +1774,9 @@ public class Enemy_AI_Controller : MonoBehaviour
 
         if (enemyBotUseTime <= 0)
         {
-            int a = UnityEngine.Random.Range(0, 10);
+            int roll = UnityEngine.Random.Range(0, 10);
 
-            if (a > 4)
+            if (roll > 4)
             {
                 CallEnemyBot();
             }
@@ -2006,9 +2006,9 @@ public class Enemy_AI_Controller : MonoBehaviour
                 UI.EnemyHpUIUpdate(characterName, hp, maxHp);
             }
 
-            Vector3 vec = transform.position;
-            vec += hitBackDirection * hitBack;
-            transform.position = vec;
+            Vector3 newPosition = transform.position;
+            newPosition += hitBackDirection * hitBack;
+            transform.position = newPosition;
 
             if (isRunAwayWarp == true)
             {
@@ -2318,10 +2318,10 @@ public class Enemy_AI_Controller : MonoBehaviour
                     {
                         EB.SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
                     }
-                    Vector3 tempVec = Quaternion.Euler(0, -fireSpreadAngle, 0) * transform.forward;
-                    tempVec.Normalize();
+                    Vector3 shotDirection = Quaternion.Euler(0, -fireSpreadAngle, 0) * transform.forward;
+                    shotDirection.Normalize();
 
-                    SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(tempVec));
+                    SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(shotDirection));
 
                     EB = SpellSpawn.GetComponent<EnemyBasicAttack>();
                     if (attackType == 5)
@@ -2332,10 +2332,10 @@ public class Enemy_AI_Controller : MonoBehaviour
                     {
                         EB.SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
                     }
-                    tempVec = Quaternion.Euler(0, fireSpreadAngle, 0) * transform.forward;
-                    tempVec.Normalize();
+                    shotDirection = Quaternion.Euler(0, fireSpreadAngle, 0) * transform.forward;
+                    shotDirection.Normalize();
 
-                    SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(tempVec));
+                    SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(shotDirection));
 
                     EB = SpellSpawn.GetComponent<EnemyBasicAttack>();
                     if (attackType == 5)
@@ -2425,17 +2425,17 @@ public class Enemy_AI_Controller : MonoBehaviour
                 }
                 else
                 {
-                    Vector3 tempVec = Quaternion.Euler(0, -15f, 0) * transform.forward;
-                    tempVec.Normalize();
+                    Vector3 shotDirection = Quaternion.Euler(0, -15f, 0) * transform.forward;
+                    shotDirection.Normalize();
 
-                    Transform SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(tempVec));
+                    Transform SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(shotDirection));
                     EnemyBasicAttack EB = SpellSpawn.GetComponent<EnemyBasicAttack>();
                     EB.SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
 
-                    tempVec = Quaternion.Euler(0, 15f, 0) * transform.forward;
-                    tempVec.Normalize();
+                    shotDirection = Quaternion.Euler(0, 15f, 0) * transform.forward;
+                    shotDirection.Normalize();
 
-                    SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(tempVec));
+                    SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(shotDirection));
                     EB = SpellSpawn.GetComponent<EnemyBasicAttack>();
                     EB.SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
                 }
