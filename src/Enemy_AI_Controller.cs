@@ -1629,15 +1629,14 @@ public class Enemy_AI_Controller : MonoBehaviour
                     for (int i = 0; i < UnityEngine.Random.Range(1, 4); i++)
                     {
                         //스폰포인트에서 6미터임.
-                        Vector3 Get = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-6f, 6f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-6f, 6f));
-                        Transform GetTransform = PoolBoss.SpawnInPool("Enemy_Magnet_01_Prefab", Get, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
+                        Vector3 spawnPosition = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-6f, 6f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-6f, 6f));
+                        Transform magnet = PoolBoss.SpawnInPool("Enemy_Magnet_01_Prefab", spawnPosition, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
 
-                        Enemy_MagnetObject getMagnetObject = GetTransform.GetComponent<Enemy_MagnetObject>();
-                        getMagnetObject.magnetSetting(power, armorPower);
+                        magnet.GetComponent<Enemy_MagnetObject>().magnetSetting(power, armorPower);
 
                         if (Common.Option_3DSound == 1)
                         {
-                            MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", GetTransform.transform, false);
+                            MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", magnet.transform, false);
                         }
                         else
                         {
@@ -1648,15 +1647,14 @@ public class Enemy_AI_Controller : MonoBehaviour
                 else
                 {
                     //스폰포인트에서 6미터임.
-                    Vector3 Get = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-6f, 6f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-6f, 6f));
-                    Transform GetTransform = PoolBoss.SpawnInPool("Enemy_Magnet_01_Prefab", Get, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
+                    Vector3 spawnPosition = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-6f, 6f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-6f, 6f));
+                    Transform magnet = PoolBoss.SpawnInPool("Enemy_Magnet_01_Prefab", spawnPosition, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
 
-                    Enemy_MagnetObject getMagnetObject = GetTransform.GetComponent<Enemy_MagnetObject>();
-                    getMagnetObject.magnetSetting(power, armorPower);
+                    magnet.GetComponent<Enemy_MagnetObject>().magnetSetting(power, armorPower);
 
                     if (Common.Option_3DSound == 1)
                     {
-                        MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", GetTransform.transform, false);
+                        MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", magnet.transform, false);
                     }
                     else
                     {
@@ -1676,9 +1674,9 @@ public class Enemy_AI_Controller : MonoBehaviour
                 for (int i = 0; i < 5;)
                 {
                     //스폰포인트에서 7미터임.
-                    Vector3 Get = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-7f, 7f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-7f, 7f));
+                    Vector3 spawnPosition = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-7f, 7f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-7f, 7f));
 
-                    Collider[] hitColliders = Physics.OverlapSphere(Get, 1.5f);
+                    Collider[] hitColliders = Physics.OverlapSphere(spawnPosition, 1.5f);
                     bool firstMineCheck = false;
 
                     foreach (Collider hitCollider in hitColliders)
@@ -1692,13 +1690,12 @@ public class Enemy_AI_Controller : MonoBehaviour
 
                     if (firstMineCheck == false)
                     {
-                        Transform GetTransform = PoolBoss.SpawnInPool("Enemy_Mine_01_Prefab", Get, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
-                        Enemy_MineAttack enemyMineTypeSetting = GetTransform.GetComponent<Enemy_MineAttack>();
-                        enemyMineTypeSetting.SetMineType(power, armorPower);
+                        Transform mine = PoolBoss.SpawnInPool("Enemy_Mine_01_Prefab", spawnPosition, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
+                        mine.GetComponent<Enemy_MineAttack>().SetMineType(power, armorPower);
 
                         if (Common.Option_3DSound == 1)
                         {
-                            MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", GetTransform.transform, false);
+                            MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", mine.transform, false);
                         }
                         else
                         {
@@ -1714,9 +1711,9 @@ public class Enemy_AI_Controller : MonoBehaviour
                 for (int i = 0; i < 2;)
                 {
                     //스폰포인트에서 7미터임.
-                    Vector3 Get = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-7f, 7f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-7f, 7f));
+                    Vector3 spawnPosition = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-7f, 7f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-7f, 7f));
 
-                    Collider[] hitColliders = Physics.OverlapSphere(Get, 2.0f);
+                    Collider[] hitColliders = Physics.OverlapSphere(spawnPosition, 2.0f);
                     bool firstMineCheck = false;
 
                     foreach (Collider hitCollider in hitColliders)
@@ -1730,13 +1727,12 @@ public class Enemy_AI_Controller : MonoBehaviour
 
                     if (firstMineCheck == false)
                     {
-                        Transform GetTransform = PoolBoss.SpawnInPool("Enemy_Mine_01_Prefab", Get, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
-                        Enemy_MineAttack enemyMineTypeSetting = GetTransform.GetComponent<Enemy_MineAttack>();
-                        enemyMineTypeSetting.SetMineType(power, armorPower);
+                        Transform mine = PoolBoss.SpawnInPool("Enemy_Mine_01_Prefab", spawnPosition, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
+                        mine.GetComponent<Enemy_MineAttack>().SetMineType(power, armorPower);
 
                         if (Common.Option_3DSound == 1)
                         {
-                            MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", GetTransform.transform, false);
+                            MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", mine.transform, false);
                         }
                         else
                         {
@@ -1794,9 +1790,9 @@ public class Enemy_AI_Controller : MonoBehaviour
             {
                 for (int i = 0; i < 4;)
                 {
-                    Vector3 Get = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-7f, 7f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-7f, 7f));
+                    Vector3 spawnPosition = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-7f, 7f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-7f, 7f));
 
-                    Collider[] hitColliders = Physics.OverlapSphere(Get, 2.5f);
+                    Collider[] hitColliders = Physics.OverlapSphere(spawnPosition, 2.5f);
                     bool firstMineCheck = false;
 
                     foreach (Collider hitCollider in hitColliders)
@@ -1811,13 +1807,12 @@ public class Enemy_AI_Controller : MonoBehaviour
                     {
                         if (enemyBotNumber < 4)
                         {
-                            Transform GetTransform = PoolBoss.SpawnInPool("EnemyBot_01_Prefab", Get, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
-                            EnemyBot_AI_Controller enemyBotTypeSetting = GetTransform.GetComponent<EnemyBot_AI_Controller>();
-                            enemyBotTypeSetting.SetBotInfo(UnityEngine.Random.Range(1, 5), power * 0.2f, armorPower * 0.2f, maxHp * 0.1f, gameObject);
+                            Transform enemyBot = PoolBoss.SpawnInPool("EnemyBot_01_Prefab", spawnPosition, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
+                            enemyBot.GetComponent<EnemyBot_AI_Controller>().SetBotInfo(UnityEngine.Random.Range(1, 5), power * 0.2f, armorPower * 0.2f, maxHp * 0.1f, gameObject);
 
                             if (Common.Option_3DSound == 1)
                             {
-                                MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", GetTransform.transform, false);
+                                MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", enemyBot.transform, false);
                             }
                             else
                             {
@@ -1832,15 +1827,14 @@ public class Enemy_AI_Controller : MonoBehaviour
             }
             else
             {
-                Vector3 Get = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-7f, 7f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-7f, 7f));
+                Vector3 spawnPosition = new Vector3(spawnPointPosition.position.x + UnityEngine.Random.Range(-7f, 7f), 0, spawnPointPosition.position.z + UnityEngine.Random.Range(-7f, 7f));
 
-                Transform GetTransform = PoolBoss.SpawnInPool("EnemyBot_01_Prefab", Get, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
-                EnemyBot_AI_Controller enemyBotTypeSetting = GetTransform.GetComponent<EnemyBot_AI_Controller>();
-                enemyBotTypeSetting.SetBotInfo(UnityEngine.Random.Range(1, 5), power * 0.3f, armorPower * 0.3f, hp * 0.2f, gameObject);
+                Transform enemyBot = PoolBoss.SpawnInPool("EnemyBot_01_Prefab", spawnPosition, Quaternion.Euler(0, UnityEngine.Random.Range(0, 160), 0));
+                enemyBot.GetComponent<EnemyBot_AI_Controller>().SetBotInfo(UnityEngine.Random.Range(1, 5), power * 0.3f, armorPower * 0.3f, hp * 0.2f, gameObject);
 
                 if (Common.Option_3DSound == 1)
                 {
-                    MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", GetTransform.transform, false);
+                    MasterAudio.PlaySound3DAndForget("Enemy_SkillAttack", enemyBot.transform, false);
                 }
                 else
                 {
@@ -1951,20 +1945,18 @@ public class Enemy_AI_Controller : MonoBehaviour
         {
             for (int i = 0; i < 15; i++)
             {
-                Vector3 GetEMPPosition = new Vector3(target.position.x + UnityEngine.Random.Range(-0.3f, 0.3f), 0, target.position.z + UnityEngine.Random.Range(-0.3f, 0.3f));
-                Transform GetEffect = PoolBoss.SpawnInPool("Enemy_EMPShot_01_Prefab", GetEMPPosition, Quaternion.Euler(-90, 0, 0));
-                Enemy_EMPShot getEMP = GetEffect.GetComponent<Enemy_EMPShot>();
-                getEMP.SetType(power, armorPower);
+                Vector3 empPosition = new Vector3(target.position.x + UnityEngine.Random.Range(-0.3f, 0.3f), 0, target.position.z + UnityEngine.Random.Range(-0.3f, 0.3f));
+                Transform empShot = PoolBoss.SpawnInPool("Enemy_EMPShot_01_Prefab", empPosition, Quaternion.Euler(-90, 0, 0));
+                empShot.GetComponent<Enemy_EMPShot>().SetType(power, armorPower);
             }
         }
         else
         {
             for (int i = 0; i < 5; i++)
             {
-                Vector3 GetEMPPosition = new Vector3(target.position.x + UnityEngine.Random.Range(-0.3f, 0.3f), 0, target.position.z + UnityEngine.Random.Range(-0.3f, 0.3f));
-                Transform GetEffect = PoolBoss.SpawnInPool("Enemy_EMPShot_01_Prefab", GetEMPPosition, Quaternion.Euler(-90, 0, 0));
-                Enemy_EMPShot getEMP = GetEffect.GetComponent<Enemy_EMPShot>();
-                getEMP.SetType(power, armorPower);
+                Vector3 empPosition = new Vector3(target.position.x + UnityEngine.Random.Range(-0.3f, 0.3f), 0, target.position.z + UnityEngine.Random.Range(-0.3f, 0.3f));
+                Transform empShot = PoolBoss.SpawnInPool("Enemy_EMPShot_01_Prefab", empPosition, Quaternion.Euler(-90, 0, 0));
+                empShot.GetComponent<Enemy_EMPShot>().SetType(power, armorPower);
             }
         }
     }
@@ -2429,15 +2421,13 @@ public class Enemy_AI_Controller : MonoBehaviour
                     shotDirection.Normalize();
 
                     Transform SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(shotDirection));
-                    EnemyBasicAttack EB = SpellSpawn.GetComponent<EnemyBasicAttack>();
-                    EB.SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
+                    SpellSpawn.GetComponent<EnemyBasicAttack>().SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
 
                     shotDirection = Quaternion.Euler(0, 15f, 0) * transform.forward;
                     shotDirection.Normalize();
 
                     SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(shotDirection));
-                    EB = SpellSpawn.GetComponent<EnemyBasicAttack>();
-                    EB.SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
+                    SpellSpawn.GetComponent<EnemyBasicAttack>().SetAttackType(power, attackSpeed, attackLife, armorPower, hitSound, hitEffect, hitStuckType);
                 }
             }
         }
@@ -2446,8 +2436,7 @@ public class Enemy_AI_Controller : MonoBehaviour
             for (int i = 0; i < attackDirectionAmount; i++)
             {
                 Transform SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.identity);
-                EnemyBasicAttack EB = SpellSpawn.GetComponent<EnemyBasicAttack>();
-                EB.SetGrenadeAttackType(power, armorPower, hitSound, hitEffect, hitStuckType);
+                SpellSpawn.GetComponent<EnemyBasicAttack>().SetGrenadeAttackType(power, armorPower, hitSound, hitEffect, hitStuckType);
             }
         }
         else if (attackType == 2)  //차지방식
@@ -2455,8 +2444,7 @@ public class Enemy_AI_Controller : MonoBehaviour
             for (int i = 0; i < attackDirectionAmount; i++)
             {
                 Transform SpellSpawn = PoolBoss.SpawnInPool(attackBulletName, SpawnPosition, Quaternion.LookRotation(transform.forward));
-                EnemyBasicAttack EB = SpellSpawn.GetComponent<EnemyBasicAttack>();
-                EB.SetAttackArcType(power, armorPower, hitSound, hitEffect, hitStuckType, target);
+                SpellSpawn.GetComponent<EnemyBasicAttack>().SetAttackArcType(power, armorPower, hitSound, hitEffect, hitStuckType, target);
             }
         }
     }
